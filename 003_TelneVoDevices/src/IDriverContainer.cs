@@ -1,0 +1,10 @@
+namespace TelneVo.Devices
+{
+    public interface IDriverContainer
+    {
+        //to be inheirted
+        Driver Driver {
+            get;
+        }
+    }
+}

@@ -1,0 +1,184 @@
+using System.Collections.Generic;
+using System.Collections;
+using System;
+using System.Drawing;
+
+namespace QuasaTra
+{
+	/// <summary>
+	/// Same text-matching list as Helper.ObjectCollection, except display state is keyed by each
+	/// item's hash code instead of its position.
+	/// </summary>
+	public class ObjectCollection : IList 
+	{
+		public class ItemData
+		{
+			public Object obj;
+			public RectangleF rect;
+			public bool selected;
+			public bool outlined;
+		}
+		Dictionary<int, ItemData> hashMap = new Dictionary<int, ItemData>();
+		List<Object> items = new List<Object>();
+		
+		/// <summary>
+		/// Creates empty state on first request, and obj must be non-null. State follows the item
+		/// when it moves. Two items with the same hash code share one entry.
+		/// </summary>
+		public ItemData GetItemData(Object obj)
+		{
+			if(hashMap.ContainsKey(obj.GetHashCode()))
+				return hashMap[obj.GetHashCode()];
+
+			ItemData itemData = new ItemData();
+			hashMap.Add(obj.GetHashCode(), itemData);
+			return itemData;
+		}
+
+		#region IList Members
+
+
+		public int Add(object value)
+		{
+			items.Add(value);
+			return 0;
+		}
+
+		/// <summary>
+		/// Only the items are cleared. Stored display state is kept.
+		/// </summary>
+		public void Clear()
+		{
+			items.Clear();
+		}
+
+		/// <summary>
+		/// Two distinct objects with the same text count as equal. value must be non-null.
+		/// </summary>
+		public bool Contains(object value)
+		{
+			foreach(Object obj in items)
+				if(obj.ToString() == value.ToString())
+					return true;
+
+			return false;
+		}
+
+		public int IndexOf(object value)
+		{
+			int idx = 0;
+			foreach (Object obj in items)
+			{
+				if(obj.ToString() == value.ToString())
+					return idx;
+				idx++;
+			}
+			return -1;
+		}
+
+		public void Insert(int index, object value)
+		{
+			items.Insert(index, value);
+		}
+
+		public bool IsFixedSize
+		{
+			get { return false; }
+		}
+
+		public bool IsReadOnly
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Removes only the first item whose text matches value.
+		/// </summary>
+		public void Remove(object value)
+		{
+			Object obj = null;
+			foreach (Object tmp in items)
+			{
+				if(tmp.ToString() == value.ToString())
+				{
+					obj = tmp;
+					break;
+				}
+			}
+
+			if(obj != null)
+				items.Remove(obj);
+		}
+
+		public void RemoveAt(int index)
+		{
+			items.RemoveAt(index);
+		}
+
+		
+		public object this[int index]
+		{
+			get
+			{
+				return items[index];
+			}
+			set
+			{
+				items[index]=value;
+			}
+		}
+
+		#endregion
+
+		#region ICollection Members
+
+		public void CopyTo(Array array, int index)
+		{
+			((ICollection)items).CopyTo(array, index);
+		}
+
+		public int Count
+		{
+			get { return items.Count; }
+		}
+
+		public bool IsSynchronized
+		{
+			get { return false; }
+		}
+
+		public object SyncRoot
+		{
+			get { return ((ICollection)items).SyncRoot; }
+		}
+
+		#endregion
+
+		#region IEnumerable Members
+
+		public IEnumerator GetEnumerator()
+		{
+			return items.GetEnumerator();
+		}
+
+		#endregion
+
+		public void AddRange(object[] p)
+		{
+			foreach(Object obj in p)
+			{
+				items.Add(obj);
+			}
+		}
+
+		/// <summary>
+		/// Unlike IndexOf, this uses the list's own equality, so only a string item equal to str is
+		/// found.
+		/// </summary>
+		public int FindString(string str)
+		{
+			return items.IndexOf(str);
+		}
+	}
+
+}
