@@ -1,0 +1,61 @@
+// Stand-in for the plotting package's collection and item types, which Ixvotix (006, 009) names
+// only as type arguments of its collection editors. Nothing here creates or edits them.
+namespace Ixvotix.PlotLab
+{
+	public class CustomLegendItem { }
+	public class CustomLegendItems { }
+	public class DataChartEllipticZone { }
+	public class DataChartEllipticZones { }
+	public class DataChartZone { }
+	public class DataChartZones { }
+	public class DataDisplayEllipticZones { }
+	public class DataDisplayZones { }
+	public class DisplayChannelLink { }
+	public class DisplayChannelLinks { }
+	public class DisplayCursorChannelLink { }
+	public class DisplayCursorChannelLinks { }
+	public class DisplayCursorLink { }
+	public class DisplayEllipticZone { }
+	public class DisplayMarker { }
+	public class DisplayTextLabel { }
+	public class DisplayTitleCollection { }
+	public class DisplayTitleCollectionItem { }
+	public class DisplayZone { }
+	public class DisplayZoneChannelLink { }
+	public class DisplayZoneChannelLinks { }
+	public class DisplayZonePoint { }
+	public class DisplayZonePoints { }
+	public class LegendGroupCollection { }
+	public class LegendGroupCollectionItem { }
+	public class LevelDisplayColor { }
+	public class LevelDisplayColors { }
+	public class MultiWaterfallChannel { }
+	public class MultiWaterfallChannels { }
+	public class MultiWaterfallCursor { }
+	public class MultiWaterfallCursors { }
+	public class ScopeChannel { }
+	public class ScopeChannelMarker { }
+	public class ScopeChannelMarkers { }
+	public class ScopeChannels { }
+	public class ScopeCursor { }
+	public class ScopeCursorLink { }
+	public class ScopeCursorLinks { }
+	public class ScopeCursors { }
+	public class ScopeMarker { }
+	public class ScopeMarkerGroup { }
+	public class ScopeMarkerGroups { }
+	public class ScopeMarkers { }
+	public class ScopeTextLabel { }
+	public class ScopeTextLabels { }
+	public class ScopeXAxesCollection { }
+	public class ScopeXAxesCollectionItem { }
+	public class ScopeYAxesCollection { }
+	public class ScopeYAxesCollectionItem { }
+	public class WaterfallCursor { }
+	public class WaterfallCursorLinks { }
+	public class WaterfallCursors { }
+	public class WaterfallMarkerGroup { }
+	public class WaterfallMarkerGroups { }
+	public class WaterfallMarkers { }
+	public class WaterfallTextLabels { }
+}
