@@ -48,3 +48,6 @@ namespace TelneVo.Library
             => children.All(_child => _child.IsChildOf(parent));
     }
 }
+
+// 007 names this namespace in a using; nothing from it is used.
+namespace TelneVo.Library.CustomForm { }

@@ -91,7 +91,7 @@ namespace TelneVo.Library
             PropertyChangedEventTap = new Tap(this, null, (_sender, _e) => raisePending());
         }
 
-        public static string NameOf<T>(Expression<Func<T>> expr)
+        private static string NameOf<T>(Expression<Func<T>> expr)
         {
             var body = expr.Body is UnaryExpression ? ((UnaryExpression)expr.Body).Operand : expr.Body;
             return ((MemberExpression)body).Member.Name;
