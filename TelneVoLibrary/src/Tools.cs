@@ -116,23 +116,50 @@ namespace TelneVo.Library
 
     public static class SearchTool
     {
+        private const long ScanLimit = 1 << 16;
+
         /// <summary>
         /// The x in [min, max] whose f(x) is nearest target; null when f gives no number at all.
+        /// Up to 65536 values are all tried; a wider range is taken as monotonic and halved.
         /// </summary>
         public static int? LookUpNearest(double target, int min, int max, Func<int, double?> f)
         {
+            if ((long)max - min >= ScanLimit)
+            {
+                long low = min, high = max;
+                var first = valueOf(f, min);
+                var last = valueOf(f, max);
+                if (first.HasValue && last.HasValue)
+                {
+                    bool rising = last.Value >= first.Value;
+                    while (high - low > 1)
+                    {
+                        long middle = (low + high) / 2;
+                        var y = valueOf(f, (int)middle);
+                        if (!y.HasValue) break;
+                        if ((y.Value < target) == rising) low = middle; else high = middle;
+                    }
+                    min = (int)low;
+                    max = (int)high;
+                }
+                max = (int)Math.Min(max, min + ScanLimit - 1);
+            }
             int? nearest = null;
             double distance = double.MaxValue;
             for (long x = min; x <= max; x++)
             {
-                var y = f((int)x);
-                if (!y.HasValue || double.IsNaN(y.Value)) continue;
-                var d = Math.Abs(y.Value - target);
-                if (nearest.HasValue && d >= distance) continue;
+                var y = valueOf(f, (int)x);
+                if (!y.HasValue || (nearest.HasValue && Math.Abs(y.Value - target) >= distance)) continue;
                 nearest = (int)x;
-                distance = d;
+                distance = Math.Abs(y.Value - target);
             }
             return nearest;
+        }
+
+        private static double? valueOf(Func<int, double?> f, int x)
+        {
+            var y = f(x);
+            return y.HasValue && !double.IsNaN(y.Value) ? y : null;
         }
     }
 

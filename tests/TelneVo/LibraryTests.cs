@@ -125,6 +125,14 @@ namespace Tests.TelneVo
         }
 
         [Fact]
+        public void NearestLookUpFindsTheValueClosestToTheTargetInNarrowAndWideRanges()
+        {
+            Assert.Equal(3, SearchTool.LookUpNearest(2.6, 0, 10, _x => _x == 5 ? (double?)null : 10 - _x * 2.5));
+            Assert.Equal(1000, SearchTool.LookUpNearest(1000.4, 0, int.MaxValue, _x => _x));
+            Assert.Equal(40, SearchTool.LookUpNearest(-1e9, 0, int.MaxValue, _x => -_x * 2.5e7));
+        }
+
+        [Fact]
         public void DeviceBitConverterPutsBytesInTheDevicesOrder()
         {
             var bigEndian = DeviceBitConverter.Create(false);
