@@ -12,8 +12,7 @@ namespace TelneVo.Library
     public class RestrictedDictionaryType<TKey, TValue> : IEnumerable<KeyValuePair<TKey, TValue>>
     {
         private readonly Dictionary<TKey, TValue> m_Items;
-
-        protected TValue DefaultValue { get; private set; }
+        private readonly TValue m_DefaultValue;
 
         public ICollection<TKey> Keys => m_Items.Keys;
         public ICollection<TValue> Values => m_Items.Values;
@@ -22,11 +21,11 @@ namespace TelneVo.Library
         protected RestrictedDictionaryType(IEqualityComparer<TKey> comparer, TValue defVal, IEnumerable<KeyValuePair<TKey, TValue>> initials)
         {
             m_Items = new Dictionary<TKey, TValue>(comparer);
-            DefaultValue = defVal;
+            m_DefaultValue = defVal;
             if (initials != null) _add(initials);
         }
 
-        public virtual TValue this[TKey key] => key != null && m_Items.TryGetValue(key, out TValue value) ? value : DefaultValue;
+        public virtual TValue this[TKey key] => key != null && m_Items.TryGetValue(key, out TValue value) ? value : m_DefaultValue;
 
         public bool ContainsKey(TKey key) => key != null && m_Items.ContainsKey(key);
 
