@@ -1,3 +1,4 @@
+using QuasaTra;
 namespace AlraVio
 {
     partial class RegisterControl

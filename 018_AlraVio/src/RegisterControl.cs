@@ -6,15 +6,17 @@ using System.Drawing.Drawing2D;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
+using QuasaTra;
 
 namespace AlraVio
 {
+    public delegate void WriteRegisterCB(int registerIndex, ref uint value);
+    public delegate uint GetRegisterCB(int registerIndex);
+    public delegate uint ReadRegisterCB(int registerIndex);
+    public delegate void SendAllRegistersCB(List<Register> registers);
+
     public partial class RegisterControl : UserControl
     {
-        public delegate void WriteRegisterCB(int registerIndex, ref uint value);
-        public delegate uint GetRegisterCB(int registerIndex);
-        public delegate uint ReadRegisterCB(int registerIndex);
-        public delegate void SendAllRegistersCB();
         DalvaTix registerViewParent;
         public RegisterControl()
         {

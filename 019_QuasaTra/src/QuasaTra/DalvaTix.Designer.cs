@@ -29,7 +29,7 @@ namespace QuasaTra
         private void InitializeComponent()
         {
             this.treeView1 = new System.Windows.Forms.TreeView();
-            this.register1 = new QuasaTra.RegisterControl();
+            this.register1 = new AlraVio.RegisterControl();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.cboHistory = new System.Windows.Forms.ComboBox();
             this.btnResendAll = new QuasaTra.GarmeRa();
@@ -265,7 +265,7 @@ namespace QuasaTra
 
         #endregion
 
-        private RegisterControl register1;
+        private AlraVio.RegisterControl register1;
         private System.Windows.Forms.TreeView treeView1;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.ComboBox comboBox2;

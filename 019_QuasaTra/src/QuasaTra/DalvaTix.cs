@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.IO;
 using System.Drawing;
+using AlraVio;
 
 
 namespace QuasaTra

@@ -5,6 +5,8 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using AlraVio;
+using AlraVio.Support;
 
 namespace QuasaTra.Support
 {

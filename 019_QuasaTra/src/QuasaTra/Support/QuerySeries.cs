@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using AlraVio;
+using AlraVio.Support;
 
 namespace QuasaTra.Support
 {
