@@ -432,7 +432,7 @@ namespace Welrizo
             // 
             // ROMIDHexBox0
             // 
-            this.ROMIDHexBox0.BackColor = System.Drawing.Color.FromArgb(235, 235, 235);
+            this.ROMIDHexBox0.BackColor = System.Drawing.SystemColors.Window;
             this.ROMIDHexBox0.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.ROMIDHexBox0.Font = new System.Drawing.Font("Courier New", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.ROMIDHexBox0.Location = new System.Drawing.Point(465, 266);
@@ -440,7 +440,7 @@ namespace Welrizo
             this.ROMIDHexBox0.MaximumSize = new System.Drawing.Size(50, 20);
             this.ROMIDHexBox0.MinimumSize = new System.Drawing.Size(60, 22);
             this.ROMIDHexBox0.Name = "ROMIDHexBox0";
-            this.ROMIDHexBox0.ReadOnly = true;
+            this.ROMIDHexBox0.ReadOnly = false;
             this.ROMIDHexBox0.Size = new System.Drawing.Size(60, 22);
             this.ROMIDHexBox0.TabIndex = 255;
             this.ROMIDHexBox0.TabStop = false;
@@ -448,7 +448,7 @@ namespace Welrizo
             // 
             // ROMIDHexBox1
             // 
-            this.ROMIDHexBox1.BackColor = System.Drawing.Color.FromArgb(235, 235, 235);
+            this.ROMIDHexBox1.BackColor = System.Drawing.SystemColors.Window;
             this.ROMIDHexBox1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.ROMIDHexBox1.Font = new System.Drawing.Font("Courier New", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.ROMIDHexBox1.Location = new System.Drawing.Point(465, 287);
@@ -456,7 +456,7 @@ namespace Welrizo
             this.ROMIDHexBox1.MaximumSize = new System.Drawing.Size(50, 20);
             this.ROMIDHexBox1.MinimumSize = new System.Drawing.Size(60, 22);
             this.ROMIDHexBox1.Name = "ROMIDHexBox1";
-            this.ROMIDHexBox1.ReadOnly = true;
+            this.ROMIDHexBox1.ReadOnly = false;
             this.ROMIDHexBox1.Size = new System.Drawing.Size(60, 22);
             this.ROMIDHexBox1.TabIndex = 258;
             this.ROMIDHexBox1.TabStop = false;
@@ -478,7 +478,7 @@ namespace Welrizo
             // 
             // ROMIDHexBox2
             // 
-            this.ROMIDHexBox2.BackColor = System.Drawing.Color.FromArgb(235, 235, 235);
+            this.ROMIDHexBox2.BackColor = System.Drawing.SystemColors.Window;
             this.ROMIDHexBox2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.ROMIDHexBox2.Font = new System.Drawing.Font("Courier New", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.ROMIDHexBox2.Location = new System.Drawing.Point(465, 308);
@@ -486,7 +486,7 @@ namespace Welrizo
             this.ROMIDHexBox2.MaximumSize = new System.Drawing.Size(50, 20);
             this.ROMIDHexBox2.MinimumSize = new System.Drawing.Size(60, 22);
             this.ROMIDHexBox2.Name = "ROMIDHexBox2";
-            this.ROMIDHexBox2.ReadOnly = true;
+            this.ROMIDHexBox2.ReadOnly = false;
             this.ROMIDHexBox2.Size = new System.Drawing.Size(60, 22);
             this.ROMIDHexBox2.TabIndex = 261;
             this.ROMIDHexBox2.TabStop = false;
@@ -564,7 +564,7 @@ namespace Welrizo
             // 
             // ROMIDHexBox3
             // 
-            this.ROMIDHexBox3.BackColor = System.Drawing.Color.FromArgb(235, 235, 235);
+            this.ROMIDHexBox3.BackColor = System.Drawing.SystemColors.Window;
             this.ROMIDHexBox3.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.ROMIDHexBox3.Font = new System.Drawing.Font("Courier New", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.ROMIDHexBox3.Location = new System.Drawing.Point(465, 329);
@@ -572,7 +572,7 @@ namespace Welrizo
             this.ROMIDHexBox3.MaximumSize = new System.Drawing.Size(50, 20);
             this.ROMIDHexBox3.MinimumSize = new System.Drawing.Size(60, 22);
             this.ROMIDHexBox3.Name = "ROMIDHexBox3";
-            this.ROMIDHexBox3.ReadOnly = true;
+            this.ROMIDHexBox3.ReadOnly = false;
             this.ROMIDHexBox3.Size = new System.Drawing.Size(60, 22);
             this.ROMIDHexBox3.TabIndex = 264;
             this.ROMIDHexBox3.TabStop = false;
@@ -2566,6 +2566,7 @@ namespace Welrizo
             this.SHAcnsworiBtn.TabIndex = 35;
             this.SHAcnsworiBtn.Text = "Compute Next Secret without ROM ID";
             this.SHAcnsworiBtn.UseVisualStyleBackColor = true;
+            this.SHAcnsworiBtn.Click += new System.EventHandler(this.SHAcnsworiBtn_Click);
             // 
             // SHAcmwriBtn
             // 
@@ -2576,6 +2577,7 @@ namespace Welrizo
             this.SHAcmwriBtn.TabIndex = 32;
             this.SHAcmwriBtn.Text = "Compute MAC with ROM ID";
             this.SHAcmwriBtn.UseVisualStyleBackColor = true;
+            this.SHAcmwriBtn.Click += new System.EventHandler(this.SHAcmwriBtn_Click);
             // 
             // SHAcmworiBtn
             // 
@@ -2597,12 +2599,13 @@ namespace Welrizo
             this.SHAcnswriBtn.TabIndex = 34;
             this.SHAcnswriBtn.Text = "Compute Next Secret with ROM ID";
             this.SHAcnswriBtn.UseVisualStyleBackColor = true;
+            this.SHAcnswriBtn.Click += new System.EventHandler(this.SHAcnswriBtn_Click);
             // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1097, 689);
+            this.ClientSize = new System.Drawing.Size(1216, 853);
             this.Controls.Add(this.SHACommandGroupBox);
             this.Controls.Add(this.SHASecretGroupBox);
             this.Controls.Add(this.SHAChallengeGroupBox);

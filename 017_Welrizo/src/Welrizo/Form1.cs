@@ -55,7 +55,11 @@ namespace Welrizo
 
         }
 
-        private void SHAClearSecretBtn_Click(object sender, EventArgs e) { }
+        private void SHAClearSecretBtn_Click(object sender, EventArgs e)
+        {
+            foreach (TextBox box in SecretBoxes())
+                box.Text = "0x0000";
+        }
 
         /// <summary>
         /// Computes the expected MAC from the challenge boxes, the secret boxes and a fixed ROM ID,
@@ -149,6 +153,104 @@ namespace Welrizo
             ExpectedMAC13.Text = "0x" + computedMAC[13].ToString("X4");
             ExpectedMAC14.Text = "0x" + computedMAC[14].ToString("X4");
             ExpectedMAC15.Text = "0x" + computedMAC[15].ToString("X4");
+        }
+
+        /// <summary>
+        /// Computes the expected MAC like SHAcmworiBtn_Click, but hashes the ROM ID typed into the
+        /// ROMIDHexBox fields in place of the all-ones words.
+        /// </summary>
+        private void SHAcmwriBtn_Click(object sender, EventArgs e)
+        {
+            int[] computedMAC = new int[16];
+            BellaNia.BellaNia sha256 = ReadInputs(true);
+            if (sha256 == null) return;
+            sha256.ComputeMACWithROMID(computedMAC);
+            ShowWords(computedMAC, ExpectedMACBoxes());
+        }
+
+        /// <summary>
+        /// The next secret is the tail of the digest with the ROM ID; it replaces the secret.
+        /// </summary>
+        private void SHAcnswriBtn_Click(object sender, EventArgs e)
+        {
+            int[] nextSecret = new int[10];
+            BellaNia.BellaNia sha256 = ReadInputs(true);
+            if (sha256 == null) return;
+            sha256.ComputeNextSecretWithROMID(nextSecret);
+            ShowWords(nextSecret, SecretBoxes());
+        }
+
+        private void SHAcnsworiBtn_Click(object sender, EventArgs e)
+        {
+            int[] nextSecret = new int[10];
+            BellaNia.BellaNia sha256 = ReadInputs(false);
+            if (sha256 == null) return;
+            sha256.ComputeNextSecretWithoutROMID(nextSecret);
+            ShowWords(nextSecret, SecretBoxes());
+        }
+
+        /// <summary>
+        /// Reads the boxes into a new 160-bit BellaNia by the rules of SHAcmworiBtn_Click: a blank
+        /// or invalid challenge word, or ROM ID word when the ROM ID is used, gives null and nothing
+        /// is computed; secret words from the first bad one on stay zero.
+        /// </summary>
+        private BellaNia.BellaNia ReadInputs(bool useROMID)
+        {
+            TextBox[] challengeBoxes = { ChallengeHexBox0, ChallengeHexBox1, ChallengeHexBox2, ChallengeHexBox3, ChallengeHexBox4,
+                                         ChallengeHexBox5, ChallengeHexBox6, ChallengeHexBox7, ChallengeHexBox8, ChallengeHexBox9 };
+            TextBox[] romBoxes = { ROMIDHexBox0, ROMIDHexBox1, ROMIDHexBox2, ROMIDHexBox3 };
+            TextBox[] secretBoxes = SecretBoxes();
+            int[] challenge = new int[10];
+            int[] secret = new int[10];
+            int[] rom = new int[] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+
+            SHAResultLabel.Text = "";
+            try
+            {
+                for (int i = 0; i < challenge.Length; i++)
+                    challenge[i] = Convert.ToInt32(challengeBoxes[i].Text, 16);
+                if (useROMID)
+                    for (int i = 0; i < rom.Length; i++)
+                        rom[i] = Convert.ToInt32(romBoxes[i].Text, 16);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            try
+            {
+                for (int i = 0; i < secret.Length; i++)
+                    secret[i] = Convert.ToInt32(secretBoxes[i].Text, 16);
+            }
+            catch (Exception)
+            {
+                // Words that could not be read stay zero.
+            }
+
+            BellaNia.BellaNia sha256 = new BellaNia.BellaNia();
+            sha256.SetTo160Bit();
+            sha256.SetSecret(secret);
+            sha256.SetROMID(rom);
+            sha256.SetChallenge(challenge);
+            return sha256;
+        }
+
+        private TextBox[] SecretBoxes()
+        {
+            return new TextBox[] { SecretHexBox0, SecretHexBox1, SecretHexBox2, SecretHexBox3, SecretHexBox4,
+                                   SecretHexBox5, SecretHexBox6, SecretHexBox7, SecretHexBox8, SecretHexBox9 };
+        }
+
+        private TextBox[] ExpectedMACBoxes()
+        {
+            return new TextBox[] { ExpectedMAC0, ExpectedMAC1, ExpectedMAC2, ExpectedMAC3, ExpectedMAC4, ExpectedMAC5, ExpectedMAC6, ExpectedMAC7,
+                                   ExpectedMAC8, ExpectedMAC9, ExpectedMAC10, ExpectedMAC11, ExpectedMAC12, ExpectedMAC13, ExpectedMAC14, ExpectedMAC15 };
+        }
+
+        private void ShowWords(int[] words, TextBox[] boxes)
+        {
+            for (int i = 0; i < words.Length; i++)
+                boxes[i].Text = "0x" + words[i].ToString("X4");
         }
     }
 }
