@@ -286,7 +286,7 @@ namespace QuasaTra
                 // filled in. Maximum is set before Value because NumericUpDown throws when Value
                 // exceeds Maximum. For example, BitLength 8 gives a Maximum of 255.
                 NoudNewValueEvents = true;
-                this.udNewValue.Maximum = ((1 << reg.BitLength) - 1);
+                this.udNewValue.Maximum = ((1L << reg.BitLength) - 1);
  
                 this.udNewValue.Value = reg.GetValue();
                 // The label shows the converted index, not the position. For example, position 0
@@ -724,7 +724,7 @@ namespace QuasaTra
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-                this.DisplayRegister(lastRegIndex);
+                this.DisplayRegister(this.dictionary2[lastRegIndex]);
         }
 
         private void cboHistory_SelectedIndexChanged()
