@@ -171,7 +171,6 @@ namespace TelneVo.Library.GUI
 			this.m_Panel.Controls.Add(this.m_TrackBar, 2, 0);
 
 			this.Controls.Add(this.m_Panel);
-			this.Size						= new Size(200, 23);
 
 			this.updateRange();
 			this.showValueText();
@@ -179,6 +178,19 @@ namespace TelneVo.Library.GUI
 			this.m_Panel.ResumeLayout(false);
 			this.ResumeLayout(false);
 			this.PerformLayout();
+		}
+
+		protected override Size DefaultSize
+		{
+			get { return new Size(200, 23); }
+		}
+
+		/// <summary>
+		/// A text box's height, and room for the text and a usable slider.
+		/// </summary>
+		public override Size GetPreferredSize(Size proposedSize)
+		{
+			return new Size(200, this.m_TextBox.PreferredHeight);
 		}
 		#endregion
 
