@@ -1,4 +1,3 @@
-using CmodComm;
 
 namespace TelneVo.Cmod
 {

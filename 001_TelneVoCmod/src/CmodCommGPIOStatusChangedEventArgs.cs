@@ -1,5 +1,4 @@
 using System;
-using CmodComm;
 
 namespace TelneVo.Cmod
 {

@@ -9,7 +9,7 @@ namespace TelneVo.Cmod
     internal class CmodFTDILib_CSharp : ICmodCommLib
     {
         /// <summary>
-        /// idTrans maps an I2CSpeed index to a bus clock in Hz, so index 2 selects 400000; an index
+        /// idTrans maps an I2CSpeed index to a bus clock in Hz, so index 3 selects 400000; an index
         /// above 5 throws IndexOutOfRangeException.
         /// </summary>
         private static readonly uint[] idTrans = { 0, 100000, 200000, 400000, 800000, 1000000 };
@@ -169,6 +169,12 @@ namespace TelneVo.Cmod
             }
             set
             {
+                m_I2CSpeedHz = value;
+
+                if (this.FTDIDatalink != null)
+                {
+                    this.FTDIDatalink.I2C_SetSpeed(m_I2CSpeedHz);
+                }
             }
         }
 
@@ -234,9 +240,9 @@ namespace TelneVo.Cmod
         }
 
         /// <summary>
-        /// These two defaults must agree with each other: index 2 in idTrans is 400000 Hz.
+        /// These two defaults must agree with each other: index 3 in idTrans is 400000 Hz.
         /// </summary>
-        private byte m_I2CSpeed = (byte)2;
+        private byte m_I2CSpeed = (byte)3;
         private uint m_I2CSpeedHz = 400000;
         private PublicStringIndexedDictionaryType<bool> m_CMODFeatures = new PublicStringIndexedDictionaryType<bool>(true, false);
 
@@ -498,7 +504,7 @@ namespace TelneVo.Cmod
                 }
                 catch 
                 {
-                    rBuf = new byte[0];
+                    rBuf = new byte[rLen];
                     Firmware_OnCmodLogComment("[I2CAlertRespons] Failed!");
                     continue;
                 }
@@ -593,10 +599,7 @@ namespace TelneVo.Cmod
                         // The 30 ms pause between writing the frame to register 0x21 and reading
                         // the reply from 0x51 gives the bridge time to finish the transfer.
                         System.Threading.Thread.Sleep(30);
-                        // RegisterValue is reassigned inside the loop, so a retry writes to 0x51
-                        // rather than 0x21.
-                        RegisterValue = 0x51;
-                        ret = this.FTDIDatalink.read_byte(devAddr8, RegisterValue, ref dataReadBytes);
+                        ret = this.FTDIDatalink.read_byte(devAddr8, 0x51, ref dataReadBytes);
                         for (int j = 0; j < rLen; j++)
                         {
                             // Reply data starts at offset 4 of the 33-byte buffer, so rLen must
@@ -618,9 +621,8 @@ namespace TelneVo.Cmod
                 }
                 catch
                 {
-                    // After a failed attempt rBuf is empty; a later successful read_byte fills it
-                    // through ref, but if all five attempts fail the caller gets the empty array.
-                    rBuf = new byte[0];
+                    // A failed attempt gets a fresh buffer of rLen bytes for the next try.
+                    rBuf = new byte[rLen];
                     Firmware_OnCmodLogComment("[I2CWriteReadStop] Failed!");
                     continue;
                 }

@@ -27,6 +27,7 @@ namespace TelneVo.Cmod
         IEnumerable<KeyValuePair<string, bool>> SupportedFeatures { get; }
 
         byte I2CSpeed { get; set; }
+        uint I2CSpeedHZ { get; set; }
 
         byte SPISpeed { get; set; }
         int SPIConfigCPOL { get; set; }

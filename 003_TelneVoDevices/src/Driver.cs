@@ -6,9 +6,6 @@ using System.Text;
 using TelneVo.Cmod;
 using TelneVo.Library;
 
-//IDriverContainer
-using TelneVo.Core;
-
 namespace TelneVo.Devices
 {
     /// <summary>

@@ -21,11 +21,10 @@ namespace TelneVo.Devices
 
         public static string CMD_CODE_LOAD   { get { return Enum.GetName(typeof(CMD), CMD.CODE_LOAD); } }
         /// <summary>
-        /// POWER_UP and POWER_DN resolve to the same name, so the POWER_DN branch below is never
-        /// reached and POWER runs the power-up sequence.
+        /// Both use the POWER command code, so POWER_DN has a name of its own.
         /// </summary>
         public static string CMD_POWER_UP    { get { return Enum.GetName(typeof(CMD), CMD.POWER); } }
-        public static string CMD_POWER_DN    { get { return Enum.GetName(typeof(CMD), CMD.POWER); } }
+        public static string CMD_POWER_DN    { get { return "POWER_DN"; } }
         public static string CMD_SW_RESET    { get { return Enum.GetName(typeof(CMD), CMD.SW_RESET); } }
 
 

@@ -83,11 +83,14 @@ namespace TelneVo.Devices
                 }
                 else if (command.InsensitivelyEquals(CMD_WR_DIR)) 
                 {
-                    throw Exceptions.TBD;
+                    // As WR_DATA, on the direction register.
+                    UpdateRegister(REG_DIR, (int)args[0], (int)args[1]);
+                    return 0;
                 }
                 else if (command.InsensitivelyEquals(CMD_RD_DIR))
                 {
-                    throw Exceptions.TBD;
+                    int dir = ReadRegister(REG_DIR);
+                    return args.NullOrEmpty() ? dir : dir & (int)args[0];
                 }
                 else if (command.InsensitivelyEquals(CMD_WR_DATA)) 
                 {

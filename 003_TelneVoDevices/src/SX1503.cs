@@ -120,11 +120,17 @@ namespace TelneVo.Devices
                 }
                 else if (command.InsensitivelyEquals(CMD_WR_DIR))
                 {
-                    throw Exceptions.TBD;
+                    // As WR_DATA, on the direction registers.
+                    if (((int)args[0] & 0x00FF) > 0)
+                        this.UpdateRegister(REG_DIR_B, (int)args[0] & 0xFF, (int)args[1]);
+                    if (((int)args[0] & 0xFF00) > 0)
+                        this.UpdateRegister(REG_DIR_A, ((int)args[0] >> 8) & 0xFF, ((int)args[1] >> 8) & 0xFF);
+                    return 0;
                 }
                 else if (command.InsensitivelyEquals(CMD_RD_DIR))
                 {
-                    throw Exceptions.TBD;
+                    int dir = (this.ReadRegister(REG_DIR_B) | (this.ReadRegister(REG_DIR_A) << 8)) & 0xFFFF;
+                    return args.NullOrEmpty() ? dir : dir & (int)args[0];
                 }
                 else if (command.InsensitivelyEquals(CMD_WR_DATA))
                 {
@@ -142,7 +148,7 @@ namespace TelneVo.Devices
                     // Update the registers only if there is data
                     if (data_A > 0)
                     {
-                        this.UpdateRegister(REG_DATA_A, data_A, (int)args[1]);
+                        this.UpdateRegister(REG_DATA_A, data_A, ((int)args[1] >> 8) & 0xFF);
                     }
 
                     return 0;
