@@ -10,9 +10,10 @@ using System.Linq;
 namespace Maxim.FTDI
 {
     /// <summary>
-    /// The device list is the file named by the environment variable MAXIM_FTDI_DEVICES, else the
-    /// file Maxim.FTDI.devices.txt beside this DLL, else the built-in Defaults. One device a line:
-    /// 8-bit address, type, then name=value options; '#' starts a comment.
+    /// The device list is the built-in Defaults followed by the file named by the environment
+    /// variable MAXIM_FTDI_DEVICES, else the file Maxim.FTDI.devices.txt beside this DLL, if it
+    /// exists: a later line replaces the device at its address. One device a line: 8-bit address,
+    /// type, then name=value options; '#' starts a comment.
     /// </summary>
     internal class SimBus
     {
@@ -47,7 +48,7 @@ namespace Maxim.FTDI
             string path = Environment.GetEnvironmentVariable(EnvironmentVariable);
             if (string.IsNullOrEmpty(path))
                 path = Path.Combine(Path.GetDirectoryName(typeof(SimBus).Assembly.Location), FileName);
-            return File.Exists(path) ? File.ReadAllText(path) : Defaults;
+            return Defaults + (File.Exists(path) ? File.ReadAllText(path) : "");
         }
 
         public SimBus(string deviceList)
