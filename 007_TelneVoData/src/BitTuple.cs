@@ -4,9 +4,7 @@ using System.Data;
 using System.Linq;
 using TelneVo.Library;
 
-using static ProgramData.ProgramDataBitExtension;
-using static ProgramData.InterfaceExtension;
-using ProgramData;
+using static TelneVo.Data.ProgramData;
 
 namespace TelneVo.Data
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using TelneVo.Cmod;
 using TelneVo.Library;
 
-using static ProgramData;
+using static TelneVo.Data.ProgramData;
 
 namespace TelneVo.Data
 {

@@ -1,4 +1,4 @@
-using static ProgramData;
+using static TelneVo.Data.ProgramData;
 using TelneVo.Cmod;
 using TelneVo.Library;
 

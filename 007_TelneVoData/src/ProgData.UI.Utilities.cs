@@ -29,6 +29,13 @@ namespace TelneVo.Data
         AttrCollection Attrs { get; }
     }
 
+    /// <summary>
+    /// A field of a register, or a group of fields shown as one (BitTuple).
+    /// </summary>
+    public interface IBit : IDeviceElement, IIdentifiable, IHideable, IAccessRightCapable, IResetable, IAttributable, IDeviceAccessable, IValueDescriptable
+    {
+    }
+
     public interface IBitwiseOperable
     {
         bool HasSignBit { get; }
@@ -101,6 +108,11 @@ namespace TelneVo.Data
     /// Does not inherit IRegisterOrBit because should return "Register" if is "Register",
     /// or either "Register" (Bit.ParentRegister) if is "Bit", not "Bit".
     /// </summary>
+    public interface IHasRegisterOrBit
+    {
+        IRegisterOrBit RegisterOrBit { get; }
+    }
+
     public interface IHasRegisterOrBit<T>
         where T : IRegisterOrBit
     {
@@ -127,6 +139,19 @@ namespace TelneVo.Data
         string FullID { get; }
     }
 
+    /// <summary>
+    /// ValueChanged is held back while ValueChangedEventTap is suspended; IsValueDirty tells that
+    /// a change is pending.
+    /// </summary>
+    public interface INotifyValueChanged
+    {
+        event EventHandler ValueChanged;
+        bool IsValueDirty { get; }
+        Tap ValueChangedEventTap { get; }
+        void NotifyValueChanged();
+        void DiscardPendingValueChanged();
+    }
+
     public interface IOpcodeOption 
     {
         /// <summary>
@@ -134,6 +159,14 @@ namespace TelneVo.Data
         /// Not INTERNAL USE ONLY, MUST be able to be parsed by ProgLaner.Evaluation.
         /// </summary>
         int OpcodeOption { get; }
+    }
+
+    public interface IRegister : IRegisterOrBit
+    {
+    }
+
+    public interface IRegisterOrBit : IDeviceElement, IIdentifiable, IHideable, IAccessRightCapable, IDeviceAccessable
+    {
     }
 
     public interface IResetable

@@ -55,7 +55,7 @@ namespace TelneVo.Data
                 CmodTransfer.VolatileWriteRegister(register , data);
             }
         }
-        public static void MaskedReadDev(this ProgramData.Register register , int? mask)
+        public static void MaskedReadDev(this ProgramData.Register register , int? mask = null)
         {
             if (!CmodComm.Current.IsConnected) { throw Exceptions.CMODNotConnException; }
             using (register.ValueChangedEventTap.GetOneTimeFlag())
@@ -63,7 +63,7 @@ namespace TelneVo.Data
                 CmodTransfer.MaskedReadRegister(register , mask);
             }
         }
-        public static void MaskedWriteDev(this ProgramData.Register register , int value , int? mask)
+        public static void MaskedWriteDev(this ProgramData.Register register , int value , int? mask = null)
         {
             if (!CmodComm.Current.IsConnected) { throw Exceptions.CMODNotConnException; }
             using (register.ValueChangedEventTap.GetOneTimeFlag())

@@ -5,10 +5,7 @@ using System.Reflection;
 using TelneVo.Cmod;
 using TelneVo.Library;
 
-using static ProgramData.ProgramDataRegisterExtension;
-using static ProgramData.ProgramDataSlaveExtension;
-using static ProgramData.ProgramDataBitExtension;
-using ProgramData;
+using static TelneVo.Data.ProgramData;
 
 namespace TelneVo.Data
 {

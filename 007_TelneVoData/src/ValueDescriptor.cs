@@ -208,7 +208,7 @@ namespace TelneVo.Data
             if (this.MinValue.HasValue && this.MinValue.Value > value) return false;
             // For the device header "MAX77958", the upper limit is not enforced and only the
             // minimum is checked.
-            if (programData.Header.GardaRel != "MAX77958")
+            if (programData.Header.MaximProductName != "MAX77958")
             {
                 if (this.MaxValue.HasValue && this.MaxValue.Value < value) return false;
             }

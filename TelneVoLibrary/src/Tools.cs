@@ -98,7 +98,7 @@ namespace TelneVo.Library
         /// Names are matched without case.
         /// </summary>
         public static T Parse<T>(string text) where T : struct => (T)Enum.Parse(typeof(T), text.Trim(), true);
-        public static bool TryParse<T>(string text, out T value) where T : struct => Enum.TryParse(text?.Trim(), true, out value);
+        public static bool TryParse<T>(object text, out T value) where T : struct => Enum.TryParse(text?.ToString().Trim(), true, out value);
     }
 
     public static class Mathematics

@@ -7,7 +7,7 @@ using System.Data;
 
 using TelneVo.Library;
 using TelneVo.Data;
-using TelneVo.Data.ProgramData;
+using static TelneVo.Data.ProgramData;
 
 namespace TelneVo.Setup
 {
@@ -500,7 +500,7 @@ namespace TelneVo.Setup
                     // Each description row is tried in turn: first as an attribute expression,
                     // then as a value descriptor. If neither fits, it is appended to the free-text
                     // description as a new line.
-                    if (bit.Attrs.CheckExpr(desc, ref valExpr))
+                    if (bit.Attrs.CheckExpr(desc, out valExpr))
                     {
                         bit.Attrs.ParseValueExpr(valExpr, true);
                     }

@@ -6,8 +6,6 @@ using System.IO;
 using LinqToExcel;
 using LinqToExcel.Query;
 using TelneVo.Library;
-using CMOD;
-using Resources;
 using Description = System.ComponentModel.DescriptionAttribute;
 
 namespace TelneVo.Setup

@@ -5,8 +5,6 @@ using System.Linq;
 using System.IO;
 using LinqToExcel;
 using TelneVo.Library;
-using CMOD;
-using Resources;
 using Description = System.ComponentModel.DescriptionAttribute;
 
 namespace TelneVo.Setup
