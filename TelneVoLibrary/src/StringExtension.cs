@@ -198,10 +198,11 @@ namespace TelneVo.Library
         public static string[] EmptyRemovedSplit(this string text, char separator) => text.Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries);
 
         /// <summary>
-        /// Splits at the commas, each entry trimmed; removeEmpty drops the blank ones.
+        /// Splits at the commas, each entry trimmed; removeEmpty drops the blank ones. A blank text
+        /// gives no entry.
         /// </summary>
         public static string[] SplitByComma(this string text, bool removeEmpty)
-            => text == null ? new string[0] : text.Split(',').Select(_s => _s.Trim()).Where(_s => !removeEmpty || _s.Length > 0).ToArray();
+            => text.IsNotMeaningful() ? new string[0] : text.Split(',').Select(_s => _s.Trim()).Where(_s => !removeEmpty || _s.Length > 0).ToArray();
 
         /// <summary>
         /// Splits at the separators outside brackets and double quotes; entries are trimmed. A
