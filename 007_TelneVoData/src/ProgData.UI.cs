@@ -94,10 +94,10 @@ namespace TelneVo.Data
         {
             string className = "ProgramDataHeader";
 
-            // Only the item table is cleared here; bus configs, environment variables and
-            // overrides persist, so a second call on the same instance can throw on a duplicate
-            // bus key in m_BusConfigs.Add.
+            // The item table and the bus configs are cleared here; environment variables and
+            // overrides persist, and the new values overwrite theirs.
             m_Items.Clear();
+            m_BusConfigs.Clear();
 
             if (dataTable == null)
                 return;
