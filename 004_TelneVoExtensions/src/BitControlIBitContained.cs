@@ -9,7 +9,7 @@ namespace TelneVo.Extensions {
    /// <summary>
    /// Bit control that keeps its IBit and takes ovr/dirty state and tooltip from it.
    /// </summary>
-   public abstract class BitControlIBitContained : BitControl {
+   public abstract class BitControlIBitContained : BitControl, IBitContained {
       protected BitControlIBitContained(IBit bit)
          : base(bit)
       {

@@ -25,6 +25,7 @@ namespace TelneVo.Extensions
 			None				= 0,
 			ReadOnly			= 1 << 0, // 0x1
 			TextOnly			= 1 << 1, // 0x2
+			Hex					= 1 << 2, // 0x4
 		}
 		#endregion
 

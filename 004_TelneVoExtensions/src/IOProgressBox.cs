@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using TelneVo.Data;
-using TelneVo.Data.ProgramData;
+using static TelneVo.Data.ProgramData;
 using TelneVo.Library;
 using TelneVo.Library.GUI;
 using TelneVo.Setup;

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using TelneVo.Data;
-using TelneVo.Data.ProgramData;
+using static TelneVo.Data.ProgramData;
 
 namespace TelneVo.Extensions
 {

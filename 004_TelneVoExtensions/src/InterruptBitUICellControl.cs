@@ -1,9 +1,12 @@
+using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
 using TelneVo.Data;
 using TelneVo.Library;
 using TelneVo.Library.GUI;
+using TelneVo.Resources;
+using TelneVo.Setup;
 
 namespace TelneVo.Extensions {
    /// <summary>
@@ -12,8 +15,17 @@ namespace TelneVo.Extensions {
    /// </summary>
    [ToolboxItem(false)]
    public class InterruptBitUICellControl : BitUICellControl {
+      private LEDBox m_LEDBox;
+      private ToggleButton m_EnableButton;
+
       public InterruptBitUICellControl(InterruptBitTuple interruptBitTuple)
-         : base(interruptBitTuple, false, 0, 0, null, BitUICellControl.Attributes.None, null, 0) { }
+         : base(interruptBitTuple, false, 0, 0, null, BitUICellControl.Attributes.None, null, 0) {
+         // The LED and the toggle follow the bits and the connection, as InterruptBitControl does.
+         interruptBitTuple.ValueChanged += (_sender, _e) => this.BestInvokeAsync(updateStatus);
+         AppData.CmodComm.Connected += (_sender, _e) => this.BestInvokeAsync(updateStatus);
+         AppData.CmodComm.Disconnected += (_sender, _e) => this.BestInvokeAsync(updateStatus);
+         updateStatus();
+      }
       protected override Control CreateBodyControl() {
          // Instantiate controls
          var tlpSlags = new TelneVo.Library.GUI.TableLayoutPanel();
@@ -51,8 +63,46 @@ namespace TelneVo.Extensions {
          enableBtn.Margin = new Padding(0);
          enableBtn.TextOnChecked = "Enabled";
          enableBtn.TextOnUnchecked = "Masked";
+         enableBtn.AutoCheck = false;
+         clearBtn.Click += onClearButtonClick;
+         enableBtn.Click += onEnableButtonClick;
+         m_LEDBox = redLedBox;
+         m_EnableButton = enableBtn;
          tlpSlags.ResumeLayout(false);
          return tlpSlags;
+      }
+
+      private InterruptBitTuple Tuple { get { return (InterruptBitTuple)Source; } }
+
+      /// <summary>
+      /// Lit while connected and the interrupt bit holds IntVal; Enabled while the mask bit does
+      /// not hold MaskVal.
+      /// </summary>
+      private void updateStatus() {
+         m_LEDBox.LEDState = (AppData.IsCmodConnected && Tuple.IntBit != null && Tuple.IntBit.IntValue == Tuple.IntVal) ? LEDState.Lit : LEDState.Off;
+         m_EnableButton.Checked = (Tuple.MaskBit == null) || (Tuple.MaskBit.IntValue != Tuple.MaskVal);
+      }
+
+      private void onClearButtonClick(object sender, EventArgs e) {
+         try { writeIntBit(Tuple.ClrBit, Tuple.ClrVal); }
+         catch (Exception _e) { ErrMsgBox.Show(FindForm(), _e, "Clear " + Tuple.DisplayName, TelneVoFontType.Message); }
+      }
+
+      /// <summary>
+      /// An enabled interrupt gets masked, a masked one unmasked with the complement of MaskVal.
+      /// </summary>
+      private void onEnableButtonClick(object sender, EventArgs e) {
+         try { writeIntBit(Tuple.MaskBit, m_EnableButton.Checked ? Tuple.MaskVal : ~Tuple.MaskVal); }
+         catch (Exception _e) { ErrMsgBox.Show(FindForm(), _e, "Mask/Unmask " + Tuple.DisplayName, TelneVoFontType.Message); }
+      }
+
+      /// <summary>
+      /// A missing or read-only bit is skipped; an offline one throws.
+      /// </summary>
+      private static void writeIntBit(ProgramData.Bit bit, int value) {
+         if (bit == null || !bit.Writeable) return;
+         if (!bit.Online) throw Exceptions.CMODNotConnException;
+         bit.WriteDev(value);
       }
    }
 }

@@ -1,7 +1,7 @@
 using TelneVo.Data;
-using TelneVo.Data.ProgramData;
+using static TelneVo.Data.ProgramData;
 using TelneVo.Library;
-using TelneVo.Library.Exceptions;
+using static TelneVo.Library.Exceptions;
 using TelneVo.Library.GUI;
 using System;
 using System.Collections.Generic;
@@ -261,7 +261,7 @@ namespace TelneVo.Extensions
     /// <returns> 목표가 되는 데이터를 변환한 UI 스트립. </returns>
     private static BitUICell<Bit> createBitUICell(Bit bit)
     {
-      return new BitUICell<Bit>(bit: bit, visibleIf: null, enableIf: null);
+      return new BitUICell<Bit>(source: bit, visibleIfExpr: null, enableIfExpr: null);
     }
 
     /// <summary>
@@ -307,7 +307,7 @@ namespace TelneVo.Extensions
       string visibleIf = children.ValueOrDefaultOfNamedSingle("VISIBLEIF").TrimDoubleQutoes();
       string enableIf = children.ValueOrDefaultOfNamedSingle("ENABLEIF").TrimDoubleQutoes();
 
-      return new BitUICell<BitTuple>(bit: tuple, visibleIf: visibleIf, enableIf: enableIf);
+      return new BitUICell<BitTuple>(source: tuple, visibleIfExpr: visibleIf, enableIfExpr: enableIf);
     }
 
 #endregion

@@ -113,7 +113,7 @@ namespace TelneVo.Extensions
                 if (Bit == null) return;
 
                 // On focus the text is shown without its unit so the user edits the bare number.
-                DisplayingText = Bit.GetBitValueDisplayString(withUnit: false);
+                DisplayingText = Bit.GetBitValueDisplayString(appendMeaningString: false);
                 // Deferred so the selection runs after the focus change finishes; selecting
                 // immediately would be undone by the click.
                 BeginInvoke((Action)(SelectAll));

@@ -42,7 +42,7 @@ namespace TelneVo.Extensions
 			// SingleOrDefault yields null when no entry matches and throws when more than one
 			// does.
 			ExtUIData = base.ProgramData.SearchExtUIData("@" + id + "$").Values().SingleOrDefault();
-			return true;
+			return ExtUIData != null;
 		}
 	}
 }

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using TelneVo.Library;
 using TelneVo.Library.GUI;
-using TelneVo.Drawing;
 using TelneVo.Data;
-using TelneVo.CMOD;
 using TelneVo.Setup;
 using X = TelneVo.Resources.MultiLanguageText;
 using TableLayoutPanel = TelneVo.Library.GUI.TableLayoutPanel;
@@ -432,7 +430,7 @@ namespace TelneVo.Extensions
                     var _name = _nameItem == null ? null : _nameItem.Value;
                     var _valdes = _items.CreateValueDescriptors();
 
-                    var _connectedBits = ConnectOrderedBits(_bits, OrderedBitTuple.Order.BitNumber, _name, _valdes);
+                    var _connectedBits = ConnectOrderedBits(_bits, OrderedBitTuple.Order.MSBFirst, _name, _valdes);
                     //+++++Read, Write settings
                     var _writeInLSBFirstItem = _items.Named("WRITELSBFIRST").SingleOrDefault();
                     // Writing is reversed only when WRITELSBFIRST is present and true. Resetting

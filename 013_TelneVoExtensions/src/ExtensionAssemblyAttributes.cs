@@ -64,7 +64,7 @@ namespace TelneVo.Extensions {
         string _key = null;
         string _value = null;
         // Entries that do not parse leave the key null and are skipped on the next line.
-        SyntaxTool.TryParseDefinition(_attribute, ref _key, ref _value);
+        SyntaxTool.TryParseDefinition(_attribute, out _key, out _value);
         if(_key.IsNotMeaningful()) continue;
         yield return new KeyValuePair<string, string>(_key, _value);
       }

@@ -122,4 +122,16 @@ namespace TelneVo.Library
             return new DisposableFlag(this, null, (_sender, _e) => BoolValue = false);
         }
     }
+
+    /// <summary>
+    /// Something that stays busy while any holder of its one-time flag keeps it so.
+    /// </summary>
+    public interface IBusyFlagContainer
+    {
+        event EventHandler BusyChanged;
+
+        bool Busy { get; }
+
+        DisposableFlag GetBusyOneTimeFlag();
+    }
 }
