@@ -238,8 +238,11 @@ namespace TelneVo.Extensions
         {
             foreach (ExtClient eachClient in Clients)
             {
-                eachClient.Suspend();
-                eachClient.State = ExtClientState.SUSPENDED;
+                if (eachClient.State == ExtClientState.READY)
+                {
+                    eachClient.Suspend();
+                    eachClient.State = ExtClientState.SUSPENDED;
+                }
                 //
                 if (eachClient.State != ExtClientState.SUSPENDED)
                     break;
