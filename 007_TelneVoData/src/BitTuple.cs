@@ -12,7 +12,7 @@ namespace TelneVo.Data
     /// Field made of one or more Bits. Aggregate properties combine all bits, while value
     /// properties use Single() and throw unless exactly one bit is held.
     /// </summary>
-    public class BitTuple : IBit
+    public class BitTuple : IBit, IHasBitCollection
     {
         public const string BitSeparator = "|";
 
