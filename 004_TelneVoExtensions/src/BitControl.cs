@@ -176,7 +176,9 @@ namespace TelneVo.Extensions
                 label.Dock = DockStyle.Fill;
                 label.Margin = Padding.Empty;
                 label.TextAlign = ContentAlignment.MiddleLeft;
+                label.AutoEllipsis = true;
             }
+            m_CustomBitControl.AutoSize = true;
             m_CustomBitControl.Dock = DockStyle.Fill;
             m_CustomBitControl.Margin = new Padding(0, 1, 0, 1);
 
@@ -226,7 +228,7 @@ namespace TelneVo.Extensions
                 m_IndexLabel.Visible = IndexVisible;
                 m_NameLabel.Visible = NameVisible;
                 m_RootPanel.ColumnStyles[0].Width = IndexVisible ? IndexWidth : 0;
-                m_RootPanel.ColumnStyles[1].Width = NameVisible ? NameWidth : 0;
+                updateNameColumn();
             }
 
             if (CheckPropertyChanged(propertyNames, () => VisibleByIf))
@@ -234,6 +236,12 @@ namespace TelneVo.Extensions
 
             if (CheckPropertyChanged(propertyNames, () => EnabledByIf))
                 Enabled = EnabledByIf;
+        }
+
+        protected override void OnClientSizeChanged(EventArgs e)
+        {
+            base.OnClientSizeChanged(e);
+            updateNameColumn();
         }
 
         public DisposableFlag GetUpdateSuspensionOneTimeFlag()
@@ -284,6 +292,15 @@ namespace TelneVo.Extensions
         public void OnEnableIfRegisterValueChanged(object sender, EventArgs e)
         {
             this.BestInvokeAsync(updateEnabledByIf);
+        }
+
+        /// <summary>
+        /// A long name takes at most half the row, so the value stays in view; the tip shows it whole.
+        /// </summary>
+        private void updateNameColumn()
+        {
+            var width = (ClientSize.Width > 0) ? Math.Min(NameWidth, ClientSize.Width / 2) : NameWidth;
+            m_RootPanel.ColumnStyles[1].Width = NameVisible ? width : 0;
         }
 
         private void updateVisibleByIf()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using TelneVo.Data;
@@ -96,20 +97,18 @@ namespace TelneVo.Extensions
 			EnableIfDictionary = new Dictionary<BitTuple, string>();
 
 			SuspendLayout();
+			AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			// A box marked INVISIBLE shows in engineer mode only.
 			Visible = !property.Invisible || UserConfigs.ExecParams.EngMode;
 
-			m_BitsPanel.AutoSize = true;
 			m_BitsPanel.Dock = DockStyle.Fill;
 			m_BitsPanel.Margin = Padding.Empty;
 
-			m_ButtonsPanel.AutoSize = true;
 			m_ButtonsPanel.Dock = DockStyle.Fill;
 			m_ButtonsPanel.Margin = Padding.Empty;
 			m_ButtonsPanel.ColumnCount = 1;
 			m_ButtonsPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
 
-			m_RootPanel.AutoSize = true;
 			m_RootPanel.Dock = DockStyle.Fill;
 			m_RootPanel.ColumnCount = 2;
 			m_RootPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
@@ -119,7 +118,6 @@ namespace TelneVo.Extensions
 			m_RootPanel.Controls.Add(m_BitsPanel, 0, 0);
 			m_RootPanel.Controls.Add(m_ButtonsPanel, 1, 0);
 
-			m_GroupBox.AutoSize = true;
 			m_GroupBox.Dock = DockStyle.Fill;
 			m_GroupBox.Text = Title;
 			m_GroupBox.Controls.Add(m_RootPanel);
@@ -202,6 +200,17 @@ namespace TelneVo.Extensions
 			m_UserButtons.Add(button);
 			addButton(button);
 			button.Enabled = !Busy;
+		}
+
+		/// <summary>
+		/// The bits panel's preferred size beside the buttons, in the group box's frame.
+		/// </summary>
+		public override Size GetPreferredSize(Size proposedSize)
+		{
+			var _bits = (m_BitsPanel.Controls.Count > 0) ? m_BitsPanel.Controls[0].GetPreferredSize(Size.Empty) : Size.Empty;
+			var _frame = m_GroupBox.Size - m_GroupBox.DisplayRectangle.Size;
+			var _buttons = m_ButtonsPanel.RowStyles.Cast<RowStyle>().Where(_style => _style.SizeType == SizeType.Absolute).Sum(_style => (int)_style.Height);
+			return new Size(_bits.Width + 81 + _frame.Width, Math.Max(_bits.Height, _buttons) + _frame.Height + m_RootPanel.Padding.Vertical);
 		}
 
 		protected override void OnLoad(EventArgs e)
