@@ -104,11 +104,11 @@ namespace Tests.Extensions
             var control = BitControlIBitContained.Create(FG["Config"]["Tex"], false);
             var changed = new System.Collections.Generic.List<string>();
             new[] { control }.AddPropertyChangedEventListener((_sender, _e) => changed.AddRange(_e.PropertyNames()));
-            ten.SelectIfBits(null).AddValueChangedListener(control.OnEnableIfRegisterValueChanged);
 
             ten.IntValue = 0;
-            control.EnableIfExpr = "({_value(Config.Ten@FG)})==1";
-            control.VisibleIfExpr = "({_value(Config.Ten@FG)})==0";
+            control.EnableIfExpr = "({_devval(Config.Ten@FG)})==1";
+            control.VisibleIfExpr = "({_devval(Config.Ten@FG)})==0";
+            control.EnableIfExpr.SelectIfBits(null).AddValueChangedListener(control.OnEnableIfRegisterValueChanged);
             Assert.False(control.EnabledByIf);
             Assert.True(control.VisibleByIf);
 
@@ -165,7 +165,7 @@ namespace Tests.Extensions
         [Fact]
         public void ProgressBoxReadsWithProgressAndCanBeCancelled()
         {
-            var registers = ProgramData.Current.Device.Slaves.SelectMany(_slave => _slave.Registers).Readable().ToArray();
+            var registers = FG.Registers.Readable().ToArray();
             Show(new Label());
 
             new ReadProgressBox(m_Form) { Caption = "Read all" }.Start(registers);
