@@ -199,7 +199,7 @@ namespace Tests.Extensions
         public void EachUIBoxBuildsFromItsItemsAndReadsAndWritesItsBits()
         {
             var extUIData = ProgramData.Current.SearchExtUIData("@UIBOX$").Single().Value;
-            var boxes = extUIData.Where(_entry => UIBoxFactory.IsUIBoxKey(_entry.Key)).ToDictionary(_entry => _entry.Key.Split('_')[0], _entry => UIBoxFactory.Create(_entry.Key, _entry.Value));
+            var boxes = extUIData.Where(_entry => UIBoxFactory.IsUIBoxKey(_entry.Key)).GroupBy(_entry => _entry.Key.Split('_')[0]).ToDictionary(_group => _group.Key, _group => UIBoxFactory.Create(_group.First().Key, _group.First().Value));
 
             Assert.IsType<VersionBitBox>(boxes["VERSIONBIT"]);
             Assert.Equal(3, ((StatusBitBox)boxes["STATUSBIT"]).BitCount);

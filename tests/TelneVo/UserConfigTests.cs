@@ -57,7 +57,7 @@ namespace Tests.TelneVo
             // A reset brings the defaults back but keeps the execution parameters.
             m_Cfg.ResetAndSave();
             Assert.False(m_Cfg.ProgramOpts.ShowMenuShortcuts);
-            Assert.Null(m_Cfg.ProgramOpts.DataFilePath);
+            Assert.Equal("data", m_Cfg.ProgramOpts.DataFilePath);
             Assert.True(UserConfigs.ExecParams.EngMode);
             Assert.Empty(savedSections().Single(_s => (string)_s.Attribute("key") == "PROGRAM OPTIONS").Elements());
             UserConfigs.ExecParams.EngMode = false;

@@ -185,17 +185,26 @@ namespace TelneVo
         public static IEnumerable<Type> FindExtClientTypes(string dir, string product)
         {
             var assemblies = new List<Assembly> { typeof(Program).Assembly };
-            foreach (var file in Directory.GetFiles(dir, "*.dll").OrderBy(_file => _file, StringComparer.OrdinalIgnoreCase))
+            ResolveEventHandler resolve = (_sender, _e) => reflectionOnlyLoad(dir, _e.Name);
+            AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += resolve;
+            try
             {
-                try
+                foreach (var file in Directory.GetFiles(dir, "*.dll").OrderBy(_file => _file, StringComparer.OrdinalIgnoreCase))
                 {
-                    if (ExtensionAssemblyAttributesTool.MatchProductAttributeFrom(file, product ?? ""))
-                        assemblies.Add(Assembly.LoadFrom(file));
+                    try
+                    {
+                        if (ExtensionAssemblyAttributesTool.MatchProductAttributeFrom(file, product ?? ""))
+                            assemblies.Add(Assembly.LoadFrom(file));
+                    }
+                    catch (Exception e)
+                    {
+                        AppData.DataLoadLog.DebugLine("\"{0}\" is not an extension: {1}", file, e.Message);
+                    }
                 }
-                catch (Exception e)
-                {
-                    AppData.DataLoadLog.DebugLine("\"{0}\" is not an extension: {1}", file, e.Message);
-                }
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve -= resolve;
             }
 
             return
@@ -203,6 +212,20 @@ namespace TelneVo
                 from _type in _assembly.GetExportedTypes()
                 where typeof(ExtClient).IsAssignableFrom(_type) && !_type.IsAbstract && _type.GetConstructor(Type.EmptyTypes) != null
                 select _type;
+        }
+
+        /// <summary>
+        /// What a DLL looked at without loading it refers to (the attribute's type in this program,
+        /// for one) comes from dir, else from the framework.
+        /// </summary>
+        private static Assembly reflectionOnlyLoad(string dir, string name)
+        {
+            var loaded = AppDomain.CurrentDomain.ReflectionOnlyGetAssemblies().FirstOrDefault(_assembly => _assembly.FullName == name);
+            if (loaded != null)
+                return loaded;
+
+            var file = new[] { ".dll", ".exe" }.Select(_ext => Path.Combine(dir, new AssemblyName(name).Name + _ext)).FirstOrDefault(File.Exists);
+            return (file != null) ? Assembly.ReflectionOnlyLoadFrom(file) : Assembly.ReflectionOnlyLoad(name);
         }
 
         /// <summary>
