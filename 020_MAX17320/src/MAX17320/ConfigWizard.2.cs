@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using static MAX17320.ClsReconMAX17320;
 
 namespace MAX17320
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Maxim;
-using Ixvotix;
 using AlraVio;
 
 namespace MAX17320

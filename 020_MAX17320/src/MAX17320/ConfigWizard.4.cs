@@ -1,6 +1,5 @@
 namespace MAX17320
 {
-    using WelriZo;
     using System;
     using System.ComponentModel;
     using System.Diagnostics;

@@ -1,4 +1,3 @@
-using WelriZo;
 using AlraVio.Common.Helpers;
 using AlraVio.Controls;
 using Microsoft.VisualBasic.CompilerServices;
@@ -12,7 +11,6 @@ using System.Windows.Forms;
 
 namespace MAX17320
 {
-    [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class ConfigWizard : Form
     {
         [DebuggerStepThrough()]

@@ -1,4 +1,3 @@
-using Ixvotix.PlotLab;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using FTD2XX_NET;
 using System.IO;
 
 namespace MAX17320

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Maxim.BatteryFuelGauge.MAX17320;
 
 namespace MAX17320
 {

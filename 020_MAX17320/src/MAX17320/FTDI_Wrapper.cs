@@ -1048,14 +1048,14 @@ namespace MAX17320
         /// Sends bits LSB first, so 0xA5 goes out as 1,0,1,0,0,1,0,1. The whole byte is sent in one
         /// write.
         /// </summary>
-        public void OneWireWriteByte(byte overDrive, int data)
+        public int OneWireWriteByte(byte overDrive, int data)
         {
             for (int i = 0; i < 8; i++)
             {
                 OneWireWriteBit(overDrive, data & 0x01);
                 data >>= 1;
             }
-            Send_Data();
+            return Send_Data();
         }
 
         /// <summary>

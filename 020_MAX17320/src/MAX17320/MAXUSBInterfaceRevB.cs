@@ -1,7 +1,6 @@
 using System;
 
 using FTD2XX_NET;
-using FTDI_Wrapper;
 
 namespace MAX17320
 {    
@@ -15,12 +14,12 @@ namespace MAX17320
         protected Object ThreadLock = new Object();
         public Boolean AdaptorOK;
         public Boolean SlaveOK;
-        private FTDI_Wrapper.FTDI_Wrapper ftdi_adapter;
+        private FTDI_Wrapper ftdi_adapter;
         private FTDI.FT_STATUS communication_status;
         
         public MAXUSBInterfaceRevB()
         {
-            this.ftdi_adapter = new FTDI_Wrapper.FTDI_Wrapper();
+            this.ftdi_adapter = new FTDI_Wrapper();
             this.communication_status = FTDI.FT_STATUS.FT_OK;
             this.AdaptorOK = false;
             this.SlaveOK = false;

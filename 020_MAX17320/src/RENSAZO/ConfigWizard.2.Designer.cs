@@ -1,8 +1,7 @@
-namespace RENSAZO {
+namespace MAX17320 {
     using System;
     
     
-    [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class ConfigWizard : System.Windows.Forms.Form {
         [System.Diagnostics.DebuggerStepThrough()]
         private void InitializeComponentPart10() {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace RENSAZO
+namespace MAX17320
 {
     partial class ConfigWizard : global::System.Windows.Forms.Form
     {
@@ -386,13 +386,13 @@ namespace RENSAZO
             {
                 tlpThermistor.Enabled = true;
                 tbBeta.Enabled = true;
-                ContactWelrevexLabel.Visible = true;
+                ContactMaximLabel.Visible = true;
             }
             else
             {
                 tlpThermistor.Enabled = false;
                 tbBeta.Enabled = false;
-                ContactWelrevexLabel.Visible = false;
+                ContactMaximLabel.Visible = false;
             }
         }
         private void ThermistorValuesChanged(object sender, EventArgs e)
