@@ -30,7 +30,7 @@ namespace FTD2XX_NET
 		}
 
 		/// <summary>
-		/// The chip on channel B's I2C bus; a new SimulatedMax17320 is a chip fresh from the factory.
+		/// The chip on channel B's I2C bus; a new SimulatedMax17320 put here is a fresh chip on the bus.
 		/// </summary>
 		public static SimulatedMax17320 Chip = new SimulatedMax17320();
 
@@ -50,7 +50,7 @@ namespace FTD2XX_NET
 			if (serialnumber != "B" || channelBOpen)
 				return FT_STATUS.FT_DEVICE_NOT_FOUND;
 			channelBOpen = true;
-			engine = new Mpsse(Chip);
+			engine = new Mpsse();
 			return FT_STATUS.FT_OK;
 		}
 
@@ -124,13 +124,9 @@ namespace FTD2XX_NET
 		{
 			public bool Enabled;
 			public readonly Queue<byte> Reply = new Queue<byte>();
-			private readonly SimulatedMax17320 chip;
 			private byte lowValue, lowDir, highValue, highDir;
 
-			public Mpsse(SimulatedMax17320 chip)
-			{
-				this.chip = chip;
-			}
+			private SimulatedMax17320 chip { get { return Chip; } }
 
 			// Open-drain lines: low when the adapter drives a 0 or when the chip pulls SDA down.
 			private int Scl { get { return (lowDir & 1) != 0 && (lowValue & 1) == 0 ? 0 : 1; } }

@@ -202,6 +202,8 @@ namespace MAX17320
             a = 0;
             while (!(a > 33))
             {
+                DSBox[a].GotFocus -= DSBox_Enter;
+                DSBox[a].LostFocus -= DSBox_Leave;
                 DSBox[a].GotFocus += DSBox_Enter;
                 DSBox[a].LostFocus += DSBox_Leave;
                 a = checked(a + 1);
@@ -522,6 +524,8 @@ namespace MAX17320
                 a = 0;
                 do
                 {
+                    MemBox[a].GotFocus -= MemBox_Enter;
+                    MemBox[a].LostFocus -= MemBox_Leave;
                     MemBox[a].GotFocus += MemBox_Enter;
                     MemBox[a].LostFocus += MemBox_Leave;
                     a = a + 1;

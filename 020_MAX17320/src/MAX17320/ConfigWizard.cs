@@ -47,10 +47,6 @@ namespace MAX17320
                 withBlock.Checked = nProtCfg2.CEEn;
             }
 
-            cboLeakFaultCfg.SelectedIndex = nTCurve.LeakFaultCfg;
-
-            cboLeakCurrThr.SelectedIndex = nProtCfg2.LeakCurrTh;
-
             emptyVoltageVal = nVEmpty.VE;
             tbEmptyVoltage.Text = emptyVoltageVal.ToString();
 

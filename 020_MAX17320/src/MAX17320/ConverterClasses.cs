@@ -116,9 +116,12 @@ namespace MAX17320
 		public int SACFG { get { return Get(0, 2); } set { Set(0, 2, value); } }
 	}
 
+	// ICAMd is the DS2438 mode's current accumulator; PowerUnits reports in mW / mWh.
 	public class nSBSCfgClass : RegisterConverter
 	{
 		public int ICAMd { get { return Get(0, 2); } set { Set(0, 2, value); } }
+		public int MaxError { get { return Get(2, 2); } set { Set(2, 2, value); } }
+		public bool PowerUnits { get { return Bit(4); } set { Bit(4, value); } }
 	}
 
 	// NCELLS is the cell count less 2; BkCfg and CPCfg pick the LDO and gate driver voltages.
@@ -335,8 +338,11 @@ namespace MAX17320
 		public double CycleStart { get { return Scaled(4, 7, 0, 0.64); } set { Scaled(4, 7, 0, 0.64, value); } }
 	}
 
+	// Design voltage in the high byte, minimum system voltage in the low byte, 20 mV steps.
 	public class nDesignVoltageClass : RegisterConverter
 	{
+		public double DesignVoltage { get { return Scaled(8, 8, 0, 0.02); } set { Scaled(8, 8, 0, 0.02, value); } }
+		public double MinSysVoltage { get { return Scaled(0, 8, 0, 0.02); } set { Scaled(0, 8, 0, 0.02, value); } }
 	}
 
 	public class ConfigClass

@@ -9,7 +9,7 @@ namespace MAX17320 {
             this.Status5A.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status09.BackColor = System.Drawing.SystemColors.Window;
             this.Status09.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status09.Location = new System.Drawing.Point(421, 319);
+            this.Status09.Location = new System.Drawing.Point(112, 319);
             this.Status09.Name = "Status09";
             this.Status09.ReadOnly = true;
             this.Status09.Size = new System.Drawing.Size(51, 21);
@@ -64,7 +64,7 @@ namespace MAX17320 {
             this.Status59.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status08.BackColor = System.Drawing.SystemColors.Window;
             this.Status08.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status08.Location = new System.Drawing.Point(421, 297);
+            this.Status08.Location = new System.Drawing.Point(112, 297);
             this.Status08.Name = "Status08";
             this.Status08.ReadOnly = true;
             this.Status08.Size = new System.Drawing.Size(51, 21);
@@ -119,7 +119,7 @@ namespace MAX17320 {
             this.Status58.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status0F.BackColor = System.Drawing.SystemColors.Window;
             this.Status0F.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status0F.Location = new System.Drawing.Point(421, 451);
+            this.Status0F.Location = new System.Drawing.Point(112, 451);
             this.Status0F.Name = "Status0F";
             this.Status0F.ReadOnly = true;
             this.Status0F.Size = new System.Drawing.Size(51, 21);
@@ -176,7 +176,7 @@ namespace MAX17320 {
             this.Status5F.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status0E.BackColor = System.Drawing.SystemColors.Window;
             this.Status0E.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status0E.Location = new System.Drawing.Point(421, 429);
+            this.Status0E.Location = new System.Drawing.Point(112, 429);
             this.Status0E.Name = "Status0E";
             this.Status0E.ReadOnly = true;
             this.Status0E.Size = new System.Drawing.Size(51, 21);
@@ -231,7 +231,7 @@ namespace MAX17320 {
             this.Status5E.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status0D.BackColor = System.Drawing.SystemColors.Window;
             this.Status0D.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status0D.Location = new System.Drawing.Point(421, 407);
+            this.Status0D.Location = new System.Drawing.Point(112, 407);
             this.Status0D.Name = "Status0D";
             this.Status0D.ReadOnly = true;
             this.Status0D.Size = new System.Drawing.Size(51, 21);
@@ -286,7 +286,7 @@ namespace MAX17320 {
             this.Status5D.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status0C.BackColor = System.Drawing.SystemColors.Window;
             this.Status0C.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status0C.Location = new System.Drawing.Point(421, 385);
+            this.Status0C.Location = new System.Drawing.Point(112, 385);
             this.Status0C.Name = "Status0C";
             this.Status0C.ReadOnly = true;
             this.Status0C.Size = new System.Drawing.Size(51, 21);
@@ -341,7 +341,7 @@ namespace MAX17320 {
             this.Status5C.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status03.BackColor = System.Drawing.SystemColors.Window;
             this.Status03.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status03.Location = new System.Drawing.Point(421, 187);
+            this.Status03.Location = new System.Drawing.Point(112, 187);
             this.Status03.Name = "Status03";
             this.Status03.ReadOnly = true;
             this.Status03.Size = new System.Drawing.Size(51, 21);
@@ -396,7 +396,7 @@ namespace MAX17320 {
             this.Status53.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status02.BackColor = System.Drawing.SystemColors.Window;
             this.Status02.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status02.Location = new System.Drawing.Point(421, 165);
+            this.Status02.Location = new System.Drawing.Point(112, 165);
             this.Status02.Name = "Status02";
             this.Status02.ReadOnly = true;
             this.Status02.Size = new System.Drawing.Size(51, 21);
@@ -451,7 +451,7 @@ namespace MAX17320 {
             this.Status52.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status01.BackColor = System.Drawing.SystemColors.Window;
             this.Status01.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status01.Location = new System.Drawing.Point(421, 143);
+            this.Status01.Location = new System.Drawing.Point(112, 143);
             this.Status01.Name = "Status01";
             this.Status01.ReadOnly = true;
             this.Status01.Size = new System.Drawing.Size(51, 21);
@@ -507,7 +507,7 @@ namespace MAX17320 {
             this.Status51.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status00.BackColor = System.Drawing.SystemColors.Window;
             this.Status00.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status00.Location = new System.Drawing.Point(421, 121);
+            this.Status00.Location = new System.Drawing.Point(112, 121);
             this.Status00.Name = "Status00";
             this.Status00.ReadOnly = true;
             this.Status00.Size = new System.Drawing.Size(51, 21);
@@ -562,7 +562,7 @@ namespace MAX17320 {
             this.Status50.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status07.BackColor = System.Drawing.SystemColors.Window;
             this.Status07.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status07.Location = new System.Drawing.Point(421, 275);
+            this.Status07.Location = new System.Drawing.Point(112, 275);
             this.Status07.Name = "Status07";
             this.Status07.ReadOnly = true;
             this.Status07.Size = new System.Drawing.Size(51, 21);
@@ -617,7 +617,7 @@ namespace MAX17320 {
             this.Status57.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status06.BackColor = System.Drawing.SystemColors.Window;
             this.Status06.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status06.Location = new System.Drawing.Point(421, 253);
+            this.Status06.Location = new System.Drawing.Point(112, 253);
             this.Status06.Name = "Status06";
             this.Status06.ReadOnly = true;
             this.Status06.Size = new System.Drawing.Size(51, 21);
@@ -673,7 +673,7 @@ namespace MAX17320 {
             this.Status56.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status05.BackColor = System.Drawing.SystemColors.Window;
             this.Status05.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status05.Location = new System.Drawing.Point(421, 231);
+            this.Status05.Location = new System.Drawing.Point(112, 231);
             this.Status05.Name = "Status05";
             this.Status05.ReadOnly = true;
             this.Status05.Size = new System.Drawing.Size(51, 21);
@@ -729,7 +729,7 @@ namespace MAX17320 {
             this.Status55.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Status04.BackColor = System.Drawing.SystemColors.Window;
             this.Status04.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold);
-            this.Status04.Location = new System.Drawing.Point(421, 209);
+            this.Status04.Location = new System.Drawing.Point(112, 209);
             this.Status04.Name = "Status04";
             this.Status04.ReadOnly = true;
             this.Status04.Size = new System.Drawing.Size(51, 21);
@@ -775,7 +775,7 @@ namespace MAX17320 {
             this.Status44.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.Label105.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Label105.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.Label105.Location = new System.Drawing.Point(305, 122);
+            this.Label105.Location = new System.Drawing.Point(7, 122);
             this.Label105.Name = "Label105";
             this.Label105.Size = new System.Drawing.Size(66, 19);
             this.Label105.TabIndex = 41;
@@ -783,7 +783,7 @@ namespace MAX17320 {
             this.Label105.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.Label106.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Label106.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.Label106.Location = new System.Drawing.Point(421, 276);
+            this.Label106.Location = new System.Drawing.Point(112, nDesignVoltageAddress);
             this.Label106.Name = "Label106";
             this.Label106.Size = new System.Drawing.Size(51, 19);
             this.Label106.TabIndex = 43;

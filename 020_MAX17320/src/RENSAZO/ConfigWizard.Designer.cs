@@ -296,7 +296,7 @@ namespace MAX17320
                 case 3:
                     {
                         // Semitec 104GT-2 100K Thermistors with 7.5K Pull up current = -123.011  mA
-                        nThermCfg.nThermCfgVal = 0x491B;
+                        nThermCfg.nThermCfgVal = 0x48EB;
                         break;
                     }
 
