@@ -93,7 +93,7 @@ namespace MAX17320
 			this.Label90.TabIndex = 24;
 			this.Label90.Text = "Cell Size (mAh)";
 			this.Label90.TextAlign = ContentAlignment.MiddleLeft;
-			this.Label91.Location = new System.Drawing.Point(16, 138);
+			this.Label91.Location = new System.Drawing.Point(16, 40);
 			this.Label91.Name = "Label91";
 			this.Label91.Size = new System.Drawing.Size(795, 22);
 			this.Label91.TabIndex = 20;
