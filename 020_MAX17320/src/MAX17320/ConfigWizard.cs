@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Maxim.BatteryFuelGauge.MAX17320;
 
 namespace MAX17320
 {
@@ -47,10 +46,6 @@ namespace MAX17320
                 var withBlock = cbEnIntSelfDischDetCfg;
                 withBlock.Checked = nProtCfg2.CEEn;
             }
-
-            cboLeakFaultCfg.SelectedIndex = nTCurve.LeakFaultCfg;
-
-            cboLeakCurrThr.SelectedIndex = nProtCfg2.LeakCurrTh;
 
             emptyVoltageVal = nVEmpty.VE;
             tbEmptyVoltage.Text = emptyVoltageVal.ToString();

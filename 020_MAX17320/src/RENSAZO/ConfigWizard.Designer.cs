@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace RENSAZO
+namespace MAX17320
 {
     partial class ConfigWizard : global::System.Windows.Forms.Form
     {
@@ -296,7 +296,7 @@ namespace RENSAZO
                 case 3:
                     {
                         // Semitec 104GT-2 100K Thermistors with 7.5K Pull up current = -123.011  mA
-                        nThermCfg.nThermCfgVal = 0x491B;
+                        nThermCfg.nThermCfgVal = 0x48EB;
                         break;
                     }
 
@@ -386,13 +386,13 @@ namespace RENSAZO
             {
                 tlpThermistor.Enabled = true;
                 tbBeta.Enabled = true;
-                ContactWelrevexLabel.Visible = true;
+                ContactMaximLabel.Visible = true;
             }
             else
             {
                 tlpThermistor.Enabled = false;
                 tbBeta.Enabled = false;
-                ContactWelrevexLabel.Visible = false;
+                ContactMaximLabel.Visible = false;
             }
         }
         private void ThermistorValuesChanged(object sender, EventArgs e)
