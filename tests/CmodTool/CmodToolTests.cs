@@ -1,29 +1,41 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using TelneVo;
 using TelneVo.Cmod;
+using TelneVo.Data;
 using TelneVo.Extensions.CMODAdvUI;
+using TelneVo.Setup;
 using Xunit;
+using static Tests.Extensions.ExtensionTests;
 
 namespace Tests.CmodTool
 {
     /// <summary>
-    /// The jobs of the SMBus/I2C command page, run through its fields and Execute button on the
-    /// Maxim.FTDI stand-in with its built-in devices (README: MAX5805 regs at 0x30, SX1502 regs
-    /// at 0x40, MAX11615 at 0x66; nothing at 0x50).
+    /// The jobs of the SMBus/I2C command page that TelneVo shows in CMODTOOL mode, run through its
+    /// fields and Execute button on the Maxim.FTDI stand-in with its built-in devices (README:
+    /// MAX5805 regs at 0x30, SX1502 regs at 0x40, MAX11615 at 0x66; nothing at 0x50).
     /// </summary>
     public class CmodToolTests : IDisposable
     {
-        private readonly Form m_Form = new Form();
-        private readonly CMODAdvUIClient m_Page = new CMODAdvUIClient { Dock = DockStyle.Fill };
+        private readonly MainForm m_Form;
+        private readonly CMODAdvUIClient m_Page;
 
+        /// <summary>
+        /// Starts as Main does with /MODE=CMODTOOL, up to the main window, and finds the page in it.
+        /// </summary>
         public CmodToolTests()
         {
-            CmodComm.Current.Scan(CMOD.FTDIMPSSE);
-            CmodComm.Current.Connect(CMOD.FTDIMPSSE, 0);
-            m_Form.Controls.Add(m_Page);
+            new AppData(new[] { "/MODE=CMODTOOL" });
+            // A process starts with no product data.
+            ProgramData.Current.Deinitialize();
+            ProgramData.Current.ImportExtUIData(new DataTable[0]);
+            Program.Connect();
+            m_Form = new MainForm();
             m_Form.Show();
             Application.DoEvents();
+            m_Page = Find<CMODAdvUIClient>(m_Form);
         }
 
         public void Dispose()
@@ -31,6 +43,7 @@ namespace Tests.CmodTool
             m_Form.Close();
             m_Form.Dispose();
             CmodComm.Current.Disconnect();
+            AppData.UserConfigs.ExecParams.CmodToolMode = false;
         }
 
         private T Field<T>(string name) where T : Control

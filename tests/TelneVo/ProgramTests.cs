@@ -9,6 +9,7 @@ using TelneVo;
 using TelneVo.Cmod;
 using TelneVo.Data;
 using TelneVo.Extensions;
+using TelneVo.Extensions.CMODAdvUI;
 using TelneVo.Library.GUI;
 using TelneVo.Setup;
 using TelneVo.User;
@@ -136,7 +137,7 @@ namespace Tests.TelneVo
                 var statusStrip = Find<MaximStatusStrip>(form);
                 Assert.Equal("MAX17260 EV Kit", statusStrip.VersionInfoLabel.Text);
                 Assert.Equal("Connected", statusStrip.ConnectionStatusLabel.Text);
-                Assert.Equal(new[] { "Fuel Gauge", "Counting" }, PageTitles(form));
+                Assert.Equal(new[] { "Fuel Gauge", "SMBus/I2C Commands", "Counting" }, PageTitles(form));
                 Assert.True(form.ClientSize.Width >= 1008 && form.ClientSize.Height >= 628);
             }
         }
@@ -204,7 +205,7 @@ namespace Tests.TelneVo
                 Show(form);
                 Assert.Equal("Voltrix CMod GUI", form.Text);
                 Assert.StartsWith("Voltrix CMod GUI Ver.", Find<MaximStatusStrip>(form).VersionInfoLabel.Text);
-                Assert.Empty(PageTitles(form));
+                Assert.Equal(new[] { "SMBus/I2C Commands" }, PageTitles(form));
             }
             UserConfigs.ExecParams.CmodToolMode = false;
 
@@ -262,11 +263,11 @@ namespace Tests.TelneVo
             Assert.Contains(typeof(CountingClient), types);
             Assert.Contains(typeof(UIBox), types);
             Assert.DoesNotContain(typeof(ExtClientExtUIDataBased), types);
-            // Another product leaves this assembly out; the program's own pages stay.
-            Assert.Equal(new[] { typeof(UIBox) }, Program.FindExtClientTypes(dir, "MQ81").ToArray());
+            // Another product leaves this assembly out; the program's own pages and the command tool stay.
+            Assert.Equal(new[] { typeof(UIBox), typeof(CMODAdvUIClient) }, Program.FindExtClientTypes(dir, "MQ81").ToArray());
 
             var clients = Program.CreateClients(types);
-            Assert.Equal(new[] { typeof(UIBox), typeof(CountingClient) }, clients.Select(_client => _client.GetType()).OrderBy(_type => _type.Name != "UIBox").ToArray());
+            Assert.Equal(new[] { typeof(UIBox), typeof(CMODAdvUIClient), typeof(CountingClient) }, clients.Select(_client => _client.GetType()).OrderBy(_type => _type.Name != "UIBox").ToArray());
             Assert.Equal("UIBOX", clients.OfType<UIBox>().Single().ID);
         }
     }
