@@ -106,8 +106,7 @@ namespace TelneVo.Cmod
         }
 
         /// <summary>
-        /// Writes wrData (the library sends its first byte as the register), then reads length
-        /// bytes.
+        /// Writes wrData, then reads length bytes after a repeated START.
         /// </summary>
         public byte[] I2CReadBytes(int devAddr8, byte[] wrData, int length)
         {
