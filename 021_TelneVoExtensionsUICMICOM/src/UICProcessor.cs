@@ -197,12 +197,11 @@ namespace TelneVo.Extensions.UIC_MICOM
                         }
                         else
                         {
-                            // A string is shown as text. Float and Half fields are shown as
-                            // placeholder text and are not interpreted.
+                            // String, float and Half fields are shown as text.
                             if (isRespArgEmpty) bitControl.ClearValueText();
                             else if (bitInfo.Type == typeof(string)) bitControl.UserValueText((string)getInterpretedBitValFromBuffer(bitInfo));
-                            else if (bitInfo.Type == typeof(float)) bitControl.UserValueText("TBD");
-                            else if (bitInfo.Type == typeof(Half)) bitControl.UserValueText("TBD");
+                            else if (bitInfo.Type == typeof(float)) bitControl.UserValueText(getInterpretedBitValFromBuffer(bitInfo).ToString());
+                            else if (bitInfo.Type == typeof(Half)) bitControl.UserValueText(getInterpretedBitValFromBuffer(bitInfo).ToString());
                             else bitControl.Value = (int)getInterpretedBitValFromBuffer(bitInfo);
                         }
                     }
@@ -295,10 +294,10 @@ namespace TelneVo.Extensions.UIC_MICOM
                     {
                         //-- Define title and attributes
                         var title = MyString.Format("In{0}/{1}[{2}]", bitInfo.ByteOffset, bitInfo.Name, bitInfo.GetBitIndexString());
-                        // Non-int response fields are shown in hex. Every response cell is
+                        // Non-int response fields are text cells. Every response cell is
                         // read-only and gets no ValueChanged handler, so only request edits reach
                         // the buffer.
-                        BitUICellControl.Attributes attributes = (bitInfo.Type == typeof(int)) ? 0 : BitUICellControl.Attributes.Hex;
+                        BitUICellControl.Attributes attributes = (bitInfo.Type == typeof(int)) ? 0 : BitUICellControl.Attributes.Hex | BitUICellControl.Attributes.TextOnly;
                         attributes = attributes | BitUICellControl.Attributes.ReadOnly;
 
                         Console.WriteLine(resp.Parent.Display);
@@ -425,6 +424,7 @@ namespace TelneVo.Extensions.UIC_MICOM
             // registers must follow, because SendReq, writeReq and the polling code read the
             // opcode at index 0.
             s_RespRegisters.Clear();
+            s_UICOpCodes = new UICOpCodeCollection();
 
             //-- Scans UIC annexe and sets register repositories
             //-- Flags
@@ -462,6 +462,7 @@ namespace TelneVo.Extensions.UIC_MICOM
             IOs = new IOCollection(UICOpCodes.Visible());
 
             //-- Events
+            s_BusyCounter.StatusChanged -= onBusyCounterBoolValueChanged;
             s_BusyCounter.StatusChanged += onBusyCounterBoolValueChanged;
         }
 

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using AlraVio;
+using TelneVo.Library;
+using TelneVo.Library.GUI;
+using GroupBox = System.Windows.Forms.GroupBox;
+using TableLayoutPanel = System.Windows.Forms.TableLayoutPanel;
+
+namespace TelneVo.Extensions.UIC_MICOM
+{
+    /// <summary>
+    /// The UIC page: on its "OpCodes" tab one box per opcode of the UIC slave (the page's
+    /// DEFAULT_SLAVE), with the request and response fields and a Send button, and the custom
+    /// command, which sends raw register values. Derived pages add their tabs to ExTabPages.
+    /// </summary>
+    [ToolboxItem(false)]
+    public class UIC_MICOM : ExtClientExtUIDataBased
+    {
+        //-- Definitions
+        public const int IOControlWidth = 480;
+
+        //-- Classes
+        public class ExTabControl : MaximTabControl
+        {
+            public void Add(TabPage tabPage) { TabPages.Add(tabPage); }
+        }
+
+        //-- Properties
+        protected ExTabControl ExTabPages { get; private set; }
+        protected override MaximTabControl TabControlOfSubPages { get { return ExTabPages; } }
+
+        //-- Objects
+        private TabPage m_TabPageOpCodes = new TabPage("OpCodes") { AutoScroll = true };
+        private List<Button> m_SendButtons = new List<Button>();
+
+        //-- Constructors
+        public UIC_MICOM()
+        {
+            ExTabPages = new ExTabControl() { Dock = DockStyle.Fill };
+            ExTabPages.Add(m_TabPageOpCodes);
+            Controls.Add(ExTabPages);
+            AddSelectedSubPageChangedListener(ExTabPages);
+        }
+
+        //-- Client Functions
+        /// <summary>
+        /// Only a product whose data has this page's EXT table gets the page.
+        /// </summary>
+        public override bool Prereq(string id)
+        {
+            return base.Prereq(id) && ExtUIData != null;
+        }
+
+        public override void Initialize()
+        {
+            UICProcessor.Initialize(ExtUIData.DefaultSlave);
+
+            var panOpCodes = new FlowLayoutPanel() { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, Dock = DockStyle.Top };
+            panOpCodes.SuspendLayout();
+            foreach (var io in UICProcessor.IOs)
+            {
+                panOpCodes.Controls.Add(createIOBox(io));
+            }
+            panOpCodes.Controls.Add(createCustomBox(UICProcessor.IOs.Custom));
+            panOpCodes.ResumeLayout(false);
+            m_TabPageOpCodes.Controls.Add(panOpCodes);
+
+            UICProcessor.BusyChanged += onUICProcessorBusyChanged;
+        }
+
+        public override void Deinitialize()
+        {
+            UICProcessor.BusyChanged -= onUICProcessorBusyChanged;
+        }
+
+        //-- Functions
+        private GroupBox createIOBox(UICProcessor.IO io)
+        {
+            var ctlIO = io.CreateControl();
+            ctlIO.Width = IOControlWidth;
+            var btnSend = createSendButton();
+            btnSend.Click += delegate
+            {
+                send(io.Name, () =>
+                {
+                    io.UpdateRespArgBuffer(UICProcessor.SendReqSync(null, io.OpCode, io.ReqArgValues), true);
+                    io.RefreshControl(ctlIO, false);
+                });
+            };
+            return createBox(MyString.Format("{0} ({1})", io.Name, io.OpCode.HexStringPrefixed0x(8)), ctlIO, btnSend);
+        }
+
+        /// <summary>
+        /// The request is the opcode and its arguments as hex bytes; the response shows the
+        /// response registers, opcode first.
+        /// </summary>
+        private GroupBox createCustomBox(UICProcessor.IO custom)
+        {
+            var txtReq = new TextBox() { Width = IOControlWidth };
+            var txtResp = new TextBox() { Width = IOControlWidth, ReadOnly = true };
+            var panIO = new FlowLayoutPanel() { FlowDirection = FlowDirection.TopDown, AutoSize = true };
+            panIO.Controls.Add(new Label() { Text = "Request: opcode, arguments (hex bytes)", AutoSize = true });
+            panIO.Controls.Add(txtReq);
+            panIO.Controls.Add(new Label() { Text = "Response: opcode, arguments", AutoSize = true });
+            panIO.Controls.Add(txtResp);
+
+            var btnSend = createSendButton();
+            btnSend.Click += delegate
+            {
+                send(custom.Name, () =>
+                {
+                    int opCode;
+                    int[] reqArgVals;
+                    custom.UpdateReqArgBuffer(txtReq.Text.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(_byte => Convert.ToInt32(_byte, 16) & 0xFF), false);
+                    UICProcessor.SplitReq(custom.ReqArgValues, out opCode, out reqArgVals);
+                    custom.UpdateRespArgBuffer(UICProcessor.SendReqSync(null, opCode, reqArgVals), false);
+                    txtResp.Text = string.Join(" ", custom.RespArgValues.Select(_val => _val.ToString("X2")));
+                });
+            };
+            return createBox(custom.Name, panIO, btnSend);
+        }
+
+        private Button createSendButton()
+        {
+            var btnSend = new Button() { Text = "Send", Anchor = AnchorStyles.Top };
+            m_SendButtons.Add(btnSend);
+            return btnSend;
+        }
+
+        private static GroupBox createBox(string title, Control ctlIO, Button btnSend)
+        {
+            var panBox = new TableLayoutPanel() { ColumnCount = 2, RowCount = 1, AutoSize = true, Dock = DockStyle.Fill };
+            panBox.Controls.Add(ctlIO, 0, 0);
+            panBox.Controls.Add(btnSend, 1, 0);
+            var grpBox = new GroupBox() { Text = title, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            grpBox.Controls.Add(panBox);
+            return grpBox;
+        }
+
+        /// <summary>
+        /// An error is shown; the page stays as it was.
+        /// </summary>
+        private void send(string caption, Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                ErrMsgBox.Show(FindForm(), e, "Send " + caption);
+            }
+        }
+
+        //-- Event Handling Functions
+        private void onUICProcessorBusyChanged(object sender, EventArgs e)
+        {
+            this.BestInvokeAsync(() => m_SendButtons.ForEach(_btnSend => _btnSend.Enabled = !UICProcessor.Busy));
+        }
+    }
+}
