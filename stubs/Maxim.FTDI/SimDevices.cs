@@ -1,6 +1,6 @@
 // Part of the Maxim.FTDI stand-in: the simulated I2C devices on SimBus. Each answers from what
 // was written to it. Types for the device list: regs [width=N], eeprom, adc [vref=V] [ainN=V],
-// port, bridge, and none (no device at that address).
+// port, bridge, uic (SimUic.cs), and none (no device at that address).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,6 +27,8 @@ namespace Maxim.FTDI
                     return new SimPort();
                 case "bridge":
                     return new SimBridge(bus);
+                case "uic":
+                    return new SimUic(options);
                 case "none":
                     return null;
                 default:
