@@ -54,6 +54,8 @@ namespace TelneVo.Extensions {
             if (value != null) {
                value.Dock = DockStyle.Fill;
                value.Margin = Padding.Empty;
+               // Sized by its preferred height; the row takes the cell's height from it.
+               value.AutoSize = true;
                Controls.Add(value, 2, 0);
                value.ValueChanged += onCellControlValueChanged;
                m_IndexLabel.Text = value.GetBitIndexString();

@@ -8,7 +8,6 @@ using AlraVio;
 using TelneVo.Library;
 using TelneVo.Library.GUI;
 using GroupBox = System.Windows.Forms.GroupBox;
-using TableLayoutPanel = System.Windows.Forms.TableLayoutPanel;
 
 namespace TelneVo.Extensions.UIC_MICOM
 {
@@ -81,7 +80,6 @@ namespace TelneVo.Extensions.UIC_MICOM
         private GroupBox createIOBox(UICProcessor.IO io)
         {
             var ctlIO = io.CreateControl();
-            ctlIO.Width = IOControlWidth;
             var btnSend = createSendButton();
             btnSend.Click += delegate
             {
@@ -102,7 +100,7 @@ namespace TelneVo.Extensions.UIC_MICOM
         {
             var txtReq = new TextBox() { Width = IOControlWidth };
             var txtResp = new TextBox() { Width = IOControlWidth, ReadOnly = true };
-            var panIO = new FlowLayoutPanel() { FlowDirection = FlowDirection.TopDown, AutoSize = true };
+            var panIO = new FlowLayoutPanel() { FlowDirection = FlowDirection.TopDown, WrapContents = false };
             panIO.Controls.Add(new Label() { Text = "Request: opcode, arguments (hex bytes)", AutoSize = true });
             panIO.Controls.Add(txtReq);
             panIO.Controls.Add(new Label() { Text = "Response: opcode, arguments", AutoSize = true });
@@ -126,18 +124,21 @@ namespace TelneVo.Extensions.UIC_MICOM
 
         private Button createSendButton()
         {
-            var btnSend = new Button() { Text = "Send", Anchor = AnchorStyles.Top };
+            var btnSend = new Button() { Text = "Send" };
             m_SendButtons.Add(btnSend);
             return btnSend;
         }
 
+        /// <summary>
+        /// The fields on the left, the Send button on their right.
+        /// </summary>
         private static GroupBox createBox(string title, Control ctlIO, Button btnSend)
         {
-            var panBox = new TableLayoutPanel() { ColumnCount = 2, RowCount = 1, AutoSize = true, Dock = DockStyle.Fill };
-            panBox.Controls.Add(ctlIO, 0, 0);
-            panBox.Controls.Add(btnSend, 1, 0);
-            var grpBox = new GroupBox() { Text = title, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
-            grpBox.Controls.Add(panBox);
+            ctlIO.Bounds = new Rectangle(6, 18, IOControlWidth, ctlIO.GetPreferredSize(Size.Empty).Height);
+            btnSend.Location = new Point(ctlIO.Right + 6, 18);
+            var grpBox = new GroupBox() { Text = title, Size = new Size(btnSend.Right + 6, ctlIO.Bottom + 6) };
+            grpBox.Controls.Add(ctlIO);
+            grpBox.Controls.Add(btnSend);
             return grpBox;
         }
 

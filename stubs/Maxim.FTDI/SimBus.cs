@@ -29,8 +29,7 @@ namespace Maxim.FTDI
             "0x40 regs                    # SX1502 GPIO expander\n" +
             "0x42 regs                    # SX1503 GPIO expander\n" +
             "0x4A bridge                  # forwards framed requests to 0xD2\n" +
-            "0xD2 regs                    # device reached through the bridge\n" +
-            "0x6A uic                     # USB-C PD controller of the MQ81 sample\n";
+            "0xD2 regs                    # device reached through the bridge\n";
 
         private static SimBus s_Current;
 

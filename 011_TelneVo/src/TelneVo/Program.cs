@@ -185,6 +185,9 @@ namespace TelneVo
         public static IEnumerable<Type> FindExtClientTypes(string dir, string product)
         {
             var assemblies = new List<Assembly> { typeof(Program).Assembly };
+            // Reading an attribute of a reflection-only assembly loads the assemblies it names.
+            ResolveEventHandler resolve = (_sender, _e) => Assembly.ReflectionOnlyLoad(_e.Name);
+            AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += resolve;
             foreach (var file in Directory.GetFiles(dir, "*.dll").OrderBy(_file => _file, StringComparer.OrdinalIgnoreCase))
             {
                 try
@@ -197,6 +200,7 @@ namespace TelneVo
                     AppData.DataLoadLog.DebugLine("\"{0}\" is not an extension: {1}", file, e.Message);
                 }
             }
+            AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve -= resolve;
 
             return
                 from _assembly in assemblies
