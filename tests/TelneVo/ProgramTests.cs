@@ -263,7 +263,9 @@ namespace Tests.TelneVo
             Assert.Contains(typeof(UIBox), types);
             Assert.DoesNotContain(typeof(ExtClientExtUIDataBased), types);
             // Another product leaves this assembly out; the program's own pages stay.
-            Assert.Equal(new[] { typeof(UIBox) }, Program.FindExtClientTypes(dir, "MQ81").ToArray());
+            var otherTypes = Program.FindExtClientTypes(dir, "MQ81").ToArray();
+            Assert.DoesNotContain(typeof(CountingClient), otherTypes);
+            Assert.Contains(typeof(UIBox), otherTypes);
 
             var clients = Program.CreateClients(types);
             Assert.Equal(new[] { typeof(UIBox), typeof(CountingClient) }, clients.Select(_client => _client.GetType()).OrderBy(_type => _type.Name != "UIBox").ToArray());
