@@ -150,6 +150,9 @@ namespace Tests.UIC
             CmodComm.Current.I2CWriteBytes(0x40, new byte[] { 0x04, 0x00 });
             Assert.Equal("UIC did not respond in 5000msec.", Send(Box("Get FW Version")));
             Assert.True(Find<Button>(Box("Get FW Version")).Enabled);
+
+            // A handler with no flag bits never counts as asserted, so clearing the flags never waits on it.
+            Assert.False(new UICOpCodeFlagHandler(new List<UIDataItem>()).IsAllFlagsAsserted());
         }
 
         [Fact]
