@@ -19,6 +19,12 @@ namespace TelneVo
     /// </summary>
     public static class Program
     {
+        static Program()
+        {
+            CmodComm.Current.Connected += HandleCmodCommConnectionStatusChanged;
+            CmodComm.Current.Disconnected += HandleCmodCommConnectionStatusChanged;
+        }
+
         [STAThread]
         public static int Main(string[] args)
         {
@@ -176,6 +182,19 @@ namespace TelneVo
             {
                 AppData.DataLoadLog.ErrorLine(e, "Failed to connect to the adapter.");
             }
+        }
+
+        /// <summary>
+        /// On connect the data's bus configs go to the adapter and each slave probes its addresses,
+        /// so present slaves come online; on disconnect the probes are cleared.
+        /// </summary>
+        public static void HandleCmodCommConnectionStatusChanged(object sender, EventArgs e)
+        {
+            var cmodcomm = CmodComm.Current;
+            if (cmodcomm.IsConnected)
+                foreach (var busConfig in AppData.ProgramData.Header.BusConfigs.Values)
+                    busConfig.Config(cmodcomm);
+            AppData.ProgramData.Device.Slaves.HandleCmodCommConnectionStatusChanged(cmodcomm);
         }
 
         /// <summary>
