@@ -53,14 +53,14 @@ namespace TelneVo.Scripting
             var outStream = new MemoryStream();
             var outWriter = new OutputStreamWriter(outStream);
             outWriter.StringWritten += onOutputStringWritten;
-            // The writer passed here, not the stream, is what raises StringWritten, so output is
-            // seen piece by piece as it is written; each string is handed to the host at once.
-            m_Engine.Runtime.IO.SetOutput(outStream, outWriter);
+            // Python writes its output as bytes to the stream passed here; that stream hands them to
+            // the writer, which raises StringWritten, so each string is handed to the host at once.
+            m_Engine.Runtime.IO.SetOutput(new WriterStream(outWriter), outWriter);
 
             var outErrorStream = new MemoryStream();
             var outErrorWriter = new OutputStreamWriter(outErrorStream);
             outErrorWriter.StringWritten += onOutputErrorStringWritten;
-            m_Engine.Runtime.IO.SetErrorOutput(outErrorStream, outErrorWriter);
+            m_Engine.Runtime.IO.SetErrorOutput(new WriterStream(outErrorWriter), outErrorWriter);
 
             // Reset must run last: it executes the initialization script, which may print through
             // the writers attached above.
@@ -91,6 +91,8 @@ namespace TelneVo.Scripting
 
             // Set host global property to GUI instance, which offers some services, e.g. host.MessageBox(...) 
             m_Scope.SetVariable("host", new ScriptHost(this));
+            // InitializePy imports host as a module: the runtime's globals serve it under that name.
+            m_Engine.Runtime.Globals.SetVariable("host", m_Scope.GetVariable("host"));
 
             // Execute initialization script
             if (_Res.InitializePy.IsMeaningful())
@@ -236,6 +238,24 @@ namespace TelneVo.Scripting
             {
                 base.Write(value);
                 StringWritten.SafeInvoke(this, new OutputEventArgs<string>(value));
+            }
+        }
+
+        /// <summary>
+        /// The stream that Python writes to: it decodes the bytes and writes them to the writer.
+        /// </summary>
+        private class WriterStream : MemoryStream
+        {
+            private readonly TextWriter m_Writer;
+
+            public WriterStream(TextWriter writer)
+            {
+                m_Writer = writer;
+            }
+
+            public override void Write(byte[] buffer, int offset, int count)
+            {
+                m_Writer.Write(m_Writer.Encoding.GetString(buffer, offset, count));
             }
         }
     }

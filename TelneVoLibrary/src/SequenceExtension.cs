@@ -36,7 +36,7 @@ namespace TelneVo.Library
         {
             var array = bytes.ToArray();
             if (littleEndian) return array.Resize<byte>(length).ToArray();
-            return array.Reverse().Resize<byte>(length).Reverse().ToArray();
+            return array.AsEnumerable().Reverse().Resize<byte>(length).Reverse().ToArray();
         }
         public static int ArithmeticOR(this IEnumerable<int> source) => source.Aggregate(0, (_x, _y) => _x | _y);
         #endregion
