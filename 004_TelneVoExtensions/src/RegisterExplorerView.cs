@@ -2,6 +2,7 @@ using TelneVo.Data;
 using TelneVo.Library;
 using TelneVo.Library.GUI;
 using TelneVo.Resources;
+using TelneVo.Setup;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -12,8 +13,33 @@ using System.Windows.Forms;
 
 namespace TelneVo.Extensions
 {
-    public class RegisterExplorerView
+    /// <summary>
+    /// The register explorer page: the slave tree beside the register grid of the selected slave.
+    /// </summary>
+    public class RegisterExplorerView : ExtClient
     {
+        private readonly SlaveTreeView m_SlaveTreeView = new SlaveTreeView { Dock = DockStyle.Fill };
+        private readonly RegisterGridView m_RegisterGridView = new RegisterGridView { Dock = DockStyle.Fill };
+
+        public override string ButtonName { get { return "Register Explorer"; } }
+        public SlaveTreeView SlaveTreeView { get { return m_SlaveTreeView; } }
+        public RegisterGridView RegisterGridView { get { return m_RegisterGridView; } }
+
+        public RegisterExplorerView()
+        {
+            var splitContainer = new SplitContainer { Dock = DockStyle.Fill };
+            splitContainer.Panel1.Controls.Add(m_SlaveTreeView);
+            splitContainer.Panel2.Controls.Add(m_RegisterGridView);
+            Controls.Add(splitContainer);
+            m_SlaveTreeView.AfterSelect += (_sender, _e) =>
+                m_RegisterGridView.Slave = _e.Node.Tag as ProgramData.Slave ?? ((ProgramData.Register)_e.Node.Tag).Slave;
+        }
+
+        public override void Initialize()
+        {
+            m_SlaveTreeView.LoadSlaves(AppData.ProgramData.Device.Slaves);
+        }
+
         public abstract class ContextMenu<TKey> : ContextMenuStrip
         {
             private List<ToolStripItem> m_ToolStripItems = new List<ToolStripItem>();
