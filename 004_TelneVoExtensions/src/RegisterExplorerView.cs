@@ -35,6 +35,14 @@ namespace TelneVo.Extensions
                 m_RegisterGridView.Slave = _e.Node.Tag as ProgramData.Slave ?? ((ProgramData.Register)_e.Node.Tag).Slave;
         }
 
+        /// <summary>
+        /// The explorer is TelneVo's page in REGEXPLORER mode only.
+        /// </summary>
+        public override bool Prereq(string id)
+        {
+            return TelneVo.User.UserConfigs.ExecParams.RegExplorerMode;
+        }
+
         public override void Initialize()
         {
             m_SlaveTreeView.LoadSlaves(AppData.ProgramData.Device.Slaves);

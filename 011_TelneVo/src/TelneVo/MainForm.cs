@@ -9,6 +9,7 @@ using TelneVo.Extensions;
 using TelneVo.Library.GUI;
 using TelneVo.Resources;
 using TelneVo.Setup;
+using TelneVo.User;
 
 namespace TelneVo
 {
@@ -19,6 +20,7 @@ namespace TelneVo
     public class MainForm : ExtServerForm
     {
         private MaximTabControl m_TabControl = new MaximTabControl();
+        private ScriptConsoleForm m_ScriptConsole;
 
         public MainForm()
         {
@@ -27,7 +29,7 @@ namespace TelneVo
             StartPosition = FormStartPosition.CenterScreen;
 
             var product = ProgramData.Header.MaximProductName;
-            var clients = Program.CreateClients(Program.FindExtClientTypes(AppDomain.CurrentDomain.BaseDirectory, product));
+            var clients = Program.CreateClients(UserConfigs.ExecParams.RegExplorerMode ? new[] { typeof(RegisterExplorerView) } : Program.FindExtClientTypes(AppDomain.CurrentDomain.BaseDirectory, product));
             if (clients.Any())
                 AddClients(clients);
             AttachClients();
@@ -43,6 +45,10 @@ namespace TelneVo
             }
             Controls.Add(m_TabControl);
             InstallToolbarIfAvailable(this);
+            // The script console opens from the toolbar, added here when no client gave one.
+            var toolbar = Controls.OfType<ToolStrip>().FirstOrDefault(_strip => !(_strip is StatusStrip));
+            if (toolbar == null) Controls.Add(toolbar = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top });
+            toolbar.Items.Add("Script Console", null, (_sender, _e) => showScriptConsole());
             StatusStripVisible = IsStatusStripVisible();
             // Docking runs from the back: status strip, toolbar, then the pages fill the rest.
             SendStatusStripToBack();
@@ -50,6 +56,13 @@ namespace TelneVo
 
             ResumeLayout(false);
             PerformLayout();
+        }
+
+        private void showScriptConsole()
+        {
+            if (m_ScriptConsole == null) m_ScriptConsole = new ScriptConsoleForm { Owner = this };
+            m_ScriptConsole.Show();
+            m_ScriptConsole.Activate();
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace TelneVo
         private readonly ScriptEngine m_Engine;
         private readonly TextBox m_OutputTextBox = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, WordWrap = false, Dock = DockStyle.Fill };
         private readonly TextBox m_InputTextBox = new TextBox { Dock = DockStyle.Bottom };
-        private readonly ToolStripComboBox m_BatchCmdComboBox = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly ToolStripComboBox m_BatchCmdComboBox = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
 
         public string OutputText { get { return m_OutputTextBox.Text; } }
 
