@@ -18,7 +18,7 @@ namespace TelneVo
     public class ScriptConsoleForm : Form
     {
         private readonly ScriptEngine m_Engine;
-        private readonly TextBox m_OutputTextBox = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, WordWrap = false, Dock = DockStyle.Fill };
+        private readonly TextBox m_OutputTextBox = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
         private readonly TextBox m_InputTextBox = new TextBox { Dock = DockStyle.Bottom };
         private readonly ToolStripComboBox m_BatchCmdComboBox = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
 
@@ -43,6 +43,7 @@ namespace TelneVo
             Controls.Add(m_OutputTextBox);
             Controls.Add(m_InputTextBox);
             Controls.Add(toolStrip);
+            ActiveControl = m_InputTextBox;
 
             m_Engine = new ScriptEngine { Form = this };
             m_Engine.OutputStringWritten += (_s, _e) => write(_e.Value);
