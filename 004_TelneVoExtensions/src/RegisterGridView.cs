@@ -89,17 +89,21 @@ namespace TelneVo.Extensions
                 m_Registers[e.RowIndex].IntValue = value;
         }
 
-        protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
+        protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnCellMouseDown(e);
-            if (e.Button != MouseButtons.Right || e.RowIndex < 0) return;
-            // A right click on a row outside the selection selects that row alone.
-            if (!Rows[e.RowIndex].Selected)
+            var rowIndex = HitTest(e.X, e.Y).RowIndex;
+            if (e.Button != MouseButtons.Right || rowIndex < 0)
+            {
+                base.OnMouseDown(e);
+                return;
+            }
+            // A right click keeps the selection when it falls on it, else selects its row alone.
+            if (!Rows[rowIndex].Selected)
             {
                 ClearSelection();
-                Rows[e.RowIndex].Selected = true;
+                Rows[rowIndex].Selected = true;
             }
-            m_ContextMenu.DataGridViewRow = Rows[e.RowIndex];
+            m_ContextMenu.DataGridViewRow = Rows[rowIndex];
         }
 
         protected override void Dispose(bool disposing)
