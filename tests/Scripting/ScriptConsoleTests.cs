@@ -10,9 +10,14 @@ namespace Tests.Scripting
     /// <summary>
     /// The script console as TelneVo's main window opens it: ScriptEngine with ScriptHost as host.
     /// </summary>
-    public class ScriptConsoleTests : IDisposable
+    public class ScriptConsoleTests : ConnectedSampleData
     {
-        private readonly ScriptConsoleForm console = NewConsole();
+        private readonly ScriptConsoleForm console;
+
+        public ScriptConsoleTests()
+        {
+            console = NewConsole();
+        }
 
         /// <summary>
         /// TelneVo's engine imports its start-up modules from lib/ beside TelneVo.exe; under the
@@ -26,9 +31,10 @@ namespace Tests.Scripting
             finally { Environment.CurrentDirectory = directory; }
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             console.Dispose();
+            base.Dispose();
         }
 
         private string Run(string code)
@@ -36,27 +42,6 @@ namespace Tests.Scripting
             int start = console.OutputText.Length;
             console.Execute(code);
             return console.OutputText.Substring(start).Replace(Environment.NewLine, "\n");
-        }
-
-        /// <summary>
-        /// Runs code while a timer answers the message box it opens; returns the box's caption.
-        /// </summary>
-        private string Answer(string code, bool yes, out string output)
-        {
-            string caption = null;
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += (sender, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != console && f.Modal);
-                if (box == null) return;
-                timer.Stop();
-                caption = box.Text;
-                ((Button)(yes ? box.AcceptButton : box.CancelButton)).PerformClick();
-            };
-            timer.Start();
-            output = Run(code);
-            timer.Dispose();
-            return caption;
         }
 
         [Fact]
@@ -73,11 +58,11 @@ namespace Tests.Scripting
         [Fact]
         public void MessagesShowTheirDialogAndReturnTheAnswer()
         {
-            string output;
-            Assert.Equal("Note", Answer("host.InfoMessage('Note', 'Done', 'Information')", true, out output));
-            Assert.Equal("Go", Answer("host.ConfirmMessage('Go', 'Go on?', 'Question')", true, out output));
+            string output = null;
+            Assert.Equal(new[] { "Note", "Done" }, Answer(true, () => output = Run("host.InfoMessage('Note', 'Done', 'Information')")));
+            Assert.Equal(new[] { "Go", "Go on?" }, Answer(true, () => output = Run("host.ConfirmMessage('Go', 'Go on?', 'Question')")));
             Assert.EndsWith("True\n", output);
-            Answer("host.ConfirmMessage('Go', 'Go on?', 'Question')", false, out output);
+            Answer(false, () => output = Run("host.ConfirmMessage('Go', 'Go on?', 'Question')"));
             Assert.EndsWith("False\n", output);
         }
 
@@ -89,6 +74,41 @@ namespace Tests.Scripting
             Assert.EndsWith("Exit code 3\n", Run("sys.exit(3)"));
             Assert.EndsWith("Exit code 3\n", Run("print('before')\nsys.exit(3)\nprint('after')").Replace("before\n", ""));
             Assert.Equal(">>> 2*3\n6\n", Run("2*3"));
+        }
+
+        [Fact]
+        public void HostMovesValuesToAndFromTheDeviceAndTheRegisters()
+        {
+            Run("host.I2CWr('FG', 'VAlrtTh', 0xA5F0)");
+            Register("FG", "VAlrtTh").IntValue = 0;
+            Assert.EndsWith("\n42480\n", Run("host.I2CRd('FG', 'VAlrtTh')"));
+            Assert.Equal(0xA5F0, Register("FG", "VAlrtTh").IntValue);
+            Run("host.I2CWr('FG', 'VAlrtTh', 0x0102, 0x00FF)");
+            Assert.EndsWith("\n42242\n", Run("host.I2CRd('FG', 'VAlrtTh', 0x00FF)"));
+            Run("host.I2CWr('FG', 4, 0x1234, 0x00FF)");
+            Assert.EndsWith("\n52\n", Run("host.I2CRd('FG', 4)"));
+
+            Run("host.I2CWr8('FG', 0x06, 0x00, 0x32)");
+            Assert.EndsWith("\nArray[Byte]((0, 50))\n", Run("host.I2CWr8Rd8('FG', 0x06, 2)"));
+            Assert.EndsWith("\nArray[Byte]((0, 50))\n", Run("host.I2CWr8Rd8(0x6C, 0x06, 2)"));
+            Run("import System");
+            Run("host.I2CWr8Burst('FG', System.Array[System.Byte]([0x09, 0x00, 0xA0]), 3)");
+            Run("host.I2CWr8RegBurst('FG', 10, System.Array[System.Byte]([0x10, 0x00]))");
+            Run("host.I2CWr8('FG', 0x09)");
+            Assert.EndsWith("\nArray[Byte]((0, 160, 16, 0))\n", Run("host.I2CRd8('FG', 4)"));
+            Assert.EndsWith("ArgumentException: Slave 'XX' not found.\n  line 0 in <module>\n  line 1 in <module>\n", Run("host.I2CRd('XX', 1)"));
+        }
+
+        [Fact]
+        public void ABatchScriptRunsByNameAndPrintsItsOutput()
+        {
+            console.Execute("host.I2CWr('FG', 'Status', 0x0002)");
+            ToolStrip toolStrip = console.Controls.OfType<ToolStrip>().Single();
+            ToolStripComboBox scripts = toolStrip.Items.OfType<ToolStripComboBox>().Single();
+            Assert.Equal(new[] { "Print gauge outputs", "Clear POR" }, scripts.Items.Cast<object>().Select(i => i.ToString()));
+            scripts.SelectedIndex = 1;
+            toolStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Run").PerformClick();
+            Assert.EndsWith("--- Clear POR\nStatus = 0x0000\n", console.OutputText.Replace(Environment.NewLine, "\n"));
         }
     }
 }
