@@ -265,6 +265,7 @@ namespace Tests.TelneVo
             // Another product leaves this assembly out; the program's own pages stay.
             var otherTypes = Program.FindExtClientTypes(dir, "MQ81").ToArray();
             Assert.DoesNotContain(typeof(CountingClient), otherTypes);
+            Assert.Contains(typeof(RegisterExplorerView), otherTypes);
             Assert.Contains(typeof(UIBox), otherTypes);
 
             var clients = Program.CreateClients(types);
