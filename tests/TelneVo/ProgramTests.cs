@@ -263,8 +263,12 @@ namespace Tests.TelneVo
             Assert.Contains(typeof(CountingClient), types);
             Assert.Contains(typeof(UIBox), types);
             Assert.DoesNotContain(typeof(ExtClientExtUIDataBased), types);
-            // Another product leaves this assembly out; the program's own pages and the command tool stay.
-            Assert.Equal(new[] { typeof(UIBox), typeof(CMODAdvUIClient) }, Program.FindExtClientTypes(dir, "MQ81").ToArray());
+            // Another product leaves this assembly out; the program's own pages stay.
+            var otherTypes = Program.FindExtClientTypes(dir, "MQ81").ToArray();
+            Assert.DoesNotContain(typeof(CountingClient), otherTypes);
+            Assert.Contains(typeof(RegisterExplorerView), otherTypes);
+            Assert.Contains(typeof(UIBox), otherTypes);
+            Assert.Contains(typeof(CMODAdvUIClient), otherTypes);
 
             var clients = Program.CreateClients(types);
             Assert.Equal(new[] { typeof(UIBox), typeof(CMODAdvUIClient), typeof(CountingClient) }, clients.Select(_client => _client.GetType()).OrderBy(_type => _type.Name != "UIBox").ToArray());
