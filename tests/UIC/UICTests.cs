@@ -49,6 +49,8 @@ namespace Tests.UIC
             Program.LoadData();
             Program.Connect();
             m_Form = new MainForm();
+            // The UIC page to the front, as a click on its tab does.
+            ((TabControl)Page.Parent.Parent).SelectedTab = (TabPage)Page.Parent;
             m_Form.Show();
             Application.DoEvents();
         }
