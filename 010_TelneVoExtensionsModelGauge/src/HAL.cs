@@ -218,7 +218,7 @@ namespace TelneVo.Extensions.ModelGauge
             // Only the first matching item is used to find the bit. If it resolves to more than
             // one bit, SingleOrDefault throws.
             bit = devInfos.ElementAtOrDefault(0).ChildrenOrEmpty().ValueToBit().SingleOrDefault();
-            ExtUIDataItem assertValInfoItem = devInfos.ElementAtOrDefault(1);
+            ExtUIDataItem assertValInfoItem = devInfos.ElementAtOrDefault(0).ChildrenOrEmpty().ElementAtOrDefault(1);
             assertValInfo = assertValInfoItem == null ? default(int?) : assertValInfoItem.NullableInt32Value;
 
             return bit != null;

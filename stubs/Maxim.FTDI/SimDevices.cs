@@ -1,6 +1,6 @@
 // Part of the Maxim.FTDI stand-in: the simulated I2C devices on SimBus. Each answers from what
-// was written to it. Types for the device list: regs [width=N], eeprom, adc [vref=V] [ainN=V],
-// port, bridge.
+// was written to it. Types for the device list: regs [width=N], eeprom, gauge, adc [vref=V]
+// [ainN=V], port, bridge; regs, eeprom and gauge take power-up register values as 0xNN=V.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,9 +18,11 @@ namespace Maxim.FTDI
             switch (type.ToLowerInvariant())
             {
                 case "regs":
-                    return new SimRegisters((int)Option(options, "width", 1));
+                    return new SimRegisters((int)Option(options, "width", 1), options);
                 case "eeprom":
-                    return new SimEeprom();
+                    return new SimEeprom(options);
+                case "gauge":
+                    return new SimGauge(options);
                 case "adc":
                     return new SimAdc(options);
                 case "port":
@@ -50,7 +52,8 @@ namespace Maxim.FTDI
     /// <summary>
     /// 256 registers of width bytes each. The first byte written after the address sets the
     /// register pointer; the following bytes are stored from there and reads return them, the
-    /// pointer moving to the next register after each whole register.
+    /// pointer moving to the next register after each whole register. An option 0xNN=V holds V in
+    /// register NN at power-up, high byte first (LittleEndian: low byte first).
     /// </summary>
     internal class SimRegisters : SimDevice
     {
@@ -60,10 +63,45 @@ namespace Maxim.FTDI
         private readonly int m_Width;
         private int m_ByteIndex;
 
-        public SimRegisters(int width)
+        public SimRegisters(int width, IDictionary<string, string> options)
         {
             m_Width = width;
             Memory = new byte[256 * width];
+            foreach (var option in options)
+                if (option.Key.StartsWith("0x"))
+                    SetRegister(Convert.ToInt32(option.Key, 16), Convert.ToInt32(option.Value, 16));
+        }
+
+        protected virtual bool LittleEndian
+        {
+            get { return false; }
+        }
+
+        protected int GetRegister(int register)
+        {
+            int value = 0;
+            for (int i = 0; i < m_Width; i++)
+                value |= Memory[register * m_Width + i] << (8 * (LittleEndian ? i : m_Width - 1 - i));
+            return value;
+        }
+
+        protected void SetRegister(int register, int value)
+        {
+            for (int i = 0; i < m_Width; i++)
+                Memory[register * m_Width + i] = (byte)(value >> (8 * (LittleEndian ? i : m_Width - 1 - i)));
+        }
+
+        /// <summary>
+        /// The byte of register at index (0: first on the bus) that a read gives.
+        /// </summary>
+        protected virtual byte ReadByte(int register, int index)
+        {
+            return Memory[register * m_Width + index];
+        }
+
+        protected virtual void WriteByte(int register, int index, byte data)
+        {
+            Memory[register * m_Width + index] = data;
         }
 
         public override void Start(bool read)
@@ -81,14 +119,14 @@ namespace Maxim.FTDI
                 m_ByteIndex = 0;
                 return true;
             }
-            Memory[Pointer * m_Width + m_ByteIndex] = data;
+            WriteByte(Pointer, m_ByteIndex, data);
             Advance(true);
             return true;
         }
 
         public override byte Read()
         {
-            byte data = Memory[Pointer * m_Width + m_ByteIndex];
+            byte data = ReadByte(Pointer, m_ByteIndex);
             Advance(false);
             return data;
         }
@@ -115,13 +153,59 @@ namespace Maxim.FTDI
     {
         private const int PageMask = 0x07;
 
-        public SimEeprom() : base(1)
+        public SimEeprom(IDictionary<string, string> options) : base(1, options)
         {
         }
 
         protected override int NextRegister(int register, bool writing)
         {
             return writing ? (register & ~PageMask) | ((register + 1) & PageMask) : base.NextRegister(register, false);
+        }
+    }
+
+    /// <summary>
+    /// Fuel gauge (MAX17260): 16-bit registers, low byte first. The model table 0x80..0xAF reads 0
+    /// and takes no writes unless 0x62 and 0x63 hold the unlock words 0x0059 and 0x00C4. The
+    /// load-model bit, Config2 (0xBB) bit 5, clears itself at the end of the write that sets it.
+    /// Status2 (0xB0) bit 1, the hibernation status, follows HibCfg (0xBA) bit 15, hibernation
+    /// enable. POR and the other power-up values come from the 0xNN=V options.
+    /// </summary>
+    internal class SimGauge : SimRegisters
+    {
+        private const int Status2 = 0xB0, HibCfg = 0xBA, Config2 = 0xBB;
+
+        public SimGauge(IDictionary<string, string> options) : base(2, options)
+        {
+        }
+
+        protected override bool LittleEndian
+        {
+            get { return true; }
+        }
+
+        private bool Locked(int register)
+        {
+            return register >= 0x80 && register <= 0xAF && (GetRegister(0x62) != 0x0059 || GetRegister(0x63) != 0x00C4);
+        }
+
+        protected override byte ReadByte(int register, int index)
+        {
+            if (Locked(register))
+                return 0;
+            if (register == Status2)
+                SetRegister(Status2, GetRegister(Status2) & ~0x0002 | ((GetRegister(HibCfg) & 0x8000) != 0 ? 0x0002 : 0));
+            return base.ReadByte(register, index);
+        }
+
+        protected override void WriteByte(int register, int index, byte data)
+        {
+            if (!Locked(register))
+                base.WriteByte(register, index, data);
+        }
+
+        public override void Stop()
+        {
+            SetRegister(Config2, GetRegister(Config2) & ~0x0020);
         }
     }
 
@@ -207,7 +291,7 @@ namespace Maxim.FTDI
         private bool m_AtRequest;
         private bool m_RequestWritten;
 
-        public SimBridge(SimBus bus) : base(1)
+        public SimBridge(SimBus bus) : base(1, new Dictionary<string, string>())
         {
             m_Bus = bus;
         }
