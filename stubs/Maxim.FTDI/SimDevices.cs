@@ -1,6 +1,7 @@
 // Part of the Maxim.FTDI stand-in: the simulated I2C devices on SimBus. Each answers from what
 // was written to it. Types for the device list: regs [width=N], eeprom, gauge, adc [vref=V]
-// [ainN=V], port, bridge; regs, eeprom and gauge take power-up register values as 0xNN=V.
+// [ainN=V], port, bridge, and none (no device at that address); regs, eeprom and gauge take
+// power-up register values as 0xNN=V.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,6 +30,8 @@ namespace Maxim.FTDI
                     return new SimPort();
                 case "bridge":
                     return new SimBridge(bus);
+                case "none":
+                    return null;
                 default:
                     throw new FormatException("Unknown simulated device type in \"" + line + "\".");
             }
