@@ -14,6 +14,7 @@ namespace TelneVo.Extensions.ModelGauge
     /// <summary>
     /// The ModelGauge page: loads a model INI file into the fuel gauge (Load INI) or checks the
     /// gauge against it (Verify INI) through IniFile, on the EXT table that holds LDMDL_CONFIG.
+    /// The file's title and device, the registers written and the outcome are shown.
     /// </summary>
     public class ModelGauge : ExtClientExtUIDataBased
     {
@@ -47,8 +48,6 @@ namespace TelneVo.Extensions.ModelGauge
             base.Initialize();
             HAL.Initialize(ExtUIData);
             ModelData.Initialize(ExtUIData);
-            HAL.PORCleared += (_sender, _e) => report("POR cleared");
-            HAL.ModelDataLoaded += (_sender, _e) => report("Model data loaded");
         }
 
         /// <summary>
@@ -67,6 +66,8 @@ namespace TelneVo.Extensions.ModelGauge
                     report(_e.Register.Name + " = " + _e.Register.IntValue.HexStringPrefixed0x(16));
                 iniFile.WriteAndVerify(ParentForm, verifyOnly);
                 report((verifyOnly ? "Verified " : "Loaded ") + Path.GetFileName(path));
+                if (!verifyOnly && HAL.IsBitDeasserted(HAL.PORBitItemName))
+                    report("POR cleared");
             }
             catch (Exception ex)
             {

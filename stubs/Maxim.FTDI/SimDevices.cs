@@ -167,8 +167,9 @@ namespace Maxim.FTDI
     }
 
     /// <summary>
-    /// Fuel gauge (MAX17260): 16-bit registers, low byte first. The model table 0x80..0xAF reads 0
-    /// and takes no writes unless 0x62 and 0x63 hold the unlock words 0x0059 and 0x00C4. The
+    /// Fuel gauge (MAX17260): 16-bit registers, low byte first. The model table 0x80..0xAF holds a
+    /// default model (word 0x1000 + register) at power-up; it reads 0 and takes no writes unless
+    /// 0x62 and 0x63 hold the unlock words 0x0059 and 0x00C4. The
     /// load-model bit, Config2 (0xBB) bit 5, clears itself at the end of the write that sets it.
     /// Status2 (0xB0) bit 1, the hibernation status, follows HibCfg (0xBA) bit 15, hibernation
     /// enable. POR and the other power-up values come from the 0xNN=V options.
@@ -179,6 +180,8 @@ namespace Maxim.FTDI
 
         public SimGauge(IDictionary<string, string> options) : base(2, options)
         {
+            for (int register = 0x80; register <= 0xAF; register++)
+                SetRegister(register, 0x1000 + register);
         }
 
         protected override bool LittleEndian

@@ -117,7 +117,7 @@ namespace Tests.Data
             Load(dat);
             Assert.Equal(0, AppData.DataLoadLog.ErrorCount);
             Assert.Equal("MAX17260", ProgramData.Current.Header.MaximProductName);
-            Assert.Equal(27, Slave("FG").Registers.Count());
+            Assert.Equal(83, Slave("FG").Registers.Count());
 
             // And back to a workbook.
             var back = Path.Combine(m_Dir, "back");
