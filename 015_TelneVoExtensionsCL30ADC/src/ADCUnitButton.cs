@@ -45,8 +45,6 @@ namespace TelneVo.Extensions.ADC
 		public void AddMembers(params KeyValuePair<string, double>[] members)
 		{
 			m_Members.AddRange(members);
-			if (m_SelectedIndex < 0)
-				select(0);
 		}
 
 		private void select(int index)

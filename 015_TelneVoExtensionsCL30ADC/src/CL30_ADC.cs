@@ -84,6 +84,7 @@ namespace TelneVo.Extensions.CL30_ADC
 		protected override void HandleCmodCommConnected()
 		{
 			m_ButtonConvert.Enabled = true;
+			ConvertAll();
 		}
 
 		protected override void HandleCmodCommDisconnected()

@@ -129,7 +129,9 @@ namespace TelneVo.Extensions.CL30_ADC
 					if (this.Configs.ContainsKey("PERCENTAGE") && ADCUnitButton.SelectedMemberName.Equals("%"))
 					{
 						var expr = this.Configs["PERCENTAGE"].ToString();
-						value = this.FormulaHandler(expr).ToString().ConvertSignedOrDouble();
+						var text = this.FormulaHandler(expr).ToString();
+						if (!text.TryConvertSignedOrDouble(out value))
+							return text;
 					}
 					else if (Result.HasValue)
 						value = Result.Value;
