@@ -21,8 +21,7 @@ namespace Maxim.FTDI
         public const string FileName = "Maxim.FTDI.devices.txt";
 
         public const string Defaults =
-            "0x6C gauge 0x00=0x0002 0x21=0x4033 0xBA=0x870C  # MAX17260 fuel gauge, POR set\n" +
-            "0xA0 eeprom 0x20=0x00 0x21=0x28 0x22=0x00 0x23=0x0A 0x24=0x00 0x25=0x14 0x26=0x00 0x27=0x05  # 24AA02 EEPROM, ADC gain/offset words\n" +
+            "0xA0 eeprom                  # 24AA02 EEPROM\n" +
             "0x66 adc vref=4.096 ain0=0.5 ain1=1 ain2=1.5 ain3=2 ain4=2.5 ain5=3 ain6=3.5 ain7=4  # MAX11615\n" +
             "0x30 regs width=2            # MAX5805 DAC\n" +
             "0x3E regs width=2            # MAX5815 DAC\n" +
