@@ -7,7 +7,6 @@ using TelneVo.Library.GUI;
 namespace TelneVo.Extensions.ModelGauge
 {
     using System;
-    using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
 
@@ -32,7 +31,6 @@ namespace TelneVo.Extensions.ModelGauge
             top.Controls.AddRange(new Control[] { buttons, m_TitleLabel, m_DeviceLabel });
             Controls.Add(m_ReportList);
             Controls.Add(top);
-            DesignedMinSize = new Size(400, 300);
             m_LoadButton.Click += (_sender, _e) => pickAndRun(false);
             m_VerifyButton.Click += (_sender, _e) => pickAndRun(true);
             showFile(null);
@@ -102,7 +100,7 @@ namespace TelneVo.Extensions.ModelGauge
 
         private void report(string text)
         {
-            GUIThreading.BestInvokeAsync(m_ReportList, () => m_ReportList.Items.Add(text));
+            GUIThreading.BestInvokeAsync(m_ReportList, () => m_ReportList.TopIndex = m_ReportList.Items.Add(text));
         }
     }
 }

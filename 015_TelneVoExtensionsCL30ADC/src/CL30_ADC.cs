@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -36,7 +35,6 @@ namespace TelneVo.Extensions.CL30_ADC
 			m_ButtonConvert.Click += (_sender, _e) => ConvertAll();
 			m_Panel.Controls.Add(m_ButtonConvert);
 			Controls.Add(m_Panel);
-			DesignedMinSize = new Size(700, 300);
 		}
 
 		public override bool Prereq(string id)

@@ -185,6 +185,9 @@ namespace TelneVo
         public static IEnumerable<Type> FindExtClientTypes(string dir, string product)
         {
             var assemblies = new List<Assembly> { typeof(Program).Assembly };
+            // Reading an extension's attributes reflection-only needs the assemblies it refers to
+            // (TelneVo itself) in that context too.
+            AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += (_sender, _e) => Assembly.ReflectionOnlyLoad(_e.Name);
             foreach (var file in Directory.GetFiles(dir, "*.dll").OrderBy(_file => _file, StringComparer.OrdinalIgnoreCase))
             {
                 try
