@@ -136,7 +136,7 @@ namespace Tests.TelneVo
                 var statusStrip = Find<MaximStatusStrip>(form);
                 Assert.Equal("MAX17260 EV Kit", statusStrip.VersionInfoLabel.Text);
                 Assert.Equal("Connected", statusStrip.ConnectionStatusLabel.Text);
-                Assert.Equal(new[] { "Fuel Gauge", "Counting" }, PageTitles(form));
+                Assert.Equal(new[] { "Fuel Gauge", "CL30 ADC", "ModelGauge", "Counting" }, PageTitles(form));
                 Assert.True(form.ClientSize.Width >= 1008 && form.ClientSize.Height >= 628);
             }
         }
@@ -266,7 +266,7 @@ namespace Tests.TelneVo
             Assert.Equal(new[] { typeof(UIBox) }, Program.FindExtClientTypes(dir, "MQ81").ToArray());
 
             var clients = Program.CreateClients(types);
-            Assert.Equal(new[] { typeof(UIBox), typeof(CountingClient) }, clients.Select(_client => _client.GetType()).OrderBy(_type => _type.Name != "UIBox").ToArray());
+            Assert.Equal(new[] { typeof(UIBox), typeof(global::TelneVo.Extensions.CL30_ADC.CL30_ADC), typeof(global::TelneVo.Extensions.ModelGauge.ModelGauge), typeof(CountingClient) }, clients.Select(_client => _client.GetType()).OrderBy(_type => _type.Name != "UIBox").ToArray());
             Assert.Equal("UIBOX", clients.OfType<UIBox>().Single().ID);
         }
     }
