@@ -100,7 +100,8 @@ namespace TelneVo.Extensions.ModelGauge
 
         private void report(string text)
         {
-            GUIThreading.BestInvokeAsync(m_ReportList, () => m_ReportList.TopIndex = m_ReportList.Items.Add(text));
+            foreach (string line in text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None))
+                GUIThreading.BestInvokeAsync(m_ReportList, () => m_ReportList.TopIndex = m_ReportList.Items.Add(line));
         }
     }
 }

@@ -135,7 +135,7 @@ namespace Tests.ModelGauge
             Assert.Equal(new[] { "Failed: Invalid table size - 49 word(s)." }, Run(Ini("odd.ini", SampleLines.Concat(new[] { "0x1234" }).ToArray()), false));
 
             string[] report = Run(Ini("unknown.ini", new[] { "TITLE = x", "NoSuchReg = 1" }.Concat(SampleLines).ToArray()), false);
-            Assert.Equal("Failed: At line 2 - \"NoSuchReg = 1\".\r\nCould not find Register by \"NoSuchReg\".", report.Single());
+            Assert.Equal(new[] { "Failed: At line 2 - \"NoSuchReg = 1\".", "Could not find Register by \"NoSuchReg\"." }, report);
         }
 
         [Fact]
@@ -153,7 +153,7 @@ namespace Tests.ModelGauge
             Assert.Equal(SampleWords, DeviceTable());
 
             // More than one '=' is no assignment, and then only a table word may stand there.
-            Assert.Equal("Failed: At line 1 - \"A = 1 = 2\".\r\nINI line format is invalid.", Run(Ini("bad.ini", "A = 1 = 2"), false).Single());
+            Assert.Equal(new[] { "Failed: At line 1 - \"A = 1 = 2\".", "INI line format is invalid." }, Run(Ini("bad.ini", "A = 1 = 2"), false));
         }
     }
 }
