@@ -80,7 +80,8 @@ namespace TelneVo.Extensions.ADC
 		}
 
 		/// <summary>
-		/// Reads Code and works out Result, then shows them; both stay empty when the read fails.
+		/// Reads Code and works out Result, then shows them. A failed read, or a RESULT formula that
+		/// gives no number (its error text), throws; what was not worked out stays empty.
 		/// </summary>
 		public void Convert()
 		{
@@ -90,7 +91,12 @@ namespace TelneVo.Extensions.ADC
 			{
 				Code = ConvertCode(0);
 				if (Configs.ContainsKey("RESULT"))
-					Result = InlineFunction.ConvertResultToDouble(FormulaHandler(Configs["RESULT"].ToString()));
+				{
+					object result = FormulaHandler(Configs["RESULT"].ToString());
+					Result = InlineFunction.ConvertResultToDouble(result);
+					if (!Result.HasValue)
+						throw Exceptions.New<FormatException>(result.ToString());
+				}
 			}
 			finally
 			{

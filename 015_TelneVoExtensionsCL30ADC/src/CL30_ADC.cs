@@ -57,14 +57,15 @@ namespace TelneVo.Extensions.CL30_ADC
 		}
 
 		/// <summary>
-		/// Sets up each row's ADC and converts the row; a row that fails is cleared and its error
-		/// shown under the rows.
+		/// Sets up each row's ADC and converts the row; the error of a row that fails is shown under
+		/// the rows.
 		/// </summary>
 		public void ConvertAll()
 		{
 			List<string> errors = new List<string>();
 			foreach (ExtADCRow row in m_Rows)
 			{
+				row.Clear();
 				try
 				{
 					row.SetupDev();
@@ -72,7 +73,6 @@ namespace TelneVo.Extensions.CL30_ADC
 				}
 				catch (Exception ex)
 				{
-					row.Clear();
 					errors.Add(row.Configs["NAME"] + ": " + ex.Message);
 				}
 			}

@@ -116,6 +116,7 @@ namespace Tests.ADC
             Start();
 
             Assert.Equal(new[] { "0x1F4", "(error: I2C read from 0xAE failed.) mV", "" }, Shown("VBAT"));
+            Assert.StartsWith("VBAT: (error: I2C read from 0xAE failed.)", Find<Label>(m_Page, _label => _label.Text.StartsWith("VBAT:")).Text);
             ClickUnit("IMON");
             ClickUnit("IMON");
             Assert.Equal("(error: I2C read from 0xAE failed.)", Shown("IMON")[2]);
