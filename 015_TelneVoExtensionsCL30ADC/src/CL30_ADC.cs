@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using TelneVo.Library;
-
 [assembly: TelneVo.Extensions.ExtensionAssemblyAttributes("PRODUCT=MAX17260")]
 
 namespace TelneVo.Extensions.CL30_ADC
