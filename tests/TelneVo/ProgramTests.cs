@@ -263,7 +263,7 @@ namespace Tests.TelneVo
             Assert.Contains(typeof(UIBox), types);
             Assert.DoesNotContain(typeof(ExtClientExtUIDataBased), types);
             // Another product leaves this assembly out; the program's own pages stay.
-            Assert.Equal(new[] { typeof(UIBox) }, Program.FindExtClientTypes(dir, "MQ81").ToArray());
+            Assert.Equal(new[] { typeof(RegisterExplorerView), typeof(UIBox) }, Program.FindExtClientTypes(dir, "MQ81").ToArray());
 
             var clients = Program.CreateClients(types);
             Assert.Equal(new[] { typeof(UIBox), typeof(global::TelneVo.Extensions.CL30_ADC.CL30_ADC), typeof(global::TelneVo.Extensions.ModelGauge.ModelGauge), typeof(CountingClient) }, clients.Select(_client => _client.GetType()).OrderBy(_type => _type.Name != "UIBox").ToArray());
