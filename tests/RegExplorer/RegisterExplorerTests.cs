@@ -113,7 +113,7 @@ namespace Tests.RegExplorer
             Register("FG", "DesignCap").IntValue = 0;
             CmodComm.Current.I2CWriteBytes(0x6C, new byte[] { 0x06, 0x00, 0x32 });
             perform(SlaveTreeView.ContextMenuKey.Read);
-            Assert.Equal(new object[] { "0x3200", "0x1770" }, new object[] { Grid[2, 5].Value, Grid[2, 14].Value });
+            Assert.Equal(new object[] { "0x3200", "0x1770" }, new object[] { Grid[2, 5].Value, Grid[2, 15].Value });
         }
 
         [Fact]
