@@ -42,7 +42,7 @@ namespace Maxim.FTDI
         private bool m_VconnSource = true;
         private bool m_CommandWritten;
 
-        public SimUic(IDictionary<string, string> options) : base(1)
+        public SimUic(IDictionary<string, string> options) : base(1, new Dictionary<string, string>())
         {
             string partner;
             m_Partner = options.TryGetValue("partner", out partner) ? partner.ToLowerInvariant() : "ack";
