@@ -9,6 +9,7 @@ using TelneVo;
 using TelneVo.Cmod;
 using TelneVo.Data;
 using TelneVo.Extensions;
+using TelneVo.Extensions.CMODAdvUI;
 using TelneVo.Library.GUI;
 using TelneVo.Setup;
 using TelneVo.User;
@@ -136,7 +137,7 @@ namespace Tests.TelneVo
                 var statusStrip = Find<MaximStatusStrip>(form);
                 Assert.Equal("MAX17260 EV Kit", statusStrip.VersionInfoLabel.Text);
                 Assert.Equal("Connected", statusStrip.ConnectionStatusLabel.Text);
-                Assert.Equal(new[] { "Fuel Gauge", "CL30 ADC", "ModelGauge", "Counting" }, PageTitles(form));
+                Assert.Equal(new[] { "Fuel Gauge", "CL30 ADC", "SMBus/I2C Commands", "ModelGauge", "Counting" }, PageTitles(form));
                 Assert.True(form.ClientSize.Width >= 1008 && form.ClientSize.Height >= 628);
             }
         }
@@ -204,7 +205,7 @@ namespace Tests.TelneVo
                 Show(form);
                 Assert.Equal("Voltrix CMod GUI", form.Text);
                 Assert.StartsWith("Voltrix CMod GUI Ver.", Find<MaximStatusStrip>(form).VersionInfoLabel.Text);
-                Assert.Empty(PageTitles(form));
+                Assert.Equal(new[] { "SMBus/I2C Commands" }, PageTitles(form));
             }
             UserConfigs.ExecParams.CmodToolMode = false;
 
@@ -267,9 +268,10 @@ namespace Tests.TelneVo
             Assert.DoesNotContain(typeof(CountingClient), otherTypes);
             Assert.Contains(typeof(RegisterExplorerView), otherTypes);
             Assert.Contains(typeof(UIBox), otherTypes);
+            Assert.Contains(typeof(CMODAdvUIClient), otherTypes);
 
             var clients = Program.CreateClients(types);
-            Assert.Equal(new[] { typeof(UIBox), typeof(global::TelneVo.Extensions.CL30_ADC.CL30_ADC), typeof(global::TelneVo.Extensions.ModelGauge.ModelGauge), typeof(CountingClient) }, clients.Select(_client => _client.GetType()).OrderBy(_type => _type.Name != "UIBox").ToArray());
+            Assert.Equal(new[] { typeof(UIBox), typeof(global::TelneVo.Extensions.CL30_ADC.CL30_ADC), typeof(CMODAdvUIClient), typeof(global::TelneVo.Extensions.ModelGauge.ModelGauge), typeof(CountingClient) }, clients.Select(_client => _client.GetType()).OrderBy(_type => _type.Name != "UIBox").ToArray());
             Assert.Equal("UIBOX", clients.OfType<UIBox>().Single().ID);
         }
     }
