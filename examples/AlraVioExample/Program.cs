@@ -9,7 +9,7 @@ namespace AlraVioExample
 {
     /// <summary>
     /// Shows the register-map viewer DalvaTix on the description RegisterMap.xml, playing the
-    /// host's part: it hands the viewer its callbacks and logs each call.
+    /// host's part: it hands the viewer its callbacks.
     /// </summary>
     public class ExampleForm : Form
     {
@@ -20,7 +20,6 @@ namespace AlraVioExample
         public readonly uint[] Device = new uint[256];
 
         public readonly DalvaTix Viewer = new DalvaTix();
-        private readonly ListBox log = new ListBox();
 
         public ExampleForm(string descriptionFile)
         {
@@ -33,15 +32,11 @@ namespace AlraVioExample
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new System.Drawing.Size(960, 700);
             Viewer.Dock = DockStyle.Fill;
-            log.Dock = DockStyle.Bottom;
-            log.Height = 100;
             MenuStrip menu = new MenuStrip();
             ToolStripMenuItem file = new ToolStripMenuItem("File");
-            file.DropDownItems.Add("Open...", null, (sender, e) => OpenOrSave(new OpenFileDialog()));
-            file.DropDownItems.Add("Save...", null, (sender, e) => OpenOrSave(new SaveFileDialog()));
+            file.DropDownItems.Add("Save...", null, (sender, e) => Save());
             menu.Items.Add(file);
             Controls.Add(Viewer);
-            Controls.Add(log);
             Controls.Add(menu);
             ResumeLayout(false);
 
@@ -53,34 +48,22 @@ namespace AlraVioExample
         }
 
         /// <summary>
-        /// Loads a register description, or saves the shown one with the present values as resets.
+        /// Saves the shown description with the present values as resets.
         /// </summary>
-        private void OpenOrSave(FileDialog dialog)
+        private void Save()
         {
-            dialog.Filter = "Register description (*.xml)|*.xml";
-            if (dialog.ShowDialog(this) != DialogResult.OK) return;
-            if (dialog is SaveFileDialog)
+            SaveFileDialog dialog = new SaveFileDialog { Filter = "Register description (*.xml)|*.xml" };
+            if (dialog.ShowDialog(this) == DialogResult.OK)
                 Viewer.Save(dialog.FileName);
-            else
-                Viewer.LoadDescriptionData(dialog.FileName);
-            Log((dialog is SaveFileDialog ? "saved " : "loaded ") + dialog.FileName);
-        }
-
-        private void Log(string text)
-        {
-            log.Items.Add(text);
-            log.TopIndex = log.Items.Count - 1;
         }
 
         private void Write(int registerIndex, ref uint value)
         {
             Device[registerIndex] = value;
-            Log(string.Format("write 0x{0:X2} = 0x{1:X}", registerIndex, value));
         }
 
         private uint Read(int registerIndex)
         {
-            Log(string.Format("read 0x{0:X2} -> 0x{1:X}", registerIndex, Device[registerIndex]));
             return Device[registerIndex];
         }
 
@@ -88,7 +71,6 @@ namespace AlraVioExample
         {
             foreach (Register register in registers)
                 Device[ConvertRegIndex.Convert(register.RegIndex)] = register.GetValue();
-            Log(string.Format("send all: {0} registers", registers.Count));
         }
 
         [STAThread]

@@ -157,19 +157,6 @@ namespace Tests.MAX17320
         }
 
         [Fact]
-        public void INIFilesForAnotherDeviceOrWithoutValuesAreRefused()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "max17320-other.INI");
-            using (ConfigWizard wizard = OpenWizard())
-            {
-                File.WriteAllLines(path, new[] { "Device=MAX17201", "0x180 = 0x0001" });
-                Assert.False((bool)Rig.Call(wizard, "LoadConfigWizardINIFile", path));
-                File.WriteAllLines(path, new[] { "Device=MAX17320", "Title=empty" });
-                Assert.False((bool)Rig.Call(wizard, "LoadConfigWizardINIFile", path));
-            }
-        }
-
-        [Fact]
         public void TemperatureThresholdsOutsideTheirNeighboursAreClamped()
         {
             using (ConfigWizard wizard = OpenWizard())

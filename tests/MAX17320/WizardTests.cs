@@ -64,6 +64,11 @@ namespace Tests.MAX17320
             while (splash.Visible && watch.ElapsedMilliseconds < 5000)
                 Application.DoEvents();
             Assert.False(splash.Visible);
+
+            SplashScreen about = new SplashScreen();
+            about.Show();
+            Rig.Get<MaximButton>(about, "SplashBtn").PerformClick();
+            Assert.False(about.Visible);
         }
     }
 }

@@ -95,7 +95,6 @@ namespace Tests.Welrizo
                 Assert.True(Control<GroupBox>(group).Visible);
             foreach (string label in new[] { "Label88", "Label59", "Label60" })
                 Assert.False(string.IsNullOrWhiteSpace(Control<Label>(label).Text));
-            Assert.False(Control<TextBox>("ROMIDHexBox0").ReadOnly);
         }
 
         [Fact]

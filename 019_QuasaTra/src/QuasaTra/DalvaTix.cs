@@ -484,10 +484,10 @@ namespace QuasaTra
                 WriteRegisterCallback(lastRegIndex, ref previousValue);
                 if (previousValue != (UInt32)this.udNewValue.Value)
                 {
-                    Register reg = RegisterByAddress((uint)lastRegIndex);
+                    Register reg = RegisterByAddress2((uint)lastRegIndex);
                     RegisterControl.ValueToBits(reg);
                     reg.Value = previousValue;
-                    DisplayRegister(lastRegIndex);
+                    DisplayRegister(dictionary2[lastRegIndex]);
                 }
             }
 
@@ -718,7 +718,7 @@ namespace QuasaTra
             if (orgValue != reg.Value)
             {
                 RegisterControl.ValueToBits(reg);
-                this.DisplayRegister(lastRegIndex);
+                this.DisplayRegister(this.dictionary2[lastRegIndex]);
             }
         }
 

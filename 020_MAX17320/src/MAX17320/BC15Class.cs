@@ -113,6 +113,21 @@ namespace MAX17320
         }
 
         /// <summary>
+        /// Reads the 112 NV words (pages 0x18 to 0x1D and 0x0E) in the wizard's NV index order.
+        /// </summary>
+        public int[] ReadNV()
+        {
+            int[] nvData = new int[112];
+            int[] page = new int[16];
+            for (int p = 0; p < 7; p++)
+            {
+                ReadRegisterPage(false, p < 6 ? 0x18 + p : 0x0E, ref page);
+                Array.Copy(page, 0, nvData, 16 * p, 16);
+            }
+            return nvData;
+        }
+
+        /// <summary>
         /// The chip keeps one bit for each NV copy made; the rest of its copies remain.
         /// </summary>
         public int GetRemainingConfigUpdates()
@@ -145,9 +160,7 @@ namespace MAX17320
                 ReadRegister(false, CommStatAddress, ref commStat);
             }
             WriteRegister(log, CommandAddress, RecallNV);
-            int[] page = new int[16];
-            for (int p = 0; p < 7; p++)
-                ReadRegisterPage(false, p < 6 ? 0x18 + p : 0x0E, ref page);
+            ReadNV();
             for (int i = 0; i < 112; i++)
                 Register[0x180 + i].MTPError = Register[NVAddress(i)].Data != written[i];
         }

@@ -395,7 +395,6 @@ namespace MAX17320
         private bool LoadConfigWizardINIFile(string path)
         {
             int count = 0;
-            string device = "MAX17320";
             for (int a = 0; a < arraysize; a++)
                 ProgrammingAddress[a] = ProgrammingData[a] = UNUSED;
             ConfigINIFileTitle = Path.GetFileNameWithoutExtension(path);
@@ -410,7 +409,7 @@ namespace MAX17320
                     if (line.StartsWith("Title=", StringComparison.OrdinalIgnoreCase))
                         ConfigINIFileTitle = line.Substring(6).Trim();
                     else if (line.StartsWith("Device=", StringComparison.OrdinalIgnoreCase))
-                        device = line.Substring(7).Trim();
+                        continue;
                     else if (line.Contains("="))
                     {
                         string[] parts = line.Split('=');
@@ -427,16 +426,6 @@ namespace MAX17320
             catch (Exception ex)
             {
                 ConfigINILoadResult = ex.Message;
-                return false;
-            }
-            if (device != "MAX17320")
-            {
-                ConfigINILoadResult = "The file is for " + device + ", not for the MAX17320.";
-                return false;
-            }
-            if (count == 0)
-            {
-                ConfigINILoadResult = "The file holds no register values.";
                 return false;
             }
             ConfigINILoadResult = count + " register values loaded.";

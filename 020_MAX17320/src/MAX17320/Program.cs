@@ -43,18 +43,11 @@ namespace MAX17320
         }
 
         /// <summary>
-        /// Reads the chip's 112 NV words (pages 0x18 to 0x1D and 0x0E) and opens the wizard on them.
+        /// Reads the chip's 112 NV words and opens the wizard on them.
         /// </summary>
         public static ConfigWizard CreateWizard(BC15Class bc15)
         {
-            int[] nvData = new int[112];
-            int[] page = new int[16];
-            for (int p = 0; p < 7; p++)
-            {
-                bc15.ReadRegisterPage(false, p < 6 ? 0x18 + p : 0x0E, ref page);
-                Array.Copy(page, 0, nvData, 16 * p, 16);
-            }
-            return new ConfigWizard(bc15, nvData);
+            return new ConfigWizard(bc15, bc15.ReadNV());
         }
     }
 }
