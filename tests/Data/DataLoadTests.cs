@@ -65,9 +65,11 @@ namespace Tests.Data
             Load(noHeader);
             Assert.Empty(ProgramData.Current.Device.Slaves);
 
+            Assert.Contains("has no header table.", AppData.DataLoadLog.Lines(DataLoadLogType.ERROR).Single());
+
             // A format version other than ALPHA;1 stops the header.
-            var badVersion = MakeWorkbook(m_Dir, "badversion.xls", "TELNEVOGUI", "KEY\tVALUE\nFORMAT VERSION\tALPHA;2");
-            Assert.Equal("Format of data to load is not supported.", Assert.Throws<FormatException>(() => Load(badVersion)).Message);
+            Load(MakeWorkbook(m_Dir, "badversion.xls", "TELNEVOGUI", "KEY\tVALUE\nFORMAT VERSION\tALPHA;2"));
+            Assert.EndsWith("Exception: Format of data to load is not supported.", AppData.DataLoadLog.Lines(DataLoadLogType.ERROR).Single());
 
             // Unknown names in the tables are logged, and the rest still loads.
             var unknownNames = MakeWorkbook(m_Dir, "unknown.xls",

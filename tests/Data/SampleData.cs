@@ -1,40 +1,38 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
+using TelneVo;
 using TelneVo.Data;
 using TelneVo.Setup;
 
 namespace Tests.Data
 {
     /// <summary>
-    /// Loads a product workbook in the order DataLoad's comments give (header, slaves, registers,
-    /// descriptions, deprecated, UI data, batch scripts, ext data), and writes small workbooks.
+    /// Loads a product data file as the program does, and writes small workbooks.
     /// </summary>
     internal static class SampleData
     {
         internal static string SamplePath(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
 
+        /// <summary>
+        /// As a fresh start of the program loads it.
+        /// </summary>
         internal static void Load(string path)
         {
-            new AppData(new string[0]);
-            var programData = ProgramData.Current;
-            using (var load = new DataLoad())
-            {
-                load.OpenDataFile(DataFileDescriptor.MatchFileHeader(path), path);
-                programData.Initialize(load.HeaderTable);
-                programData.Device.AddSlaves(load.CreateSlaves(programData.Header.SlaveDescriptions));
-                foreach (var slave in programData.Device.Slaves)
-                {
-                    load.ImportRegisters(slave);
-                    load.ImportRegisterDescriptions(slave);
-                    load.RemoveDeprecated(slave);
-                    load.ImportUIData(slave);
-                }
-                programData.ImportBatchCmd(load.BatchCmdTables);
-                programData.ImportUIData(load.UIDataTables);
-                programData.ImportExtUIData(load.ExtUIDataTables);
-            }
+            Restart();
+            Program.LoadData(path);
+        }
+
+        /// <summary>
+        /// The switches and no product data, as a process starts.
+        /// </summary>
+        internal static void Restart(params string[] args)
+        {
+            new AppData(args);
+            ProgramData.Current.Deinitialize();
+            ProgramData.Current.ImportExtUIData(new DataTable[0]);
         }
 
         internal static ProgramData.Slave Slave(string name) => ProgramData.Current.Device.Slave(name);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -69,12 +68,8 @@ namespace Tests.TelneVo
         /// </summary>
         private static MainForm Start(params string[] args)
         {
-            new AppData(args);
-            ProgramData.Current.Deinitialize();
-            ProgramData.Current.ImportExtUIData(new DataTable[0]);
-            if (!UserConfigs.ExecParams.CmodToolMode)
-                Program.LoadData();
-            Program.Connect();
+            Tests.Data.SampleData.Restart(args);
+            Program.Open();
             return new MainForm();
         }
 
@@ -224,8 +219,9 @@ namespace Tests.TelneVo
 
             // The workbook is released as .DAT beside it, and that starts the program with the same data.
             File.Copy(Tests.Data.SampleData.SamplePath("MAX17260.xls"), Path.Combine(m_Dir, "MAX17260.xls"));
+            UserConfigs.ExecParams.CfgFilePath = Path.Combine(m_Dir, "TelneVo.cfg");
             UserConfigs.Current.ProgramOpts.DataFilePath = m_Dir;
-            Assert.Equal(0, Program.Main(new[] { "/MODE=RELEASETOOL", "/CFG FILE PATH=" + Path.Combine(m_Dir, "TelneVo.cfg") }));
+            Assert.Equal(0, Program.Main(new[] { "/MODE=RELEASETOOL", "/CFG FILE PATH=" + UserConfigs.ExecParams.CfgFilePath }));
             UserConfigs.ExecParams.ReleaseToolMode = false;
             var released = Path.Combine(m_Dir, "MAX17260.DAT");
             Assert.True(File.Exists(released));

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using TelneVo;
 using TelneVo.User;
 using Xunit;
 
@@ -30,9 +31,8 @@ namespace Tests.TelneVo
         [Fact]
         public void SettingsAreWrittenSavedReloadedAndReset()
         {
-            // First start: there is no file yet; a reset writes the defaults.
-            Assert.Throws<FileNotFoundException>(() => m_Cfg.Load());
-            m_Cfg.ResetAndSave();
+            // First start: there is no file yet; the defaults are written.
+            Program.LoadUserConfigs();
             var sections = savedSections();
             Assert.Contains("PROGRAM OPTIONS", sectionKeys(sections));
             Assert.Equal("1", sections.Single(_s => (string)_s.Attribute("key") == "HEADER").Element("item").Value);

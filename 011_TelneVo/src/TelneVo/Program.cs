@@ -38,11 +38,7 @@ namespace TelneVo
                 if (UserConfigs.ExecParams.ReleaseToolMode)
                     return Release() ? 0 : 1;
 
-                // The command module tool works with no product data.
-                if (!UserConfigs.ExecParams.CmodToolMode)
-                    LoadData();
-
-                Connect();
+                Open();
                 try
                 {
                     using (var mainForm = new MainForm())
@@ -57,8 +53,18 @@ namespace TelneVo
         }
 
         /// <summary>
+        /// The product data, then the adapter; the command module tool works with no product data.
+        /// </summary>
+        public static void Open()
+        {
+            if (!UserConfigs.ExecParams.CmodToolMode)
+                LoadData();
+            Connect();
+        }
+
+        /// <summary>
         /// Loads the settings file that /CFG FILE PATH= names, by default TelneVo.cfg beside the
-        /// program. A missing file leaves the defaults; later changes are saved to it.
+        /// program. A missing file gets the defaults; later changes are saved to it.
         /// </summary>
         public static void LoadUserConfigs()
         {
@@ -71,6 +77,7 @@ namespace TelneVo
             }
             catch (FileNotFoundException)
             {
+                UserConfigs.Current.ResetAndSave();
             }
             catch (Exception e)
             {
@@ -95,9 +102,7 @@ namespace TelneVo
         }
 
         /// <summary>
-        /// Loads the product data into ProgramData in this order: header, slaves, registers,
-        /// register descriptions, deprecated registers removed, UI data, batch scripts, ext data.
-        /// Errors go to the DataLoadLog; what loaded before an error stays.
+        /// Loads the product data file that FindDataFile gives.
         /// </summary>
         public static void LoadData()
         {
@@ -110,7 +115,16 @@ namespace TelneVo
                 AppData.DataLoadLog.ErrorLine("No product data file is found at \"{0}\".", UserConfigs.Current.ProgramOpts.DataAbsolutePath);
                 return;
             }
+            LoadData(filepath);
+        }
 
+        /// <summary>
+        /// Loads the product data into ProgramData in this order: header, slaves, registers,
+        /// register descriptions, deprecated registers removed, UI data, batch scripts, ext data.
+        /// Errors go to the DataLoadLog; what loaded before an error stays.
+        /// </summary>
+        public static void LoadData(string filepath)
+        {
             var programData = AppData.ProgramData;
             try
             {
