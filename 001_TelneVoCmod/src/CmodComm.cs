@@ -111,7 +111,7 @@ namespace TelneVo.Cmod
         public byte[] I2CReadBytes(int devAddr8, byte[] wrData, int length)
         {
             byte[] data;
-            if (!this.Lib.I2CWriteReadStop((byte)devAddr8, wrData, length, out data))
+            if (!this.I2CWriteReadStop((byte)devAddr8, wrData, length, out data))
                 throw Exceptions.New<IOException>("I2C read from 0x{0:X2} failed.", devAddr8);
             return data;
         }
@@ -127,9 +127,31 @@ namespace TelneVo.Cmod
             return this.Lib.SMBusQuick((byte)devAddr8);
         }
 
+        /// <summary>
+        /// The library reads a register given by one byte; several write bytes go out whole
+        /// before the read.
+        /// </summary>
         public bool I2CWriteReadStop(byte devAddr8, byte[] wrData, int readLength, out byte[] rdData)
         {
+            if (wrData != null && wrData.Length > 1)
+                return writeRead(devAddr8, wrData, readLength, out rdData);
             return this.Lib.I2CWriteReadStop(devAddr8, wrData, readLength, out rdData);
+        }
+
+        /// <summary>
+        /// Writes wrData, then reads length bytes after a repeated START, in one transfer built
+        /// from the library's single I2C steps.
+        /// </summary>
+        private bool writeRead(byte devAddr8, byte[] wrData, int length, out byte[] rdData)
+        {
+            rdData = new byte[length];
+            bool ok = this.Lib.I2CStart() && this.Lib.I2CWriteData((byte)(devAddr8 & 0xFE)) &&
+                wrData.All(this.Lib.I2CWriteData) &&
+                this.Lib.I2CRepeatedStart() && this.Lib.I2CWriteData((byte)(devAddr8 | 1));
+            for (int i = 0; ok && i < length; i++)
+                ok = (i + 1 < length) ? this.Lib.I2CReadACKMore(out rdData[i]) : this.Lib.I2CReadNACKLast(out rdData[i]);
+            this.Lib.I2CStop();
+            return ok;
         }
 
         /// <summary>
@@ -149,7 +171,7 @@ namespace TelneVo.Cmod
                     ok = this.Lib.I2CWriteReadStop(msg.Address, new byte[0], msg.Length, out msg.Data);
                 else if (next != null && next.IsRead && next.Address == msg.Address)
                 {
-                    ok = this.Lib.I2CWriteReadStop(msg.Address, msg.Data, next.Length, out next.Data);
+                    ok = this.I2CWriteReadStop(msg.Address, msg.Data, next.Length, out next.Data);
                     i++;
                 }
                 else
@@ -208,7 +230,7 @@ namespace TelneVo.Cmod
         public bool SMBusReadByte(byte devAddr8, byte[] cmd, out byte data)
         {
             byte[] rd;
-            bool ok = this.Lib.I2CWriteReadStop(devAddr8, cmd, 1, out rd);
+            bool ok = this.I2CWriteReadStop(devAddr8, cmd, 1, out rd);
             data = ok ? rd[0] : (byte)0;
             return ok;
         }
@@ -221,7 +243,7 @@ namespace TelneVo.Cmod
         public bool SMBusReadWord(byte devAddr8, byte[] cmd, out ushort word)
         {
             byte[] rd;
-            bool ok = this.Lib.I2CWriteReadStop(devAddr8, cmd, 2, out rd);
+            bool ok = this.I2CWriteReadStop(devAddr8, cmd, 2, out rd);
             word = ok ? (ushort)(rd[0] | (rd[1] << 8)) : (ushort)0;
             return ok;
         }
@@ -244,19 +266,13 @@ namespace TelneVo.Cmod
         }
 
         /// <summary>
-        /// Write the command and word, then read the reply word after a repeated START, in one
-        /// transfer built from the library's single I2C steps.
+        /// Write the command and word, then read the reply word after a repeated START.
         /// </summary>
         public bool SMBusProcessCall(byte devAddr8, byte[] cmd, ushort word, out ushort reply)
         {
-            byte lower = 0, upper = 0;
-            bool ok = this.Lib.I2CStart() && this.Lib.I2CWriteData((byte)(devAddr8 & 0xFE)) &&
-                cmd.All(this.Lib.I2CWriteData) &&
-                this.Lib.I2CWriteData(word.LowerByte()) && this.Lib.I2CWriteData(word.UpperByte()) &&
-                this.Lib.I2CRepeatedStart() && this.Lib.I2CWriteData((byte)(devAddr8 | 1)) &&
-                this.Lib.I2CReadACKMore(out lower) && this.Lib.I2CReadNACKLast(out upper);
-            this.Lib.I2CStop();
-            reply = (ushort)(lower | (upper << 8));
+            byte[] rd;
+            bool ok = writeRead(devAddr8, cmd.Concat(new byte[] { word.LowerByte(), word.UpperByte() }).ToArray(), 2, out rd);
+            reply = (ushort)(rd[0] | (rd[1] << 8));
             return ok;
         }
 
@@ -272,7 +288,7 @@ namespace TelneVo.Cmod
         public bool SMBusReadBlock(byte devAddr8, byte[] cmd, out byte count, out byte[] data, uint readLengthExpected)
         {
             byte[] rd;
-            bool ok = this.Lib.I2CWriteReadStop(devAddr8, cmd, (int)readLengthExpected + 1, out rd);
+            bool ok = this.I2CWriteReadStop(devAddr8, cmd, (int)readLengthExpected + 1, out rd);
             count = ok ? rd[0] : (byte)0;
             data = ok ? rd.Skip(1).ToArray() : new byte[0];
             return ok;

@@ -170,6 +170,9 @@ namespace TelneVo.Cmod
             set
             {
                 m_I2CSpeedHz = value;
+                int index = Array.IndexOf(idTrans, value);
+                if (index >= 0)
+                    m_I2CSpeed = (byte)index;
 
                 if (this.FTDIDatalink != null)
                 {
@@ -562,8 +565,7 @@ namespace TelneVo.Cmod
         
         /// <summary>
         /// Requests for 0xD2 are routed through the bridge, found at 0x4a or else 0x4c. Other
-        /// addresses are read directly, using wBuf[0] as the register when it is the only byte;
-        /// a longer wBuf is written whole before the read.
+        /// addresses are read directly, using wBuf[0] as the register when it is given.
         /// </summary>
         public bool I2CWriteReadStop(byte devAddr8, byte[] wBuf, int rLen, out byte[] rBuf)
         {
@@ -610,20 +612,7 @@ namespace TelneVo.Cmod
                     }
                     else
                     {
-                        if (wBuf != null && wBuf.Length > 1)
-                        {
-                            // Every write byte goes out, then a repeated START reads rLen bytes.
-                            this.FTDIDatalink.I2C_Set_Start();
-                            ret = this.FTDIDatalink.I2C_Send_Byte_Chk_ACK((byte)(devAddr8 & 0xFE));
-                            for (int j = 0; ret && j < wBuf.Length; j++)
-                                ret = this.FTDIDatalink.I2C_Send_Byte_Chk_ACK(wBuf[j]);
-                            this.FTDIDatalink.I2C_Set_Restart();
-                            ret = ret && this.FTDIDatalink.I2C_Send_Byte_Chk_ACK((byte)(devAddr8 | 1));
-                            for (int j = 0; ret && j < rLen; j++)
-                                rBuf[j] = (j + 1 < rLen) ? this.FTDIDatalink.I2C_Read_Byte_with_ack() : this.FTDIDatalink.I2C_Read_Byte_with_nak();
-                            this.FTDIDatalink.I2C_Set_Stop();
-                        }
-                        else if (wBuf != null && wBuf.Length != 0)
+                        if (wBuf != null && wBuf.Length != 0)
                         {
                             ret = this.FTDIDatalink.read_byte(devAddr8, wBuf[0], ref rBuf);
                         }

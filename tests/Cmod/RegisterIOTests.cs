@@ -90,8 +90,13 @@ namespace Tests.Cmod
         }
 
         [Fact]
-        public void ConnectProbesTheSlavesAndDisconnectClearsTheProbes()
+        public void ConnectConfiguresTheBusProbesTheSlavesAndDisconnectClearsTheProbes()
         {
+            // Connect sets the sample's I2C CONFIG [SPEED=400KHz], whatever the clock was.
+            CmodComm.Current.Disconnect();
+            CmodComm.Current.I2CSpeed = CmodComm.SpeedConfigByte(100000);
+            Program.Connect();
+            Assert.Equal(400000u, Maxim.FTDI.SimBus.Current.ClockHz);
             Assert.All(ProgramData.Current.Device.Slaves, _slave => Assert.True(_slave.Probed));
 
             // A slave whose address no device answers stays unprobed on the next connect.
