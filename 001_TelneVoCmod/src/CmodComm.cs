@@ -12,7 +12,7 @@ namespace TelneVo.Cmod
     /// library. Addresses are 8-bit. I2CReadBytes and I2CWriteBytes throw IOException on failure;
     /// the other transfers return false.
     /// </summary>
-    public class CmodComm : IDisposable
+    public class CmodComm
     {
         public static CmodComm Current { get; } = new CmodComm();
 
@@ -92,11 +92,6 @@ namespace TelneVo.Cmod
             this.Disconnecting.SafeInvoke(this);
             this.Lib.Disconnect();
             this.Disconnected.SafeInvoke(this);
-        }
-
-        public void Dispose()
-        {
-            this.Disconnect();
         }
 
         #region I2C

@@ -104,15 +104,15 @@ namespace TelneVo.Data
         IEnumerable<ProgramData.Register> Registers { get; }
     }
 
-    /// <summary>
-    /// Does not inherit IRegisterOrBit because should return "Register" if is "Register",
-    /// or either "Register" (Bit.ParentRegister) if is "Bit", not "Bit".
-    /// </summary>
     public interface IHasRegisterOrBit
     {
         IRegisterOrBit RegisterOrBit { get; }
     }
 
+    /// <summary>
+    /// Does not inherit IRegisterOrBit because should return "Register" if is "Register",
+    /// or either "Register" (Bit.ParentRegister) if is "Bit", not "Bit".
+    /// </summary>
     public interface IHasRegisterOrBit<T>
         where T : IRegisterOrBit
     {

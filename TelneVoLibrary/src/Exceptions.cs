@@ -30,16 +30,13 @@ namespace TelneVo.Library
         }
 
         /// <summary>
-        /// Several exceptions kept in the order they were raised; the first is the inner one.
+        /// Several exceptions, their messages in the order they were raised; the first is the inner one.
         /// </summary>
         public class FIFOedException : Exception
         {
-            public Exception[] InnerExceptions { get; private set; }
-
             public FIFOedException(IEnumerable<Exception> exceptions)
                 : base(string.Join(Environment.NewLine, exceptions.Select(_e => _e.Message)), exceptions.FirstOrDefault())
             {
-                InnerExceptions = exceptions.ToArray();
             }
         }
     }

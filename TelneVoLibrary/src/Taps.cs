@@ -92,13 +92,10 @@ namespace TelneVo.Library
 
         public event EventHandler StatusChanged;
 
-        public object Owner { get; private set; }
-
         public BoolCounter() : this(null, null) { }
 
         public BoolCounter(object owner, EventHandler statusChanged)
         {
-            Owner = owner;
             StatusChanged += statusChanged;
         }
 

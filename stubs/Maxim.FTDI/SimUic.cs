@@ -1,6 +1,6 @@
 // Part of the Maxim.FTDI stand-in: the simulated UIC, a USB-C PD controller whose firmware takes
 // commands through a register mailbox, with a dual-role port partner and a passive cable on its
-// port. Device list type: uic [partner=ack|nack|busy|none].
+// port. Device list type: uic [partner=ack|nack|busy|none] [vbus=V] [temp=C].
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,8 @@ namespace Maxim.FTDI
     /// 7); an unknown one sets SYSMsgI (bit 6) instead, with the opcode in USBC_STATUS2 (0x09).
     /// UIC_INT (0x04) clears when read. PD_STATUS1 (0x0F) holds the data role (bit 7, 1 = DFP) and
     /// the power role (bit 6, 1 = source), which the swaps toggle. The partner answers as the
-    /// option partner says (default ack; none: it does not answer).
+    /// option partner says (default ack; none: it does not answer). VBUS (whole volts, in VbADC)
+    /// and the die temperature are the options vbus (default 5) and temp (default 36.5).
     /// </summary>
     internal class SimUic : SimRegisters
     {
@@ -39,6 +40,7 @@ namespace Maxim.FTDI
         };
 
         private readonly string m_Partner;
+        private readonly float m_Temperature;
         private bool m_VconnSource = true;
         private bool m_CommandWritten;
 
@@ -50,7 +52,8 @@ namespace Maxim.FTDI
             Memory[0x01] = 0x81;
             Memory[FwRev] = 1;
             Memory[FwSubRev] = 2;
-            Memory[UsbcStatus1] = 5 << 3;
+            Memory[UsbcStatus1] = (byte)((int)Option(options, "vbus", 5) << 3);
+            m_Temperature = (float)Option(options, "temp", 36.5);
             Memory[PdStatus1] = DataRoleDfp | PowerRoleSource | 0x10;
         }
 
@@ -100,7 +103,7 @@ namespace Maxim.FTDI
                 case 0x01: // firmware version, as text
                     return Encoding.ASCII.GetBytes(Memory[FwRev] + "." + Memory[FwSubRev]);
                 case 0x03: // VBUS in V (float, from VbADC at 1 V a step) and the die temperature in C (half)
-                    return BitConverter.GetBytes((float)(Memory[UsbcStatus1] >> 3)).Concat(BitConverter.GetBytes(HalfOf(36.5f))).ToArray();
+                    return BitConverter.GetBytes((float)(Memory[UsbcStatus1] >> 3)).Concat(BitConverter.GetBytes(HalfOf(m_Temperature))).ToArray();
                 case 0x31: // our source capabilities: their number, then one PDO each
                     return new[] { (byte)s_SourceCaps.Length }.Concat(s_SourceCaps.SelectMany(_cap => BitConverter.GetBytes(Pdo(_cap)))).ToArray();
                 case 0x35: // DR swap

@@ -121,6 +121,14 @@ namespace Tests.Data
             Assert.Equal("MAX17260", ProgramData.Current.Header.MaximProductName);
             Assert.Equal(83, Slave("FG").Registers.Count());
 
+            // A damaged one is reported, not loaded.
+            var damaged = Path.Combine(m_Dir, "damaged.DAT");
+            var bytes = File.ReadAllBytes(dat);
+            File.WriteAllBytes(damaged, bytes.Take(bytes.Length - 1).ToArray());
+            Load(damaged);
+            Assert.Contains("file might be corrupted.", AppData.DataLoadLog.Lines(DataLoadLogType.ERROR).Single());
+            Assert.Empty(ProgramData.Current.Device.Slaves);
+
             // And back to a workbook.
             var back = Path.Combine(m_Dir, "back");
             Directory.CreateDirectory(back);

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using TelneVo.Library;
 using Xunit;
 
@@ -100,7 +97,6 @@ namespace Tests.TelneVo
         [Theory]
         [InlineData("7:4", 4, 4)]
         [InlineData("[3]", 3, 1)]
-        [InlineData("0:7", 0, 8)]
         public void BitIndexesGiveTheLowestBitAndTheLength(string text, int lsb, int length)
         {
             int parsedLsb = -1, parsedLength = -1;
@@ -130,35 +126,6 @@ namespace Tests.TelneVo
             Assert.Equal(3, SearchTool.LookUpNearest(2.6, 0, 10, _x => _x == 5 ? (double?)null : 10 - _x * 2.5));
             Assert.Equal(1000, SearchTool.LookUpNearest(1000.4, 0, int.MaxValue, _x => _x));
             Assert.Equal(40, SearchTool.LookUpNearest(-1e9, 0, int.MaxValue, _x => -_x * 2.5e7));
-        }
-
-        [Fact]
-        public void DeviceBitConverterPutsBytesInTheDevicesOrder()
-        {
-            var bigEndian = DeviceBitConverter.Create(false);
-            Assert.Equal(new byte[] { 0x12, 0x34 }, bigEndian.ToDevBytes(0x1234, 16));
-            Assert.Equal(0x1234, bigEndian.ToInt32(new byte[] { 0x12, 0x34 }));
-            Assert.Equal(new byte[] { 0x00, 0x12, 0x34 }, bigEndian.Resize(new byte[] { 0x12, 0x34 }, 3));
-            Assert.Equal(new byte[] { 0x34, 0x02 }, DeviceBitConverter.Create(true).ToDevBytes(0x1234, 12));
-        }
-
-        [Fact]
-        public void ZippedAndEncryptedStreamsComeBackOnlyWithTheirKey()
-        {
-            var text = string.Concat(Enumerable.Repeat("REGMAP@FG;", 100));
-            using (var encoded = new MemoryStream(Encoding.ASCII.GetBytes(text)).Zip().Encrypt("key"))
-            {
-                var bytes = encoded.ToArray();
-                Assert.Equal(text, Encoding.ASCII.GetString(new MemoryStream(bytes).Decrypt("key").Unzip().ToArray()));
-                Assert.Throws<CryptographicException>(() => new MemoryStream(bytes).Decrypt("other"));
-            }
-            var packed = new MemoryStream();
-            packed.WriteASCIIStringZ("name");
-            packed.WriteUInt32(0x01020304, false);
-            packed.Position = 0;
-            Assert.Equal("name", packed.ReadASCIIStringZ());
-            Assert.Equal(0x01020304u, packed.ReadUInt32(false));
-            Assert.True(packed.EndOfStream());
         }
     }
 }

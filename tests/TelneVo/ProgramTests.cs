@@ -138,7 +138,7 @@ namespace Tests.TelneVo
         }
 
         [Fact]
-        public void UIBoxPageReadsWritesResetsAndClearsInterrupts()
+        public void UIBoxPageReadsWritesResetsAndClearsAndMasksInterrupts()
         {
             using (var form = Start())
             {
@@ -172,6 +172,16 @@ namespace Tests.TelneVo
                 Press(light);
                 FG["Status"].ReadDev();
                 Assert.Equal(0, FG["Status"]["Bi"].IntValue);
+
+                // Its toggle unmasks it: the enable bit Bei, 0 at reset, is written 1.
+                FG["Config"].ResetDev();
+                Click(interrupts, "Refresh");
+                var mask = Find<ToggleButton>(interrupts);
+                Assert.Equal("Masked", mask.Text);
+                Press(mask);
+                FG["Config"].ReadDev();
+                Assert.Equal(1, FG["Config"]["Bei"].IntValue);
+                Assert.Equal("Unmasked", mask.Text);
             }
         }
 

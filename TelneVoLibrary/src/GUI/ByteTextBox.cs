@@ -52,16 +52,12 @@ namespace TelneVo.Library.GUI
 
 		protected virtual void OnNumberChanged(EventArgs e)
 		{
-			EventHandler handler = this.NumberChanged;
-			if (handler != null)
-				handler(this, e);
+			this.NumberChanged.SafeInvoke(this, e);
 		}
 
 		protected virtual string ConvertNumberToString(int number)
 		{
-			int digits = Math.Max(1, (this.m_BitLength + 3) / 4);
-			long mask = (this.m_BitLength >= 32) ? 0xFFFFFFFFL : ((1L << this.m_BitLength) - 1);
-			return "0x" + (number & mask).ToString("X" + digits);
+			return number.HexStringPrefixed0x(this.m_BitLength);
 		}
 
 		/// <summary>

@@ -72,13 +72,6 @@ namespace TelneVo.Library.GUI
 			e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 			using (Brush brush = new SolidBrush(color))
 				e.Graphics.FillEllipse(brush, rect);
-			if (this.m_LEDState == LEDState.Lit && this.Enabled)
-			{
-				// A small highlight makes the lit lamp look like it glows.
-				Rectangle glint = new Rectangle(rect.X + diameter / 4, rect.Y + diameter / 5, diameter / 3, diameter / 4);
-				using (Brush brush = new SolidBrush(Color.FromArgb(160, Color.White)))
-					e.Graphics.FillEllipse(brush, glint);
-			}
 			using (Pen pen = new Pen(Color.FromArgb(64, 64, 64)))
 				e.Graphics.DrawEllipse(pen, rect);
 		}

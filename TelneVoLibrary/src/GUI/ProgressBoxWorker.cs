@@ -47,12 +47,7 @@ namespace TelneVo.Library.GUI
 			this.m_Owner = owner;
 			this.m_Worker.WorkerReportsProgress = true;
 			this.m_Worker.WorkerSupportsCancellation = true;
-			this.m_Worker.DoWork += (_sender, _e) =>
-			{
-				EventHandler handler = this.DoWork;
-				if (handler != null)
-					handler(this, EventArgs.Empty);
-			};
+			this.m_Worker.DoWork += (_sender, _e) => this.DoWork.SafeInvoke(this);
 			this.m_Worker.ProgressChanged += this.onWorkerProgressChanged;
 			this.m_Worker.RunWorkerCompleted += this.onWorkerCompleted;
 		}

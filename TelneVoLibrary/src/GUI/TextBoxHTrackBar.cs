@@ -199,9 +199,7 @@ namespace TelneVo.Library.GUI
 		#region Protected methods
 		protected virtual void OnValueChanged(EventArgs e)
 		{
-			EventHandler handler = this.ValueChanged;
-			if (handler != null)
-				handler(this, e);
+			this.ValueChanged.SafeInvoke(this, e);
 		}
 
 		/// <summary>
@@ -224,11 +222,7 @@ namespace TelneVo.Library.GUI
 		/// </summary>
 		private int convert(int value)
 		{
-			if (!this.isSigned)
-				return value;
-
-			int unused = 32 - this.m_ConvBits;
-			return (value << unused) >> unused;
+			return this.isSigned ? value.ForceToSigned(this.m_ConvBits) : value;
 		}
 
 		private bool isSigned
@@ -354,8 +348,8 @@ namespace TelneVo.Library.GUI
 		public TextBoxHTrackBarRW()
 		{
 			this.ValueTextBox.ReadOnly		= false;
-			this.ValueTextBox.Enter			+= (_sender, _e) => this.raise(this.TextBoxEnter);
-			this.ValueTextBox.Leave			+= (_sender, _e) => this.raise(this.TextBoxLeave);
+			this.ValueTextBox.Enter			+= (_sender, _e) => this.TextBoxEnter.SafeInvoke(this);
+			this.ValueTextBox.Leave			+= (_sender, _e) => this.TextBoxLeave.SafeInvoke(this);
 			this.ValueTextBox.Validated		+= (_sender, _e) => this.takeText();
 			this.ValueTextBox.KeyDown		+= this.onTextBoxKeyDown;
 		}
@@ -383,13 +377,7 @@ namespace TelneVo.Library.GUI
 
 			this.Value = value;
 			this.showValueText();
-			this.raise(this.TextBoxValidated);
-		}
-
-		private void raise(EventHandler handler)
-		{
-			if (handler != null)
-				handler(this, EventArgs.Empty);
+			this.TextBoxValidated.SafeInvoke(this);
 		}
 	}
 }
