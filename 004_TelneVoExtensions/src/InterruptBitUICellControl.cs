@@ -21,10 +21,18 @@ namespace TelneVo.Extensions {
       public InterruptBitUICellControl(InterruptBitTuple interruptBitTuple)
          : base(interruptBitTuple, false, 0, 0, null, BitUICellControl.Attributes.None, null, 0) {
          // The LED and the toggle follow the bits and the connection, as InterruptBitControl does.
-         interruptBitTuple.ValueChanged += (_sender, _e) => this.BestInvokeAsync(updateStatus);
-         AppData.CmodComm.Connected += (_sender, _e) => this.BestInvokeAsync(updateStatus);
-         AppData.CmodComm.Disconnected += (_sender, _e) => this.BestInvokeAsync(updateStatus);
+         interruptBitTuple.ValueChanged += onStatusChanged;
+         AppData.CmodComm.Connected += onStatusChanged;
+         AppData.CmodComm.Disconnected += onStatusChanged;
          updateStatus();
+      }
+      protected override void Dispose(bool disposing) {
+         if (disposing) {
+            Tuple.ValueChanged -= onStatusChanged;
+            AppData.CmodComm.Connected -= onStatusChanged;
+            AppData.CmodComm.Disconnected -= onStatusChanged;
+         }
+         base.Dispose(disposing);
       }
       protected override Control CreateBodyControl() {
          // Instantiate controls
@@ -74,6 +82,8 @@ namespace TelneVo.Extensions {
 
       private InterruptBitTuple Tuple { get { return (InterruptBitTuple)Source; } }
 
+      private void onStatusChanged(object sender, EventArgs e) { this.BestInvokeAsync(updateStatus); }
+
       /// <summary>
       /// Lit while connected and the interrupt bit holds IntVal; Enabled while the mask bit does
       /// not hold MaskVal.
@@ -84,7 +94,7 @@ namespace TelneVo.Extensions {
       }
 
       private void onClearButtonClick(object sender, EventArgs e) {
-         try { writeIntBit(Tuple.ClrBit, Tuple.ClrVal); }
+         try { InterruptTypeBitBox.WriteIntBit(Tuple.ClrBit, Tuple.ClrVal); }
          catch (Exception _e) { ErrMsgBox.Show(FindForm(), _e, "Clear " + Tuple.DisplayName, TelneVoFontType.Message); }
       }
 
@@ -92,17 +102,8 @@ namespace TelneVo.Extensions {
       /// An enabled interrupt gets masked, a masked one unmasked with the complement of MaskVal.
       /// </summary>
       private void onEnableButtonClick(object sender, EventArgs e) {
-         try { writeIntBit(Tuple.MaskBit, m_EnableButton.Checked ? Tuple.MaskVal : ~Tuple.MaskVal); }
+         try { InterruptTypeBitBox.WriteIntBit(Tuple.MaskBit, m_EnableButton.Checked ? Tuple.MaskVal : ~Tuple.MaskVal); }
          catch (Exception _e) { ErrMsgBox.Show(FindForm(), _e, "Mask/Unmask " + Tuple.DisplayName, TelneVoFontType.Message); }
-      }
-
-      /// <summary>
-      /// A missing or read-only bit is skipped; an offline one throws.
-      /// </summary>
-      private static void writeIntBit(ProgramData.Bit bit, int value) {
-         if (bit == null || !bit.Writeable) return;
-         if (!bit.Online) throw Exceptions.CMODNotConnException;
-         bit.WriteDev(value);
       }
    }
 }

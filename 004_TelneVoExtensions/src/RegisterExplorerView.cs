@@ -40,7 +40,7 @@ namespace TelneVo.Extensions
         /// </summary>
         public override bool Prereq(string id)
         {
-            return TelneVo.User.UserConfigs.ExecParams.RegExplorerMode;
+            return UserConfigs.ExecParams.RegExplorerMode;
         }
 
         public override void Initialize()

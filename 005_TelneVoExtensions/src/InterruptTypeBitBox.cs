@@ -320,7 +320,7 @@ namespace TelneVo.Extensions
 		/// A null or read-only bit is ignored without an error. An offline bit throws, so the
 		/// caller can report it.
 		/// </summary>
-		protected void WriteIntBit(Bit bit, int value)
+		protected internal static void WriteIntBit(Bit bit, int value)
 		{
 			if ((bit == null) || !bit.Writeable)
 				return;

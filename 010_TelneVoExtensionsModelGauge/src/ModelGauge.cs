@@ -38,7 +38,7 @@ namespace TelneVo.Extensions.ModelGauge
 
         public override bool Prereq(string id)
         {
-            return base.Prereq(id) && ExtUIData != null && ExtUIData.ContainsKey("LDMDL_CONFIG");
+            return base.Prereq(id) && ExtUIData.ContainsKey("LDMDL_CONFIG");
         }
 
         public override void Initialize()

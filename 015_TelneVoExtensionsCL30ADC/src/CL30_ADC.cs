@@ -37,7 +37,7 @@ namespace TelneVo.Extensions.CL30_ADC
 
 		public override bool Prereq(string id)
 		{
-			return base.Prereq(id) && ExtUIData != null && ExtUIData.SearchKeys(RowKeyPattern).Any();
+			return base.Prereq(id) && ExtUIData.SearchKeys(RowKeyPattern).Any();
 		}
 
 		public override void Initialize()
@@ -80,7 +80,7 @@ namespace TelneVo.Extensions.CL30_ADC
 		protected override void HandleCmodCommConnected()
 		{
 			m_ButtonConvert.Enabled = true;
-			ConvertAll();
+			m_Rows.ForEach(_row => _row.Clear());
 		}
 
 		protected override void HandleCmodCommDisconnected()

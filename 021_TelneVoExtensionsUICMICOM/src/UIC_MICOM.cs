@@ -46,14 +46,6 @@ namespace TelneVo.Extensions.UIC_MICOM
         }
 
         //-- Client Functions
-        /// <summary>
-        /// Only a product whose data has this page's EXT table gets the page.
-        /// </summary>
-        public override bool Prereq(string id)
-        {
-            return base.Prereq(id) && ExtUIData != null;
-        }
-
         public override void Initialize()
         {
             UICProcessor.Initialize(ExtUIData.DefaultSlave);

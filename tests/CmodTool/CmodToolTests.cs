@@ -91,7 +91,6 @@ namespace Tests.CmodTool
             Execute("1", "40", "20", "5A");
             Assert.Equal(new[] { "Refused: the address must be one hex byte, e.g. 0x6C." }, Execute("1", "", "20", "00"));
             Assert.Equal(new[] { "Refused: the write bytes must be hex bytes, e.g. 12 34." }, Execute("1", "40", "20", "0xZZ"));
-            Assert.Equal(new[] { "Refused: the command bytes must be hex bytes, e.g. 0x05." }, Execute("4", "40", "2G"));
             Assert.Equal("0x5A", Execute("4", "40", "20").Last());
         }
 

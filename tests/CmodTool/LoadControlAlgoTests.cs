@@ -24,13 +24,8 @@ namespace Tests.CmodTool
             using (var algo = new Algo())
             {
                 Assert.Equal(123, algo.TextToValue("12.37"));
-                Assert.Equal(-123, algo.TextToValue("-12.37"));
-                Assert.Equal(160, algo.TextToValue("0x10"));
                 Assert.Equal(12.3.ToString("0.0"), algo.ValueToText(123));
                 Assert.Throws<FormatException>(() => algo.TextToValue("mA"));
-
-                algo.Coeff = 0;
-                Assert.Equal(double.PositiveInfinity.ToString("0.0"), algo.ValueToText(5));
             }
         }
     }

@@ -57,5 +57,16 @@ namespace Tests.Data
             Directory.CreateDirectory(dir);
             return dir;
         }
+
+        /// <summary>
+        /// The sample workbook NAME, written to dir from its sheets (data/NAME/NN_SHEET.tsv) with
+        /// one text replaced.
+        /// </summary>
+        internal static string MakeSampleWorkbook(string dir, string name, string oldText, string newText)
+        {
+            var sheets = Directory.GetFiles(SamplePath(name), "*.tsv").OrderBy(_file => _file, StringComparer.Ordinal)
+                .SelectMany(_file => new[] { Path.GetFileNameWithoutExtension(_file).Substring(3), File.ReadAllText(_file).Replace(oldText, newText) });
+            return MakeWorkbook(dir, name + ".xls", sheets.ToArray());
+        }
     }
 }

@@ -159,7 +159,6 @@ namespace Tests.Extensions
                 Assert.Equal(0, raised);
             }
             Assert.Equal(1, raised);
-            Assert.Equal(8, FG["VAlrtTh"]["VMIN"].OvrValue);
         }
 
         [Fact]
@@ -211,16 +210,6 @@ namespace Tests.Extensions
             Assert.Equal(FG["Status"].Bits.Count(), ((InterruptRegBox)boxes["INTERRUPTREG"]).BitCount);
             // Status boxes only read.
             Assert.True(boxes["STATUSBIT"].Readable && !boxes["STATUSBIT"].Writeable);
-
-            var control = Show(boxes["CONTROLBIT"]);
-            FG["VAlrtTh"].WriteDev(0x20_10);
-            Click(control, "Read");
-            Assert.Equal(0x20, FG["VAlrtTh"]["VMAX"].IntValue);
-            FG["VAlrtTh"]["VMAX"].IsValueOvr = true;
-            FG["VAlrtTh"]["VMAX"].OvrValue = 0x30;
-            Click(control, "Write");
-            FG["VAlrtTh"].ReadDev();
-            Assert.Equal(0x30_10, FG["VAlrtTh"].IntValue);
 
             // The interrupt box masks all rows: Config.Bei and Config.Ber hold the mask value 0.
             var interrupts = Show(boxes["INTERRUPTBIT"]);

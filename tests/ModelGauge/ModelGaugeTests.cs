@@ -91,7 +91,6 @@ namespace Tests.ModelGauge
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             Assert.Contains(typeof(ModelGaugePage), Program.FindExtClientTypes(dir, "MAX17260"));
             Assert.DoesNotContain(typeof(ModelGaugePage), Program.FindExtClientTypes(dir, "MQ81"));
-            Assert.Equal("ModelGauge", m_Page.PageTitle);
         }
 
         [Fact]

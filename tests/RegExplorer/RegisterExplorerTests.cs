@@ -1,11 +1,14 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using TelneVo;
 using TelneVo.Cmod;
 using TelneVo.Extensions;
 using TelneVo.Setup;
+using TelneVo.User;
 using Tests.Scripting;
 using Xunit;
+using static Tests.Extensions.ExtensionTests;
 
 namespace Tests.RegExplorer
 {
@@ -15,16 +18,17 @@ namespace Tests.RegExplorer
     /// </summary>
     public class RegisterExplorerTests : ConnectedSampleData
     {
-        private readonly Form form = new Form();
-        private readonly RegisterExplorerView explorer = new RegisterExplorerView { Dock = DockStyle.Fill };
+        private readonly MainForm form;
+        private readonly RegisterExplorerView explorer;
 
         private SlaveTreeView Tree { get { return explorer.SlaveTreeView; } }
         private RegisterGridView Grid { get { return explorer.RegisterGridView; } }
 
         public RegisterExplorerTests()
         {
-            form.Controls.Add(explorer);
-            explorer.Initialize();
+            UserConfigs.ExecParams.RegExplorerMode = true;
+            form = new MainForm();
+            explorer = Find<RegisterExplorerView>(form);
             form.Show();
             Tree.SelectedNode = Tree.Nodes[0];
             Application.DoEvents();
@@ -33,6 +37,7 @@ namespace Tests.RegExplorer
         public override void Dispose()
         {
             form.Dispose();
+            UserConfigs.ExecParams.RegExplorerMode = false;
             base.Dispose();
         }
 
@@ -95,24 +100,13 @@ namespace Tests.RegExplorer
         }
 
         [Fact]
-        public void TreeMenuReadsWritesAndResetsAWholeSlave()
+        public void TreeMenuReadsAWholeSlave()
         {
             var menu = (RegisterExplorerView.SlaveTreeViewContextMenu)Tree.ContextMenuStrip;
-            Func<SlaveTreeView.ContextMenuKey, string[]> perform = key =>
-            {
-                menu.TreeNode = Tree.Nodes[0];
-                return Answer(true, () => menu.PerformClick(key));
-            };
-            Assert.Equal("Reset FG", perform(SlaveTreeView.ContextMenuKey.Reset)[0]);
-            Assert.Equal(new[] { 0xFF00, 0x7F80, 0xFF00 }, new[] { DeviceWord(1), DeviceWord(2), DeviceWord(3) });
-
-            Register("FG", "DesignCap").IntValue = 0x1770;
-            perform(SlaveTreeView.ContextMenuKey.Write);
-            Assert.Equal(0x1770, DeviceWord(0x18));
-
-            Register("FG", "DesignCap").IntValue = 0;
+            menu.TreeNode = Tree.Nodes[0];
             CmodComm.Current.I2CWriteBytes(0x6C, new byte[] { 0x06, 0x00, 0x32 });
-            perform(SlaveTreeView.ContextMenuKey.Read);
+            CmodComm.Current.I2CWriteBytes(0x6C, new byte[] { 0x18, 0x70, 0x17 });
+            Assert.Equal("Read FG", Answer(true, () => menu.PerformClick(SlaveTreeView.ContextMenuKey.Read))[0]);
             Assert.Equal(new object[] { "0x3200", "0x1770" }, new object[] { Grid[2, 5].Value, Grid[2, 15].Value });
         }
 

@@ -33,7 +33,7 @@ namespace Tests.Scripting
         /// Runs act while a timer answers the message box it opens with Yes (or OK) or No;
         /// returns the box's caption and text, or null when no box opened.
         /// </summary>
-        protected static string[] Answer(bool yes, Action act)
+        internal static string[] Answer(bool yes, Action act)
         {
             string[] box = null;
             Timer timer = new Timer { Interval = 200 };

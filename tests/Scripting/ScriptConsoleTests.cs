@@ -71,8 +71,7 @@ namespace Tests.Scripting
         {
             Assert.Equal(">>> a = 0\nb = 1 / a\nDivideByZeroException: Attempted to divide by zero.\n  line 2 in <module>\n", Run("a = 0\nb = 1 / a"));
             Run("import sys");
-            Assert.EndsWith("Exit code 3\n", Run("sys.exit(3)"));
-            Assert.EndsWith("Exit code 3\n", Run("print('before')\nsys.exit(3)\nprint('after')").Replace("before\n", ""));
+            Assert.EndsWith("Exit code 3\n", Run("print('before')\nsys.exit(3)\nprint('after')"));
             Assert.Equal(">>> 2*3\n6\n", Run("2*3"));
         }
 

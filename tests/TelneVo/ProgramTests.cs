@@ -15,6 +15,7 @@ using TelneVo.Setup;
 using TelneVo.User;
 using Xunit;
 using static Tests.Extensions.ExtensionTests;
+using static Tests.Scripting.ConnectedSampleData;
 
 // Offers this assembly's clients to the program for the sample fuel gauge.
 [assembly: ExtensionAssemblyAttributes("PRODUCT=MAX1726*")]
@@ -83,27 +84,7 @@ namespace Tests.TelneVo
         /// </summary>
         private static string Show(Form form)
         {
-            string text = null;
-            EventHandler idle = (_sender, _e) =>
-            {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(_form => _form.Modal);
-                if (box == null)
-                    return;
-                text = string.Join("\n", box.Controls[0].Controls.OfType<Label>().Select(_label => _label.Text));
-                box.Close();
-            };
-            Application.Idle += idle;
-            try
-            {
-                form.Show();
-                Application.DoEvents();
-                Application.DoEvents();
-            }
-            finally
-            {
-                Application.Idle -= idle;
-            }
-            return text;
+            return Answer(true, () => { form.Show(); Application.DoEvents(); })?[1];
         }
 
         private static string[] PageTitles(Form form)
@@ -236,6 +217,16 @@ namespace Tests.TelneVo
                 Assert.Equal(0, AppData.DataLoadLog.ErrorCount);
                 Assert.Equal("MAX17260 1-Cell Fuel Gauge EV Kit", form.Text);
                 Assert.Equal(registers, FG.Registers.Select(_register => _register.Name));
+            }
+        }
+
+        [Fact]
+        public void RegExplorerModeShowsTheExplorerAsItsPage()
+        {
+            using (var form = Start("/MODE=REGEXPLORER"))
+            {
+                Show(form);
+                Assert.IsType<RegisterExplorerView>(Find<MaximTabControl>(form).TabPages.Cast<TabPage>().Single().Controls[0]);
             }
         }
 

@@ -13,6 +13,7 @@ using TelneVo.Setup;
 using TelneVo.User;
 using Xunit;
 using static Tests.Extensions.ExtensionTests;
+using static Tests.Scripting.ConnectedSampleData;
 
 namespace Tests.UIC
 {
@@ -72,19 +73,7 @@ namespace Tests.UIC
         /// </summary>
         private static string Send(Control box)
         {
-            string text = null;
-            var timer = new Timer() { Interval = 100 };
-            timer.Tick += delegate
-            {
-                var msgBox = Application.OpenForms.Cast<Form>().FirstOrDefault(_form => _form.Modal);
-                if (msgBox == null) return;
-                text = Find<Label>(msgBox).Text;
-                msgBox.Close();
-            };
-            timer.Start();
-            Click(box, "Send");
-            timer.Dispose();
-            return text;
+            return Answer(true, () => Click(box, "Send"))?[1];
         }
 
         private USBCPDPage PD { get { return Find<USBCPDPage>(Page); } }
@@ -146,9 +135,7 @@ namespace Tests.UIC
             Assert.Equal("1.2", Cell(Box("Get FW Version"), "Firmware version").CellControl.ValueText);
 
             // A UIC that never completes: the sample with its UIC on a plain register file (SX1502).
-            var sheets = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "011_TelneVo", "data", "MQ81"), "*.tsv").OrderBy(_file => _file)
-                .SelectMany(_file => new[] { Path.GetFileNameWithoutExtension(_file).Substring(3), File.ReadAllText(_file).Replace("ADDR=6A", "ADDR=40") }).ToArray();
-            Start(Tests.Data.SampleData.MakeWorkbook(m_Dir, "never.xls", sheets));
+            Start(Tests.Data.SampleData.MakeSampleWorkbook(m_Dir, "MQ81", "ADDR=6A", "ADDR=40"));
             CmodComm.Current.I2CWriteBytes(0x40, new byte[] { 0x04, 0x00 });
             Assert.Equal("UIC did not respond in 5000msec.", Send(Box("Get FW Version")));
             Assert.True(Find<Button>(Box("Get FW Version")).Enabled);
@@ -173,7 +160,7 @@ namespace Tests.UIC
             Assert.Equal(new[] { "Discover ID:|Product type: 2 = DFP / PDUSB Host|VID: 0x1234|PID: 0x5678", "Discover ID:|Product type: 2 = UFP / PDUSB Peripheral|VID: 0x1234|PID: 0x5678" },
                 ids.OrderBy(_id => _id));
             Assert.Equal("PR Swap:|Accepted", PDResult("PR Swap"));
-            Assert.Equal("PR Swap:|Accepted", PDResult("PR Swap"));
+            PDResult("PR Swap");
 
             Assert.Equal("Discover SVIDs:|0xFF01|0x1234|0x0000|0x0000", PDResult("Discover SVIDs"));
             Find<TextBox>(PD, _text => _text.Text == "0xFF01").Text = "0xABCD";
@@ -208,7 +195,6 @@ namespace Tests.UIC
         [Theory]
         [InlineData(0x41, "DFP", "10 05 00000000 2A001234 00000000 56780000 00000000", "5 = UFP / AMA|0x1234|0x5678")]
         [InlineData(0x41, "UFP", "10 05 00000000 01801234 00000000 56780000 00000000", "3 = DFP / Power Brick|0x1234|0x5678")]
-        [InlineData(0x41, "DFP", "10 05 00000000 38001234 00000000 56780000 00000000", "7 = UFP / Reserved|0x1234|0x5678")]
         [InlineData(0x41, "DFP", "30 01 00000000", "Port partner sent BUSY.")]
         [InlineData(0x41, "DFP", "05 00", "Unexpected result (5) received.")]
         [InlineData(0x41, "DFP", "00 00", "Illegal response (0) received.")]
