@@ -250,9 +250,10 @@ namespace TelneVo.Extensions
 
 		/// <summary>
 		/// Runs io on the tuples that pass the filter, then drops the user's overrides: the values
-		/// shown are the device's again. Errors are shown, not thrown.
+		/// shown are the device's again. A read drops them first, so that a field read with its
+		/// register keeps no other field's unwritten edit. Errors are shown, not thrown.
 		/// </summary>
-		private void runIO(string caption, Func<BitTuple, bool> filter, Action<BitTuple> io)
+		private void runIO(string caption, Func<BitTuple, bool> filter, Action<BitTuple> io, bool read = false)
 		{
 			try
 			{
@@ -263,8 +264,11 @@ namespace TelneVo.Extensions
 				using (GetServerBusyOneTimeFlag())
 				using (m_BusyCounter.GetOneTimeFlag())
 				{
+					var _bits = _bitTuples.SelectMany(_bitTuple => _bitTuple.Bits).ToArray();
+					if (read)
+						_bits.SetValueOvr(false);
 					_bitTuples.ForEach(io);
-					_bitTuples.SelectMany(_bitTuple => _bitTuple.Bits).SetValueOvr(false);
+					_bits.SetValueOvr(false);
 				}
 				UpdateBitsPanel();
 			}
@@ -277,7 +281,7 @@ namespace TelneVo.Extensions
 
 		private void onReadButtonClick(object sender, EventArgs e)
 		{
-			runIO(ReadButtonText, _bitTuple => _bitTuple.Readable, _bitTuple => _bitTuple.ReadDev());
+			runIO(ReadButtonText, _bitTuple => _bitTuple.Readable, _bitTuple => _bitTuple.ReadDev(), true);
 		}
 
 		private void onWriteButtonClick(object sender, EventArgs e)
@@ -298,7 +302,7 @@ namespace TelneVo.Extensions
 		private void onAutoReadTimerTick(object sender, EventArgs e)
 		{
 			if (!Busy)
-				runIO(ReadButtonText, _bitTuple => _bitTuple.Readable, _bitTuple => _bitTuple.ReadDev());
+				runIO(ReadButtonText, _bitTuple => _bitTuple.Readable, _bitTuple => _bitTuple.ReadDev(), true);
 		}
 
 		private void onBitTupleValueChanged(object sender, EventArgs e)

@@ -22,6 +22,9 @@ namespace TelneVo.Extensions
 			public IntBitTuple(string displayName, Bit intBit, Bit maskBit, Bit clrBit, int intVal = 1, int maskVal = 1, int clrVal = 1) 
 				: base(displayName, null, interruptBitSet(intBit, maskBit, clrBit).ToArray())
 			{
+				IntBit = intBit;
+				MaskBit = maskBit;
+				ClrBit = clrBit;
 				IntVal = intVal;
 				MaskVal = maskVal;
 				ClrVal = clrVal;
@@ -29,7 +32,7 @@ namespace TelneVo.Extensions
 
 			/// <summary>
 			/// Null bits are skipped, so Bits can be shorter than three. IntBit, MaskBit and ClrBit
-			/// read by position, so a null intBit shifts maskBit into slot 0.
+			/// each keep their own bit, so a null maskBit leaves MaskBit null.
 			/// </summary>
 			private static IEnumerable<Bit> interruptBitSet(Bit intBit, Bit maskBit, Bit clrBit)
 			{
@@ -50,17 +53,20 @@ namespace TelneVo.Extensions
 
 			public Bit IntBit
 			{
-				get { return Bits.ElementAtOrDefault(0); }
+				get;
+				private set;
 			}
 
 			public Bit MaskBit
 			{
-				get { return Bits.ElementAtOrDefault(1); }
+				get;
+				private set;
 			}
 
 			public Bit ClrBit
 			{
-				get { return Bits.ElementAtOrDefault(2); }
+				get;
+				private set;
 			}
 
 			public int IntVal

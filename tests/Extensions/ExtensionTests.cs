@@ -217,6 +217,33 @@ namespace Tests.Extensions
             Click(interrupts, "Mask");
             FG["Config"].ReadDev();
             Assert.Equal(0, FG["Config"].IntValue & 0x03);
+
+            // Read shows the device again after an unwritten edit (Tex is read with Ten's
+            // register); a written edit stays.
+            var ten = FG["Config"]["Ten"];
+            var controls = Show(boxes["CONTROLBIT"]);
+            var toggle = Find<ToggleButton>(Find<BitControlIBitContained>(controls, _control => _control.Bit.Name == "Ten"));
+            FG["Config"].WriteDev(0x00_00);
+            Click(controls, "Read");
+            toggle.Checked = true;
+            Click(controls, "Read");
+            Assert.Equal(0, ten.IntValue);
+            Assert.False(ten.IsValueOvr);
+            toggle.Checked = true;
+            Click(controls, "Write");
+            Click(controls, "Read");
+            Assert.Equal(1, ten.IntValue);
+
+            // The Status box has no mask register: a lit LED clears its own bit, and nothing
+            // masks.
+            var status = Show(boxes["INTERRUPTREG"]);
+            FG["Status"].WriteDev(0x08_02);
+            Click(status, "Refresh");
+            Press(Find<LEDButton>(Find<InterruptBitControl>(status, _row => _row.Bit.Name == "POR|POR")));
+            Press(Find<ToggleButton>(Find<InterruptBitControl>(status, _row => _row.Bit.Name == "Bi|Bi")));
+            FG["Status"].ReadDev();
+            Assert.Equal(0x08_00, FG["Status"].IntValue);
+            Assert.Null(Find<Button>(status, _button => _button.Text == "Mask"));
         }
 
         [Fact]
