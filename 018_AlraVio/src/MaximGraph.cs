@@ -28,15 +28,6 @@ namespace AlraVio
             backend.VisibleYLabel = true;
         }
 
-        /// <summary>
-        /// Axis, Series, SeriesList and Overlays of the graph are set here.
-        /// </summary>
-        [Browsable(false)]
-        public MaximGraphBackend Backend
-        {
-            get { return backend; }
-        }
-
         public void ZoomIn()
         {
             backend.ZoomIn();

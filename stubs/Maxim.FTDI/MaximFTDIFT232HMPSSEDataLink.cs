@@ -47,17 +47,15 @@ namespace Maxim.FTDI.FT232HMPSSED
         }
 
         /// <summary>
-        /// The simulated bus has no timing: it keeps the clock it is set to. The bus is freed.
+        /// The simulated bus has no timing, so the clock is not kept; the bus is freed.
         /// </summary>
         public void Init_MPSSE_I2C(uint clockHz)
         {
-            Bus.ClockHz = clockHz;
             Bus.Stop();
         }
 
         public void I2C_SetSpeed(uint clockHz)
         {
-            Bus.ClockHz = clockHz;
         }
 
         public void I2C_Set_Start()

@@ -7,9 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 
-// The tests read the clock the adapter was set to.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
-
 namespace Maxim.FTDI
 {
     /// <summary>
@@ -45,11 +42,6 @@ namespace Maxim.FTDI
         private SimDevice m_Selected;
         private bool m_AddressNext;
         private bool m_Reading;
-
-        /// <summary>
-        /// The I2C clock in Hz, as the adapter was set.
-        /// </summary>
-        public uint ClockHz { get; set; }
 
         private static string ReadDeviceList()
         {

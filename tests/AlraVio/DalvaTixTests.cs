@@ -73,7 +73,7 @@ namespace Tests.AlraVio
         }
 
         [Fact]
-        public void EditingAFieldOrTheValueWritesTheDeviceAndReadAndRefreshShowItAgain()
+        public void EditingAFieldOrTheValueWritesTheDeviceAndReadAndSetsShowItAgain()
         {
             Select("01 Control");
             Value.Value = 0x1234;
@@ -93,9 +93,12 @@ namespace Tests.AlraVio
             Click("btnReadRegister");
             Assert.Equal(0xCAFEF00D, Value.Value);
 
+            // Timer is position 3 at address 0x10: a set on the shown register redraws it.
             Viewer.SetValue(3, 0x55, true);
-            Click("btnRefresh");
             Assert.Equal(0x55, Value.Value);
+            Viewer.SetBits(3, 15, 8, 0xAB);
+            Assert.Equal(0xAB55, Value.Value);
+            Assert.Equal(0xAB55u, form.Device[0x10]);
         }
 
         [Fact]

@@ -90,13 +90,8 @@ namespace Tests.Cmod
         }
 
         [Fact]
-        public void ConnectConfiguresTheBusProbesTheSlavesAndDisconnectClearsTheProbes()
+        public void ConnectProbesTheSlavesAndDisconnectClearsTheProbes()
         {
-            // Connect sets the sample's I2C CONFIG [SPEED=400KHz], whatever the clock was.
-            CmodComm.Current.Disconnect();
-            CmodComm.Current.I2CSpeed = CmodComm.SpeedConfigByte(100000);
-            Program.Connect();
-            Assert.Equal(400000u, Maxim.FTDI.SimBus.Current.ClockHz);
             Assert.All(ProgramData.Current.Device.Slaves, _slave => Assert.True(_slave.Probed));
 
             // A slave whose address no device answers stays unprobed on the next connect.

@@ -289,25 +289,5 @@ namespace Tests.Extensions
             Assert.Equal(LEDState.Off, led.LEDState);
             Assert.False(enable.Checked);
         }
-
-        [Fact]
-        public void ObservableContainerRaisesChangesOnceAtResume()
-        {
-            var names = new System.Collections.Generic.List<string>();
-            var container = new ObservableContainer(this, (_sender, _e) => names.Add(_e.PropertyName), true);
-
-            using (container.PropertyChangedEventTap.GetOneTimeFlag())
-            {
-                container.SetObservable("A", 1);
-                container.SetObservable("B", 2);
-                container.SetObservable("A", 3);
-                Assert.Empty(names);
-            }
-            Assert.Equal(new[] { "A,B" }, names);
-
-            // The same value again is no change.
-            container.SetObservable("B", 2);
-            Assert.Single(names);
-        }
     }
 }

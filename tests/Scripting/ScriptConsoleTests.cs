@@ -37,22 +37,24 @@ namespace Tests.Scripting
             base.Dispose();
         }
 
+        private string Output => console.Controls.OfType<TextBox>().Single(_box => _box.ReadOnly).Text;
+
         private string Run(string code)
         {
-            int start = console.OutputText.Length;
+            int start = Output.Length;
             console.Execute(code);
-            return console.OutputText.Substring(start).Replace(Environment.NewLine, "\n");
+            return Output.Substring(start).Replace(Environment.NewLine, "\n");
         }
 
         [Fact]
         public void ConsoleShowsTheBannerEvaluatesAndListsVariables()
         {
-            Assert.Contains("Version  : 3.4.2", console.OutputText);
+            Assert.Contains("Version  : 3.4.2", Output);
             Assert.Equal(">>> 1+2\n3\n", Run("1+2"));
             Assert.Equal(">>> level = 'high'\n", Run("level = 'high'"));
-            int start = console.OutputText.Length;
+            int start = Output.Length;
             console.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "Variables").PerformClick();
-            Assert.Contains("level = 'high'", console.OutputText.Substring(start));
+            Assert.Contains("level = 'high'", Output.Substring(start));
         }
 
         [Fact]
@@ -107,7 +109,7 @@ namespace Tests.Scripting
             Assert.Equal(new[] { "Print gauge outputs", "Clear POR" }, scripts.Items.Cast<object>().Select(i => i.ToString()));
             scripts.SelectedIndex = 1;
             toolStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Run").PerformClick();
-            Assert.EndsWith("--- Clear POR\nStatus = 0x0000\n", console.OutputText.Replace(Environment.NewLine, "\n"));
+            Assert.EndsWith("--- Clear POR\nStatus = 0x0000\n", Output.Replace(Environment.NewLine, "\n"));
         }
     }
 }

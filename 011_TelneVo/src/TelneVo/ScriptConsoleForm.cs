@@ -22,8 +22,6 @@ namespace TelneVo
         private readonly TextBox m_InputTextBox = new TextBox { Dock = DockStyle.Bottom };
         private readonly ToolStripComboBox m_BatchCmdComboBox = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
 
-        public string OutputText { get { return m_OutputTextBox.Text; } }
-
         public ScriptConsoleForm()
         {
             Text = "Script Console";

@@ -128,9 +128,9 @@ namespace QuasaTra
                             RegisterControl.ValueToBits(reg);
                         }
                     }
-                    if (RegisterIndex == (uint)lastRegIndex)
+                    if (RegisterIndex == (uint)dictionary2[lastRegIndex])
                     {
-                        DisplayRegister(lastRegIndex);
+                        DisplayRegister(dictionary2[lastRegIndex]);
                     }
                 }
             }
@@ -174,10 +174,10 @@ namespace QuasaTra
             if (reg != null)
                 RegisterControl.ValueToBits(reg);
             reg.Value = Value;
-            if (RegisterIndex == (uint)lastRegIndex)
+            if (RegisterIndex == (uint)dictionary2[lastRegIndex])
             {
                 if (NoCallBack)
-                    DisplayRegister(lastRegIndex);
+                    DisplayRegister(dictionary2[lastRegIndex]);
             }
         }
 
