@@ -50,6 +50,7 @@ namespace TelneVo.Extensions
         }
 
         private Dictionary<HandName, Bit> m_HandNameToBitMap = new Dictionary<HandName, Bit>();
+        private Dictionary<HandName, double> m_HandNameToPrefixMap = new Dictionary<HandName, double>();
 
         public BitRadialGauge()
             : base()
@@ -86,6 +87,7 @@ namespace TelneVo.Extensions
             if (bit.ValueFormulaAvailable())
             {
                 string humanUnit = bit.ValueFormulaUnit();
+                double prefix = 1;
                 // A leading m, u, n or p is stripped from the unit and the range and readings are
                 // scaled by it; e.g. "mA" with limits 0..500 becomes "A" with 0..0.5.
                 if (detectMetricPrefixes)
@@ -93,31 +95,32 @@ namespace TelneVo.Extensions
                     if (humanUnit.StartsWith("m"))
                     {
                         humanUnit = humanUnit.Substring(1);
-                        // MetricPrefix is shared by both hands, so the last bound bit with a
-                        // prefix sets the scale for all of them.
-                        MetricPrefix = Math.Pow(10, -3);
+                        // MetricPrefix reports the last bound prefix; each hand keeps its own
+                        // scale.
+                        MetricPrefix = prefix = Math.Pow(10, -3);
                     }
                     else if (humanUnit.StartsWith("u"))
                     {
                         humanUnit = humanUnit.Substring(1);
-                        MetricPrefix = Math.Pow(10, -6);
+                        MetricPrefix = prefix = Math.Pow(10, -6);
                     }
                     else if (humanUnit.StartsWith("n"))
                     {
                         humanUnit = humanUnit.Substring(1);
-                        MetricPrefix = Math.Pow(10, -9);
+                        MetricPrefix = prefix = Math.Pow(10, -9);
                     }
                     else if (humanUnit.StartsWith("p"))
                     {
                         humanUnit = humanUnit.Substring(1);
-                        MetricPrefix = Math.Pow(10, -12);
+                        MetricPrefix = prefix = Math.Pow(10, -12);
                     }
                 }
                 valueLabel.Unit = humanUnit;
 
                 var humanRange = bit.FindHumanValueLimits();
-                MinimumValue = MetricPrefix * humanRange.Min();
-                MaximumValue = MetricPrefix * humanRange.Max();
+                MinimumValue = prefix * humanRange.Min();
+                MaximumValue = prefix * humanRange.Max();
+                m_HandNameToPrefixMap[handName] = prefix;
             }
             else
             {
@@ -189,9 +192,9 @@ namespace TelneVo.Extensions
             double value;
             if (bit.ValueFormulaAvailable())
             {
-                // Same MetricPrefix scaling as the limits, so the hand stays inside
+                // Same prefix scaling as the limits, so the hand stays inside
                 // MinimumValue..MaximumValue.
-                value = MetricPrefix * bit.DecodedBitValueToHumanValue().Value;
+                value = m_HandNameToPrefixMap[handName] * bit.DecodedBitValueToHumanValue().Value;
             }
             else
             {
