@@ -83,10 +83,11 @@ namespace TelneVo.Extensions
 
 
 
-				if (this.BodyControl != null)
+				Control oldBodyControl = this.BodyControl;
+				if (oldBodyControl != null)
 				{
 					base.Controls.Clear();
-					this.BodyControl.Dispose();
+					oldBodyControl.Dispose();
 				}
 				else
 					base.Controls.Clear();
