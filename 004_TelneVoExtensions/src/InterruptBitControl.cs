@@ -29,10 +29,12 @@ namespace TelneVo.Extensions
 
         public event EventHandler ClearButtonClick;
 
+        private bool m_Maskable = true;
+
         public bool Maskable
         {
-            get { return m_MaskButton.Visible; }
-            set { m_MaskButton.Visible = value; }
+            get { return m_Maskable; }
+            set { m_Maskable = value; m_MaskButton.Visible = value; }
         }
 
         public event EventHandler MaskButtonClick;
