@@ -199,8 +199,8 @@ namespace TelneVo.Extensions
             public void PerformClick(ToolStripItem item)
             {
                 // OnItemClick itself does not check Owner. Setting it here makes an item that is
-                // not shown in this menu behave as if it belonged to it.
-                if (item.Owner != this) item.Owner = this;
+                // not shown in any menu behave as if it belonged to it.
+                if (item.Owner == null) item.Owner = this;
                 OnItemClick(item, EventArgs.Empty);
             }
             public void PerformClick(TKey key)
