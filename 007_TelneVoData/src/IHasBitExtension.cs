@@ -35,7 +35,7 @@ namespace TelneVo.Data
         /// <exception cref="ArgumentNullException">bit.</exception>
         public static bool HasBit<T>(this T source, ProgramData.Bit bit)
             where T : IHasBit
-            => source.Bit.Equals(bit);
+            => source.HasBit() && source.Bit.Equals(bit);
 
         /// <summary>
         /// Selects the element having the specified bit, or the default value if no such element exists;
@@ -67,7 +67,7 @@ namespace TelneVo.Data
             ProgramData.Register register
             )
             where T : IHasBit
-            => sources.Where(_source => _source.Bit.IsChildOf(register));
+            => sources.Where(_source => _source.HasBit() && _source.Bit.IsChildOf(register));
 
         /// <summary>
         /// Gets the sources whose bit is owned by the specified registers.
@@ -83,7 +83,7 @@ namespace TelneVo.Data
             IEnumerable<ProgramData.Register> registers
             )
             where T : IHasBit
-            => sources.Where(_source => _source.Bit.IsChildOfAny(registers));
+            => sources.Where(_source => _source.HasBit() && _source.Bit.IsChildOfAny(registers));
 
         /// <summary>
         /// Gets all bits from a sequence of data.
