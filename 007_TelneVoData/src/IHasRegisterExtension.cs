@@ -32,7 +32,7 @@ namespace TelneVo.Data
         ///   <c>true</c> if the source.Register is the specified register; otherwise, <c>false</c>.
         /// </returns>
         public static bool HasRegister<T>(this T source, ProgramData.Register register)
-            where T : IHasRegister => source.Register.Equals(register);
+            where T : IHasRegister => source.Register != null && source.Register.Equals(register);
 
         /// <summary>
         /// Selects the element having the specified register, or the default value if no such element exists;
@@ -59,7 +59,7 @@ namespace TelneVo.Data
         /// The <see cref="IEnumerable{T}" />.
         /// </returns>
         public static IEnumerable<T> SelectHavingRegisterOfSlave<T>(this IEnumerable<T> sources, ProgramData.Slave slave)
-            where T : IHasRegister => sources.Where(_source => _source.Register.IsChildOf(slave));
+            where T : IHasRegister => sources.Where(_source => _source.HasRegister() && _source.Register.IsChildOf(slave));
 
         /// <summary>
         /// Selects the sources whose register has the location.
@@ -71,7 +71,7 @@ namespace TelneVo.Data
         /// </returns>
         /// <exception cref="ArgumentNullException">source or location</exception>
         public static IEnumerable<T> SelectHavingRegisterLocatedAt<T>(this IEnumerable<T> sources, string location)
-            where T : IHasRegister => sources.Where(_source => _source.Register.LocatesAt(location));
+            where T : IHasRegister => sources.Where(_source => _source.HasRegister() && _source.Register.LocatesAt(location));
 
         /// <summary>
         /// Selects the sources whose register has any of the registers.
