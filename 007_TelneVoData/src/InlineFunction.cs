@@ -32,6 +32,8 @@ namespace TelneVo.Data
 		};
 		private const string SubstitutionWordBegin = "$";
 		private static string s_InterpretErrMsg = null;
+		[ThreadStatic]
+		private static HashSet<string> s_ExpandingVariables;
 		
 		protected abstract object Action(CustomArgCallback customArgCallback, object customArgCallbackData, params object[] args);
 		private string Name { get; set; }
@@ -270,9 +272,21 @@ namespace TelneVo.Data
 			if (sub is string)
 			{
 				var temp = (string)sub;
-				// A string value that holds "$" is expanded again, so a variable that refers to
-				// itself never ends.
-				if (temp.Contains("$")) substituteRecursive(ref temp, substitutions);
+				// A string value that holds "$" is expanded again; a variable already being
+				// expanded is left as its word.
+				if (temp.Contains("$"))
+				{
+					if (s_ExpandingVariables == null) s_ExpandingVariables = new HashSet<string>();
+					if (!s_ExpandingVariables.Add(variable)) return word;
+					try
+					{
+						substituteRecursive(ref temp, substitutions);
+					}
+					finally
+					{
+						s_ExpandingVariables.Remove(variable);
+					}
+				}
 				return temp;
 			}
 			return sub.ToString();
