@@ -248,7 +248,8 @@ namespace TelneVo.Data
         {
             if (ifCondNode.HasChild)
             {
-                return ifCondNode.Children.SelectMany(_child => selectIfBits(_child, slave));
+                return selectIfBits(ifCondNode.AllHands, slave)
+                    .Concat(ifCondNode.Children.SelectMany(_child => selectIfBits(_child, slave)));
             }
             else
             {
@@ -282,26 +283,33 @@ namespace TelneVo.Data
             string
                 _trimmedExpr    = expr.TrimParenthesises();
 
-            // 1. Search by &&. if the splitted strings are more than one, chain them under the first node.
-            var _andSplit = _trimmedExpr.NakedSplit("&&");
-
-            if (_andSplit.MoreThanOne())
-            {
-                var _children   = _andSplit.SelectMany(createIfCondTree);
-                // _children is lazy; First and Skip each run the parse again, so the first node is
-                // a separate instance from the ones that are skipped over.
-                var _node       = _children.First();
-
-                _node.AddChildren(_children.Skip(1));
-                return new[] { _node };
-            }
-
-            // 2. Search by ||. if the splitted strings are more than one, return a node for each.
+            // 1. Search by ||. if the splitted strings are more than one, return a node for each.
             var _orSplit    = _trimmedExpr.NakedSplit("||");
 
             if (_orSplit.MoreThanOne())
             {
                 return _orSplit.SelectMany(createIfCondTree);
+            }
+
+            // 2. Search by &&. if the splitted strings are more than one, chain them under the first node.
+            var _andSplit = _trimmedExpr.NakedSplit("&&");
+
+            if (_andSplit.MoreThanOne())
+            {
+                // Each part may give several OR-ed nodes; every combination of one node per part
+                // becomes its own chain under a new head node.
+                var _combos     = _andSplit.Aggregate(
+                    new[] { new IfCondNode[0] }.AsEnumerable(),
+                    (_acc, _part) => _acc.SelectMany(_prev => createIfCondTree(_part)
+                        .Select(_alt => _prev.Concat(new[] { _alt }).ToArray())));
+
+                return _combos.Select(_nodes =>
+                {
+                    var _node   = IfCondNode.Create(_nodes[0].Expr);
+
+                    _node.AddChildren(_nodes[0].Children.Concat(_nodes.Skip(1)));
+                    return _node;
+                }).ToArray();
             }
 
             // 3. Create a single node from the expression.
