@@ -924,6 +924,11 @@ namespace TelneVo.Data
                 {
                     case BusType.I2C:
                         {
+                            if (!m_Addresses.ContainsKey(bus))
+                            {
+                                return false;
+                            }
+
                             foreach (int addr in m_Addresses[bus].Select(_addr => (int)("0x" + _addr).ConvertUnsigned() & -2).Distinct().ToArray())
                             {
                                 if (cmodcomm.I2CExists(addr))
