@@ -163,10 +163,16 @@ namespace TelneVo.Data
 
 		public TSelf Clone(TSite site)
 		{
-			// A shallow copy, so the replica shares its children list with the original.
+			// Children are copied too, so the replica has its own children list.
 			var replica = (TSelf)this.MemberwiseClone();
 			replica.Parent = null;
 			replica.Site = site;
+			replica.m_Children = m_Children.Select(_child =>
+			{
+				UIDataItem<TSite, TSelf> copy = _child.Clone(site);
+				copy.Parent = replica;
+				return (TSelf)copy;
+			}).ToList();
 			return replica;
 		}
 
@@ -183,7 +189,14 @@ namespace TelneVo.Data
 					replacement.Children.ForEach(child.Replace);
 			}
 			else
+			{
 				Value = replacement.Value;
+				for (UIDataItem<TSite, TSelf> ancestor = Parent; ancestor != null; ancestor = ancestor.Parent)
+				{
+					ancestor.m_Int32Value = null;
+					ancestor.m_DoubleValue = null;
+				}
+			}
 		}
 	}
 }
