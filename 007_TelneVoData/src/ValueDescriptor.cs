@@ -165,7 +165,7 @@ namespace TelneVo.Data
                 else if (value.InsensitivelyEquals("$EMPTY"))
                     m_ValDescPairs[bitValue] = string.Empty;
                 else if (value.InsensitivelyEquals("$NULL"))
-                    m_ValDescPairs[bitValue] = string.Empty;
+                    m_ValDescPairs[bitValue] = null;
                 else
                     m_ValDescPairs[bitValue] = value;
             }
