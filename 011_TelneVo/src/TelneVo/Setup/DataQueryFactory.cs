@@ -339,7 +339,7 @@ namespace TelneVo.Setup
 			
 			return (foreignQuery == null)
 				? null
-				: findDataTable(foreignQuery.DataTables, tableName);
+				: findDataTable(foreignQuery.DataTables, tableName.GetPatternLineMatching(true));
 		}
 
 		#endregion // Functions
