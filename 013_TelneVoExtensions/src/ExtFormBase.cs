@@ -23,14 +23,31 @@ namespace TelneVo.Extensions {
        */
       m_BusyCount.StatusChanged += onBusyCountBoolValueChanged;
       // Device events are only hooked outside the designer, so designer instances never subscribe
-      // to CmodComm; note the lambdas cannot be unsubscribed later.
+      // to CmodComm; the handlers are unsubscribed when the form is disposed.
       if(!DesignMode) {
         // Device events may arrive on a non-UI thread, so each handler is marshalled to this
         // form's thread before it runs.
-        CmodComm.Connected	+= (_sender, _e) => GUIThreading.BestInvokeAsync(this, HandleCmodCommConnected);
-        CmodComm.Disconnected	+= (_sender, _e) => GUIThreading.BestInvokeAsync(this, HandleCmodCommDisconnected);
-        CmodComm.Disconnecting	+= (_sender, _e) => GUIThreading.BestInvokeAsync(this, HandleCmodCommDisconnecting);
+        CmodComm.Connected	+= onCmodCommConnected;
+        CmodComm.Disconnected	+= onCmodCommDisconnected;
+        CmodComm.Disconnecting	+= onCmodCommDisconnecting;
       }
+    }
+    protected override void Dispose(bool disposing) {
+      if(disposing) {
+        CmodComm.Connected	-= onCmodCommConnected;
+        CmodComm.Disconnected	-= onCmodCommDisconnected;
+        CmodComm.Disconnecting	-= onCmodCommDisconnecting;
+      }
+      base.Dispose(disposing);
+    }
+    private void onCmodCommConnected(object sender, object e) {
+      GUIThreading.BestInvokeAsync(this, HandleCmodCommConnected);
+    }
+    private void onCmodCommDisconnected(object sender, object e) {
+      GUIThreading.BestInvokeAsync(this, HandleCmodCommDisconnected);
+    }
+    private void onCmodCommDisconnecting(object sender, object e) {
+      GUIThreading.BestInvokeAsync(this, HandleCmodCommDisconnecting);
     }
     /// <summary>
     /// Drains any outstanding busy requests so the counter ends false before the form is collected.
