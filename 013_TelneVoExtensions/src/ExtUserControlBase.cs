@@ -45,6 +45,7 @@ namespace TelneVo.Extensions {
         CmodComm.Connected	+= onCmodCommConnected;
         CmodComm.Disconnected	+= onCmodCommDisconnected;
         CmodComm.Disconnecting	+= onCmodCommDisconnecting;
+        Disposed	+= onDisposed;
       }
     }
 
@@ -87,6 +88,11 @@ namespace TelneVo.Extensions {
     private void onCmodCommConnected(object sender, EventArgs e) { GUIThreading.BestInvokeAsync(this, HandleCmodCommConnected); }
     private void onCmodCommDisconnected(object sender, EventArgs e) { GUIThreading.BestInvokeAsync(this, HandleCmodCommDisconnected); }
     private void onCmodCommDisconnecting(object sender, EventArgs e) { GUIThreading.BestInvokeAsync(this, HandleCmodCommDisconnecting); }
+    private void onDisposed(object sender, EventArgs e) {
+      CmodComm.Connected	-= onCmodCommConnected;
+      CmodComm.Disconnected	-= onCmodCommDisconnected;
+      CmodComm.Disconnecting	-= onCmodCommDisconnecting;
+    }
     /// <summary>
     /// Static handler; the owner passed at creation is the control whose server cursor must be
     /// reset.
