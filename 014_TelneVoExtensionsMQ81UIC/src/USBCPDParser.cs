@@ -106,10 +106,10 @@ namespace TelneVo.Extensions.MQ81_UIC
                             // The partner always holds the opposite data role, so the role passed
                             // in is flipped.
                             var dataRole = myDataRole == DataRole.DFP ? DataRole.UFP : DataRole.DFP; // Port partner's data role
-                            // The partner's role, not ours, selects the bit field: a DFP partner's
-                            // product type sits at bits 23-25 and a UFP partner's at bits 27-29,
-                            // each masked to three bits.
-                            int vdpVer = dataRole == DataRole.DFP ? (dataObjs[0] >> 23).GetMasked(3) : (dataObjs[0] >> 27).GetMasked(3);
+                            // The partner's role, not ours, selects the bit field on SOP: a DFP
+                            // partner's product type sits at bits 23-25, while a UFP partner's or
+                            // a cable plug's sits at bits 27-29, each masked to three bits.
+                            int vdpVer = (dataRole == DataRole.DFP && reqSOP == SOPs.SOP) ? (dataObjs[0] >> 23).GetMasked(3) : (dataObjs[0] >> 27).GetMasked(3);
                             int vid = dataObjs[0].GetMasked(16);
                             int pid = (dataObjs[2] >> 16).GetMasked(16);
                             string connType = vdpVer + " = ";
