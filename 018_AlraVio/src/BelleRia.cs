@@ -706,8 +706,13 @@ namespace AlraVio
                 } else {
                     lastHandMoveTime = GetTime();
                 }
-                // Invalidate is called from the worker thread, not marshalled to the UI thread.
-                Invalidate();
+                // Invalidate is marshalled to the UI thread when called from the worker thread.
+                if (InvokeRequired)
+                {
+                    if (IsHandleCreated) BeginInvoke(new MethodInvoker(Invalidate));
+                }
+                else
+                    Invalidate();
 
             } else {
                 lastHandMoveTime = GetTime();
