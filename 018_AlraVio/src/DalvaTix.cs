@@ -63,11 +63,11 @@ namespace AlraVio
 
             var reg = RegisterByAddress(RegisterIndex);
 
-            RegisterControl.ValueToBits(reg);
-
             // Clears the field and ORs in the new value. With old 0xA5, bits 7..4 and value 0x3,
             // the result is 0x35. The cast keeps only the low 32 bits.
             reg.Value = (uint)((reg.Value & (~mask)) | (value << (ushort)(LowerBit)));
+
+            RegisterControl.ValueToBits(reg);
 
             if (!NoCallBack)
             {
@@ -125,8 +125,8 @@ namespace AlraVio
             }
 
             var reg = RegisterByAddress(RegisterIndex);
-            RegisterControl.ValueToBits(reg);
             reg.Value = Value;
+            RegisterControl.ValueToBits(reg);
 
             // No callback is made here whatever NoCallBack is. The display is refreshed only when
             // NoCallBack is true and this register is shown.
@@ -217,7 +217,7 @@ namespace AlraVio
                 // cleared only after Value is assigned.
                 NoudNewValueEvents = true;
                 // Largest value that fits BitLength bits. For 8 bits this is 255.
-                udNewValue.Maximum = ((1 << RegDescript.BitLength) - 1);
+                udNewValue.Maximum = ((1L << RegDescript.BitLength) - 1);
                 udNewValue.Value = RegDescript.GetValue();
                 btnSendRegister.Text = "Write Register " + regIndex;
                 btnReadRegister.Text = "Read Register " + regIndex;
@@ -382,8 +382,8 @@ namespace AlraVio
                 if (rval != udNewValue.Value)
                 {
                     var reg = RegisterByAddress((uint)lastRegIndex);
-                    RegisterControl.ValueToBits(reg);
                     reg.Value = rval;
+                    RegisterControl.ValueToBits(reg);
                     DisplayRegister(lastRegIndex);
                 }
             }
@@ -476,11 +476,10 @@ namespace AlraVio
                 cboSearch.Items.Clear();
                 if (cboSearch.Text == "*")
                 {
-                    // Walks addresses 0 to Count-1, so registers at higher addresses are not
-                    // searched.
-                    for (int i = 0; i < this.regMap.Count; i++)
+                    // Walks the tree nodes in order, so Value holds the node position.
+                    for (int i = 0; i < this.treeView1.Nodes.Count; i++)
                     {
-                        var RegDes = RegisterByAddress((uint)i);
+                        var RegDes = (Register)this.treeView1.Nodes[i].Tag;
                         if (RegDes != null)
                         {
                             foreach (var bitDes in RegDes.BitDescriptions)
@@ -502,9 +501,9 @@ namespace AlraVio
                 }
                 else
                 {
-                    for (int i = 0; i < this.regMap.Count; i++)
+                    for (int i = 0; i < this.treeView1.Nodes.Count; i++)
                     {
-                        var RegDes = RegisterByAddress((uint)i);
+                        var RegDes = (Register)this.treeView1.Nodes[i].Tag;
                         if (RegDes != null)
                         {
                             foreach (var bitDes in RegDes.BitDescriptions)
@@ -564,8 +563,7 @@ namespace AlraVio
             if (cboSearch.SelectedItem != null)
             {
                 var i = ((ComboboxItem)cboSearch.SelectedItem).Value;
-                // Uses the register address as a tree node position. This lands on the right node
-                // only when the file lists registers from address 0 in order with no gaps.
+                // Value holds the tree node position recorded by the search.
                 this.treeView1.SelectedNode = this.treeView1.Nodes[i];
 
                 // If the new item is not found in History, then add it to history

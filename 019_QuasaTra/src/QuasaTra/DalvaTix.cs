@@ -112,10 +112,9 @@ namespace QuasaTra
                         throw new Exception("SetBits: Register Index is Invalid: Index = " + RegisterIndex);
                     mask = mask << (UInt16)LowerBit;
                     Register reg = RegisterByAddress(RegisterIndex);
-                    if (reg != null)
-                        RegisterControl.ValueToBits(reg);
 
                     reg.Value = (UInt32)((reg.Value & ~mask) | ((value) << (UInt16)LowerBit));
+                    RegisterControl.ValueToBits(reg);
                     if (!NoCallBack)
                     {
                         UInt32 previousValue;
@@ -171,9 +170,8 @@ namespace QuasaTra
             if (!(RegisterIndexValid(RegisterIndex)))
                 throw new Exception("SetBits: Register Index is Invalid: Index = " + RegisterIndex);
             Register reg = RegisterByAddress(RegisterIndex);
-            if (reg != null)
-                RegisterControl.ValueToBits(reg);
             reg.Value = Value;
+            RegisterControl.ValueToBits(reg);
             if (RegisterIndex == (uint)dictionary2[lastRegIndex])
             {
                 if (NoCallBack)
@@ -485,8 +483,8 @@ namespace QuasaTra
                 if (previousValue != (UInt32)this.udNewValue.Value)
                 {
                     Register reg = RegisterByAddress2((uint)lastRegIndex);
-                    RegisterControl.ValueToBits(reg);
                     reg.Value = previousValue;
+                    RegisterControl.ValueToBits(reg);
                     DisplayRegister(dictionary2[lastRegIndex]);
                 }
             }
