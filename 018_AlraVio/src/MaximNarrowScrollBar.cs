@@ -26,19 +26,19 @@ namespace AlraVio
         }
 
         /// <summary>
-        /// Runs on every layout pass and resets HandleRatio to 0.1 and Value to 0, so values set
-        /// before a layout are not kept.
+        /// Runs on every layout pass and keeps the current HandleRatio (0.1 when none is set) and Value.
         /// </summary>
         private void MaximNarrowScrollBar_Layout(object sender, LayoutEventArgs e)
         {
             Console.WriteLine("MaximNarrowScrollBar_Layout");
             Console.WriteLine(ClientRectangle.ToString());
-            HandleRatio = 0.1f;
+            int currentValue = narrowScrollBar.Value;
+            if (HandleRatio <= 0f) HandleRatio = 0.1f;
             narrowScrollBar.ControlRectangle = ClientRectangle;
             narrowScrollBar.Min = Min;
             narrowScrollBar.Max = Max;
             narrowScrollBar.ScrollBarSizeRatio = HandleRatio;
-            narrowScrollBar.Value = 0;
+            narrowScrollBar.Value = currentValue;
         }
 
         public event ScrollEventHandler ScrollEvent;
