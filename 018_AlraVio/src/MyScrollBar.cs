@@ -304,6 +304,8 @@ namespace AlraVio
 
             // ---- maximum handle travel within the scroll bar
             maxScrollBarTranslation = (int)(nonVisibleRatio * scrollBarSize);
+            if (scrollBarHandleOffset > maxScrollBarTranslation)
+                scrollBarHandleOffset = maxScrollBarTranslation;
         }
 
         public bool IsScrollNeeded()
