@@ -131,8 +131,8 @@ namespace AlraVio
         }
 
         /// <summary>
-        /// On invalid input the user is warned and 0 is returned. The caller stores that 0 as the
-        /// field's value rather than keeping the old one. Hex parsing accepts no "0x" prefix.
+        /// On invalid input the user is warned and 0 is returned. The caller keeps the field's old
+        /// value in that case. Hex parsing accepts no "0x" prefix.
         /// </summary>
         uint ParseFormat(string str, int span, eBitFormat bitFormat)
         {
@@ -357,7 +357,7 @@ namespace AlraVio
             {
                 value = Convert.ToUInt32(currentRegister.RegIndex);
             }
-            // Eight bits are drawn per row, so a register other than 8 or 16 bits gets four rows.
+            // Eight bits are drawn per row, so a register other than 8, 16 or 24 bits gets four rows.
             if (currentRegister.BitLength == 8)
             {
                 bitsPerRow = 1;
@@ -365,6 +365,10 @@ namespace AlraVio
             if (currentRegister.BitLength == 16)
             {
                 bitsPerRow = 2;
+            }
+            if (currentRegister.BitLength == 24)
+            {
+                bitsPerRow = 3;
             }
 
             str = value.ToString() + "d  " + value.ToString("X4") + "h";
@@ -580,13 +584,15 @@ namespace AlraVio
             scrollBar.SmallChange = scrollBar.Maximum / 20;
 
             e.Graphics.DrawImage(memBitmap, 0, 0);
+            gMem.Dispose();
         }
 
         // double buffering raph
         Bitmap CreateMemoryBitmap()
         {
-            if (memBitmap == null || memBitmap.Width != this.Width || memBitmap.Height != this.Height)
+            if (memBitmap == null || memBitmap.Width != this.Width - SCROLLBAR_WIDTH || memBitmap.Height != this.Height)
             {
+                if (memBitmap != null) memBitmap.Dispose();
                 memBitmap = new Bitmap(this.Width - SCROLLBAR_WIDTH, this.Height);
                 scrollBar.Left = this.Width - SCROLLBAR_WIDTH;
                 scrollBar.Top = 0;
@@ -687,7 +693,7 @@ namespace AlraVio
         /// <summary>
         /// Commits the open edit: it parses the text, repacks the register, writes it, and removes
         /// the TextBox. Editing is cleared before parsing, so a failed parse still ends the edit
-        /// with the field set to 0.
+        /// and the field keeps its old value without a write.
         /// </summary>
         void CheckForFinishEditingValue()
         {
@@ -699,9 +705,11 @@ namespace AlraVio
                 vRect.Offset(0, scrollYOffset);
                 Rectangle invalidRect = new Rectangle(vRect.X, vRect.Y - 20, vRect.Width, vRect.Height + 20);
                 this.Invalidate(invalidRect);
-                bitInfoEditing.Value = ParseFormat(enteredText, bitInfoEditing.Span, bitInfoEditing.bitFormat);
+                uint parsedValue = ParseFormat(enteredText, bitInfoEditing.Span, bitInfoEditing.bitFormat);
+                bool parsedOk = IsValidFormat(enteredText, bitInfoEditing.bitFormat);
+                if (parsedOk) bitInfoEditing.Value = parsedValue;
                 BitsToValue(currentRegister);
-                if (ConvertRegIndex.Convert(currentRegister.RegIndex) > -1)
+                if (parsedOk && ConvertRegIndex.Convert(currentRegister.RegIndex) > -1)
                 {
                     UInt32 oldValue = currentRegister.Value;
                     // The write callback may change the value by ref. When it does, the fields are
@@ -726,6 +734,21 @@ namespace AlraVio
                     textBox = null;
                 }
             }
+        }
+
+        private bool IsValidFormat(string str, eBitFormat bitFormat)
+        {
+            UInt32 val;
+            switch (bitFormat)
+            {
+                case eBitFormat.eBinary:
+                    return BinaryAsciiToHex(str, out val);
+                case eBitFormat.eDec:
+                    return UInt32.TryParse(str, out val);
+                case eBitFormat.eHex:
+                    return UInt32.TryParse(str, System.Globalization.NumberStyles.HexNumber, null, out val);
+            }
+            return true;
         }
 
         private void MegaCellRegister_MouseClick(object sender, MouseEventArgs e)
@@ -795,8 +818,8 @@ namespace AlraVio
                         Rectangle invalidRect2 = new Rectangle(vRect.X, vRect.Y - 20, vRect.Width, vRect.Height + 20);
                         this.Invalidate(invalidRect2);
 
-                        // The TextBox sits at the scrolled rectangle. MaxLength is the formatted
-                        // length, so the entry cannot be longer than the current display.
+                        // The TextBox sits at the scrolled rectangle. MaxLength fits the largest
+                        // value the field can hold.
                         this.textBox = new TextBox();
                         this.textBox.Location = bitValueRect.Location;
                         this.textBox.Multiline = false;
@@ -807,7 +830,8 @@ namespace AlraVio
                         this.textBox.TabIndex = 1;
                         this.textBox.Text = FormatValue(bitInfoEditing.Value,
                             bitInfoEditing.Span, bitInfoEditing.bitFormat, true);
-                        this.textBox.MaxLength = textBox.Text.Length;
+                        this.textBox.MaxLength = Math.Max(textBox.Text.Length, FormatValue(UInt32.MaxValue >> (32 - bitInfoEditing.Span),
+                            bitInfoEditing.Span, bitInfoEditing.bitFormat, true).Length);
                         this.textBox.BackColor = valueNormalBackground.Color;
                         this.textBox.BorderStyle = BorderStyle.FixedSingle;
                         this.textBox.Cursor = Cursors.Hand;
