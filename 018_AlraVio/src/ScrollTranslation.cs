@@ -93,9 +93,9 @@ namespace AlraVio
             scrollBarHandleLength = (int)(scrollBarSizeRatio * controlFrameLength);
             if (reverseEnds)
             {
-                // With reversed ends the travel becomes ratio times frame instead, 20 pixels in
-                // the example above.
-                dfactor = 1.0F - dfactor;
+                // With reversed ends the travel stays frame minus handle, 80 pixels in the
+                // example above; only the value mapping is flipped.
+                dfactor = 1.0F - scrollBarSizeRatio;
             }
             maxScrollBarTranslation = (int)(dfactor * controlFrameLength);
         }
@@ -143,6 +143,7 @@ namespace AlraVio
         public void ScrollToEnd()
         {
             scrollBarHandlePixelOffset = maxScrollBarTranslation; 
+            UpdateValue();
         }
 
         private void ScrollContentDown(int deltaTranslationPixels)
@@ -173,8 +174,8 @@ namespace AlraVio
         private void UpdateValue()
         {
             // Inverse of SetScrollByValue: offset 20 of 80 in 0..200 gives value 50; zero travel
-            // makes this divide by zero.
-            float factor = (float) scrollBarHandlePixelOffset / (float) maxScrollBarTranslation;
+            // gives a factor of zero.
+            float factor = maxScrollBarTranslation == 0 ? 0.0F : (float) scrollBarHandlePixelOffset / (float) maxScrollBarTranslation;
             if (reverseEnds)
                 factor = 1.0F - factor;
             float f1 = (float)(Max - Min);
