@@ -34,7 +34,7 @@ namespace AlraVio.Support
 
 
             RESOLUTION = resolution * MS_MULTIPLIER;                
-            RESOLUTION_Y_MULTIPLY_5 = resolution*5;
+            RESOLUTION_Y_MULTIPLY_5 = RESOLUTION*5;
 
             // This works out to the original resolution.
             this.trueResolution = RESOLUTION / MS_MULTIPLIER;
@@ -90,14 +90,14 @@ namespace AlraVio.Support
 
             //Determine max and min axis values
             temp = axisMin / normalizedAxisValues.axisStepNormalized;
-            // Math.Truncate snaps toward zero, then two resolutions of margin are added. With step
+            // Math.Floor snaps downward, then two resolutions of margin are added. With step
             // 10 and resolution 1, a minimum of 23 gives 18.
-            normal = Math.Truncate(temp) * normalizedAxisValues.axisStepNormalized;
+            normal = Math.Floor(temp) * normalizedAxisValues.axisStepNormalized;
             normalizedAxisValues.axisMinNormalized = normal - (2*trueResolution);
 
             temp = axisMax / normalizedAxisValues.axisStepNormalized;
-            // With step 10 and resolution 1, a maximum of 87 gives 80 + 2 = 82.
-            normal = Math.Truncate(temp) * normalizedAxisValues.axisStepNormalized;
+            // With step 10 and resolution 1, a maximum of 87 gives 90 + 2 = 92.
+            normal = Math.Ceiling(temp) * normalizedAxisValues.axisStepNormalized;
             normalizedAxisValues.axisMaxNormalized = normal + (2*trueResolution);            
             return normalizedAxisValues;
         }
