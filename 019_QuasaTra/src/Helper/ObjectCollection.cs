@@ -44,7 +44,7 @@ namespace Helper
 		public int Add(object value)
 		{
 			items.Add(value);
-			return 0;
+			return items.Count - 1;
 		}
 
 		/// <summary>

@@ -41,7 +41,7 @@ namespace QuasaTra
 		public int Add(object value)
 		{
 			items.Add(value);
-			return 0;
+			return items.Count - 1;
 		}
 
 		/// <summary>
