@@ -425,11 +425,11 @@ namespace QuasaTra.Support
         /// </summary>
         void FindEdgeCulledOut(XYPair xYPair, Rectangle graphRect)
         {
-            if(xYPair.x < graphRect.Left)
+            if(xYPair.RenderedPointX < graphRect.Left)
             {
                 xYPair.RenderedNotVisibleEdge = XYPair.eRenderedNotVisibleEdge.eLeftEdge;
             }
-            if(xYPair.x > graphRect.Right)
+            if(xYPair.RenderedPointX > graphRect.Right)
             {
                 xYPair.RenderedNotVisibleEdge = XYPair.eRenderedNotVisibleEdge.eRightEdge;
             }
@@ -584,7 +584,7 @@ namespace QuasaTra.Support
                 }
 
                 //The axis is drawn with a minor grid value that subdivides into major gridpoints.
-                float step = (float)axisInfo.GridXMinor;
+                double step = (double)axisInfo.GridXMinor;
                 double axisMajor = axisInfo.GridXMajor;
                 for (double axisPositionX = firstMinorGridLineX; axisPositionX <= lastMinorGridLineX; axisPositionX += step)
                 {
@@ -595,7 +595,7 @@ namespace QuasaTra.Support
                     float x1 = (float)((axisPositionX - axisXMin) * scaleScreenspaceToDataspaceX) + graphOffsetX, x0 = x1;
 
                     Color lineColor = colorMinor;
-                    // Positions build up by repeated addition of a float step, so they are rounded
+                    // Positions build up by repeated addition of a double step, so they are rounded
                     // to 8 decimals before the multiple-of-GridXMajor test. A multiple gets the
                     // major colour, a major tick and a label.
                     double rounded = Math.Round(axisPositionX, 8);
@@ -718,7 +718,7 @@ namespace QuasaTra.Support
                 {
                     // With the bar shown, the tick strip moves left by ScrollBarWidth - 1 px.
                     verticalTicksSpace = new RectangleF(graphOffsetX-axisInfo.MajorTickLength-axisInfo.narrowVScrollBar.ScrollBarWidth+1, graphOffsetY, axisInfo.MajorTickLength, (float)graphHeight);
-                    axisInfo.narrowVScrollBar.ScrollBarSizeRatio = 0.3f;
+                    axisInfo.narrowVScrollBar.ScrollBarSizeRatio = (float)ratio;
                     Rectangle vscrollRectangle = new Rectangle((int)verticalTicksSpace.X+axisInfo.narrowVScrollBar.ScrollBarWidth, (int)verticalTicksSpace.Y, axisInfo.narrowVScrollBar.ScrollBarWidth, (int)verticalTicksSpace.Height);
                     axisInfo.narrowVScrollBar.ClientRectangleF = vscrollRectangle;
                     axisInfo.narrowVScrollBar.Draw(graphics);
