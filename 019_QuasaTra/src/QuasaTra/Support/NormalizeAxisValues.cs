@@ -37,7 +37,7 @@ namespace QuasaTra.Support
             // resolution 0.1 give 100.
             axisStep = (axisSpan / maxNumberOfDivisions) * MS_MULTIPLIER;
             RESOLUTION = resolution * MS_MULTIPLIER;
-            RESOLUTION_Y_MULTIPLY_5 = resolution * 5.0;
+            RESOLUTION_Y_MULTIPLY_5 = RESOLUTION * 5.0;
             trueResolution = RESOLUTION / MS_MULTIPLIER;
         }
         public NormalizedAxisValues CalculateNormals()
@@ -76,15 +76,14 @@ namespace QuasaTra.Support
                 normalizedAxisValues.axisStepNormalized = normal / MS_MULTIPLIER;
             }
 
-            // Bounds truncate toward zero onto a step multiple, then widen by two resolutions. A
-            // step of zero, which occurs when the raw step is below 5 * resolution, gives
-            // non-finite bounds.
+            // Bounds round outward onto a step multiple, then widen by two resolutions. The
+            // step is non-zero for a non-zero resolution, so the bounds stay finite.
             temp = axisMin / normalizedAxisValues.axisStepNormalized;
-            normal = Math.Truncate(temp) * normalizedAxisValues.axisStepNormalized;
+            normal = Math.Floor(temp) * normalizedAxisValues.axisStepNormalized;
             normalizedAxisValues.axisMinNormalized = normal - 2 * trueResolution;
 
             temp = axisMax / normalizedAxisValues.axisStepNormalized;
-            normal = Math.Truncate(temp) * normalizedAxisValues.axisStepNormalized;
+            normal = Math.Ceiling(temp) * normalizedAxisValues.axisStepNormalized;
             normalizedAxisValues.axisMaxNormalized = normal + 2 * trueResolution;
 
             return normalizedAxisValues;
