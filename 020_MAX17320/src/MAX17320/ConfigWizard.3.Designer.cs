@@ -306,7 +306,7 @@ namespace MAX17320
             lblChargingVoltageCold.Text = chargingVoltageColdVal + "V";
             lblOVPCold.Text = (chargingVoltageColdVal + deltatoOVPVal) + "V";
             tbOVPCold.Text = (chargingVoltageColdVal + deltatoOVPVal).ToString();
-            tbOVPReleaseCold.Text = (chargingVoltageColdVal + deltatoOVPRVal).ToString();
+            tbOVPReleaseCold.Text = (chargingVoltageColdVal + deltatoOVPVal - deltatoOVPRVal).ToString();
         }
 
         private void updateWarmVoltageInfo()
@@ -317,7 +317,7 @@ namespace MAX17320
             lblChargingVoltageWarm.Text = chargingVoltageWarmVal + "V";
             lblOVPWarm.Text = (chargingVoltageWarmVal + deltatoOVPVal) + "V";
             tbOVPWarm.Text = (chargingVoltageWarmVal + deltatoOVPVal).ToString();
-            tbOVPReleaseWarm.Text = (chargingVoltageWarmVal + deltatoOVPRVal).ToString();
+            tbOVPReleaseWarm.Text = (chargingVoltageWarmVal + deltatoOVPVal - deltatoOVPRVal).ToString();
         }
 
         private void updateHotVoltageInfo()
@@ -328,7 +328,7 @@ namespace MAX17320
             lblChargingVoltageHot.Text = chargingVoltageHotVal + "V";
             lblOVPHot.Text = (chargingVoltageHotVal + deltatoOVPVal) + "V";
             tbOVPHot.Text = (chargingVoltageHotVal + deltatoOVPVal).ToString();
-            tbOVPReleaseHot.Text = (chargingVoltageHotVal + deltatoOVPRVal).ToString();
+            tbOVPReleaseHot.Text = (chargingVoltageHotVal + deltatoOVPVal - deltatoOVPRVal).ToString();
         }
 
         private void BtnClearPermFail_Click(object sender, EventArgs e)
@@ -433,8 +433,8 @@ namespace MAX17320
 
         private void cboLeakFaultCfg_SelectedIndexChanged(object sender, EventArgs e)
         {
-            cboLeakCurrThr.Items.Clear();
             int cboLeakCurrThrSelectedIndex = cboLeakCurrThr.SelectedIndex;
+            cboLeakCurrThr.Items.Clear();
 
             double leakCurrThrC = 0; // starting point (mA)
             double leakCurrThrF = 0; // fault
@@ -444,7 +444,7 @@ namespace MAX17320
             {
                 case 0:  // Disabled
                     cboLeakCurrThr.Items.Add("Disabled");
-                    cboLeakCurrThr.SelectedIndex = 0;
+                    cboLeakCurrThrSelectedIndex = 0;
                     break;
                 case 1: // Alert on Current Threshold
                     leakCurrThrD = 3.125 / (nRSense / 100.0);  // Delta value between configurations
