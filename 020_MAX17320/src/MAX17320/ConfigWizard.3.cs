@@ -332,7 +332,7 @@ namespace MAX17320
             MaxErrorBox.Items.AddRange(new object[] {
             "0%",
             "1%",
-            "Actual",
+            "2%",
             "3%"});
             MaxErrorBox.Location = new System.Drawing.Point(nVPrtTh1BakAddress, 197);
             MaxErrorBox.Name = "MaxErrorBox";
