@@ -73,6 +73,7 @@ namespace MAX17320
                 if (MessageForm.result == 2)
                 {
                     DoneRadio1.Checked = true;
+                    BC15.ReadLoop.Start();
                     Cursor = Cursors.Default;
                     ConfigureResultLbl10.Text = "";
                     return;
@@ -438,19 +439,19 @@ namespace MAX17320
                         if (ProgramStatusLBL11.Text != "FAIL NVERROR") ProgramStatusLBL11.Text = "";
                         for (i = 0; i <= nSAlrtThAddress; i++)
                         {
-                            // A -1 in ProgrammingData[i] suppresses all seven comparisons for row
-                            // i, not only the first page.
+                            // A -1 in ProgrammingData suppresses only the comparison of that
+                            // entry, in whichever page it sits.
                             if (ProgrammingData[i] != -1 && ProgrammingData[i] != sevenRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i] != -1 && ProgrammingData[i + 0x10] != eightRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i] != -1 && ProgrammingData[i + nQRTable00Address] != nineRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i] != -1 && ProgrammingData[i + nConfigAddress] != aRead[i])
+                            if (ProgrammingData[i + 0x10] != -1 && ProgrammingData[i + 0x10] != eightRead[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + nQRTable00Address] != -1 && ProgrammingData[i + nQRTable00Address] != nineRead[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + nConfigAddress] != -1 && ProgrammingData[i + nConfigAddress] != aRead[i])
                             {
                                 if (i < nVAlrtThAddress) ProgramStatusLBL11.Text = "FAIL";
                             }
 
-                            if (ProgrammingData[i] != -1 && ProgrammingData[i + 0x40] != sixteenRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i] != -1 && ProgrammingData[i + nVprtTh1Address] != seventeenRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i] != -1 && ProgrammingData[i + 0x60] != eighteenRead[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + 0x40] != -1 && ProgrammingData[i + 0x40] != sixteenRead[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + nVprtTh1Address] != -1 && ProgrammingData[i + nVprtTh1Address] != seventeenRead[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + 0x60] != -1 && ProgrammingData[i + 0x60] != eighteenRead[i]) ProgramStatusLBL11.Text = "FAIL";
                         }
                     }
 
