@@ -51,6 +51,7 @@ namespace MAX17320
             tbEmptyVoltage.Text = emptyVoltageVal.ToString();
 
             uOCVPVal = nVprtTh1.UOCVP;
+            uvpVal = nVprtTh1.UVP;
             // The under-OCV limit is capped at 5.1, at uvpVal + 1.24 and at the empty voltage,
             // whichever is lowest. This keeps it from being set above VE.
             nudUnderOCVProtection.MaximumFloat = Math.Min(5.1, Math.Min(uvpVal + 1.24, emptyVoltageVal));
