@@ -279,11 +279,14 @@ namespace MAX17320
                 AdaptorOK = false;
                 lock(ThreadLock)
                 {
-                    // Unlike Close, these calls are not in a try block, so a null handle or stream
-                    // throws here.
-                    handle.Dispose();
-                    usbStream.Close();
-                    usbStream.Dispose();
+                    // Unlike Close, these calls are not in a try block; a null handle or stream is
+                    // skipped.
+                    if (handle != null) handle.Dispose();
+                    if (usbStream != null)
+                    {
+                        usbStream.Close();
+                        usbStream.Dispose();
+                    }
                 }
             }
         }
@@ -658,9 +661,9 @@ namespace MAX17320
                 // Found send the address
                 Write((byte)OneWireCmd.tx8, (byte)(Data[0] & 0x00FF), (byte)OneWireCmd.tx8, (byte)(Data[1] & 0x00FF), (byte)OneWireCmd.tx8, (byte)(Data[2] & 0x00FF), (byte)OneWireCmd.tx8, (byte)(Data[3] & 0x00FF));
                 Write((byte)OneWireCmd.tx8, (byte)(Data[4] & 0x00FF), (byte)OneWireCmd.tx8, (byte)(Data[5] & 0x00FF), (byte)OneWireCmd.tx8, (byte)(Data[6] & 0x00FF), (byte)OneWireCmd.tx8, (byte)(Data[7] & 0x00FF));
-                // The repeated 0x4E packet ends with 0 instead of dodone, so no reply is expected
+                // The copy packet ends with 0 instead of dodone, so no reply is expected
                 // and none is read.
-                Write((byte)OneWireCmd.reset, (byte)OneWireCmd.tx8, (byte)OneWireCmd.SKIP, (byte)OneWireCmd.tx8, 0x4E, (byte)OneWireCmd.tx8, (byte)(Page & 0x00FF), 0);
+                Write((byte)OneWireCmd.reset, (byte)OneWireCmd.tx8, (byte)OneWireCmd.SKIP, (byte)OneWireCmd.tx8, 0x48, (byte)OneWireCmd.tx8, (byte)(Page & 0x00FF), 0);
             }
         }
 
@@ -816,7 +819,7 @@ namespace MAX17320
                 Write((byte)OneWireCmd.tx8turbo, (byte)(Data[0] & 0x00FF), (byte)OneWireCmd.tx8turbo, (byte)(Data[1] & 0x00FF), (byte)OneWireCmd.tx8turbo, (byte)(Data[2] & 0x00FF), (byte)OneWireCmd.tx8turbo, (byte)(Data[3] & 0x00FF));
                 Write((byte)OneWireCmd.tx8turbo, (byte)(Data[4] & 0x00FF), (byte)OneWireCmd.tx8turbo, (byte)(Data[5] & 0x00FF), (byte)OneWireCmd.tx8turbo, (byte)(Data[6] & 0x00FF), (byte)OneWireCmd.tx8turbo, (byte)(Data[7] & 0x00FF));
                 // Like the standard version, this ends with 0, so no reply is queued.
-                Write((byte)OneWireCmd.resetturbo, (byte)OneWireCmd.tx8turbo, (byte)OneWireCmd.SKIP, (byte)OneWireCmd.tx8turbo, 0x4E, (byte)OneWireCmd.tx8turbo, (byte)(Page & 0x00FF), 0);
+                Write((byte)OneWireCmd.resetturbo, (byte)OneWireCmd.tx8turbo, (byte)OneWireCmd.SKIP, (byte)OneWireCmd.tx8turbo, 0x48, (byte)OneWireCmd.tx8turbo, (byte)(Page & 0x00FF), 0);
             }
         }
 
