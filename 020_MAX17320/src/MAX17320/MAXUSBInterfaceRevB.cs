@@ -598,7 +598,7 @@ namespace MAX17320
                     TimeOutCounter++;
                 }
                 
-                this.communication_status = this.ftdi_adapter.Receive_Data(3, out Buffer);
+                this.communication_status = this.ftdi_adapter.Receive_Data(7, out Buffer);
 
                 if(this.communication_status != FTDI.FT_STATUS.FT_OK)
                 {
@@ -608,7 +608,7 @@ namespace MAX17320
 
                 // Here only the last received acknowledge byte is checked, together with the
                 // timeout.
-                if( ( (Buffer.Length != 0) && ((Buffer[Buffer.Length-1] & 0x01) > 0 ) ) || TimeOut)
+                if( ( (Buffer.Length > 2) && ((Buffer[2] & 0x01) > 0 ) ) || TimeOut)
                 {
                     this.AdaptorOK = true;
                     this.SlaveOK = false;
@@ -815,7 +815,7 @@ namespace MAX17320
                     this.ftdi_adapter.I2C_SetStop();
                     this.ftdi_adapter.Send_Data();
 
-                    while (ftdi_adapter.GetRxBytesAvailable() < 6)
+                    while (ftdi_adapter.GetRxBytesAvailable() < 4)
                     {
                         if (TimeOutCounter > 10000)
                         {
@@ -825,7 +825,7 @@ namespace MAX17320
                         TimeOutCounter++;
                     }
 
-                    this.communication_status = this.ftdi_adapter.Receive_Data(6, out Buffer);
+                    this.communication_status = this.ftdi_adapter.Receive_Data(4, out Buffer);
 
                     if (this.communication_status != FTDI.FT_STATUS.FT_OK)
                     {
