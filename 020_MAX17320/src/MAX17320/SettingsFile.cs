@@ -222,13 +222,12 @@ namespace MAX17320
 
             try
             {
-                // If reading fails, fileLines stays empty. The rewrite below then replaces the
-                // file with this single entry.
                 fileLines = new List<String>(File.ReadAllLines(Path));
             }
             catch
             {
                 Fail = true;
+                if (File.Exists(Path)) return;
             }
             foreach (String s in fileLines)
             {
@@ -273,6 +272,7 @@ namespace MAX17320
             catch
             {
                 Fail = true;
+                if (File.Exists(Path)) return;
             }
             foreach (String s in fileLines)
             {
@@ -315,6 +315,7 @@ namespace MAX17320
             catch
             {
                 Fail = true;
+                if (File.Exists(Path)) return;
             }
             foreach (String s in fileLines)
             {
@@ -356,6 +357,7 @@ namespace MAX17320
             catch
             {
                 Fail = true;
+                if (File.Exists(Path)) return;
             }
             foreach (String s in fileLines)
             {
@@ -399,6 +401,7 @@ namespace MAX17320
             catch
             {
                 Fail = true;
+                return;
             }
             foreach (String s in fileLines)
             {
