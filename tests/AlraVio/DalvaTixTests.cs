@@ -185,6 +185,10 @@ namespace Tests.AlraVio
             typeof(BitInfo).GetField("Value", Private).SetValue(status.BitInfo[3], 0x19u);
             RegisterControl.BitsToValue(status);
             Assert.Equal(0xB9u, status.GetValue());
+
+            // A set on a register not shown updates its fields too.
+            Viewer.SetBits(1, 7, 0, 0x5A, true);
+            Assert.Equal(0x5Au, Get<uint>(Viewer.RegisterByAddress(1).BitInfo[4], "Value"));
         }
 
         [Theory]

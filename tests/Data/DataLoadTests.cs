@@ -94,7 +94,7 @@ namespace Tests.Data
             // '$' drops a row or a column, '^' continues the row above, a blank row is dropped,
             // '!EXTERNAL_LINK' brings in a table of another file, and a sheet named '@...' is skipped
             // (its duplicate column names would fail).
-            MakeWorkbook(m_Dir, "extra.xls", "EXTRA", "KEY\tVALUE\nDATA VERSION\t2.0");
+            MakeWorkbook(m_Dir, "extra.xls", "EXTRA", "KEY\tVALUE\nDATA VERSION\t2.0", "EXTRA2", "KEY\tVALUE\nDATA VERSION\t1.0");
             var path = MakeWorkbook(m_Dir, "main.xls",
                 "@NOTES", "SAME\tSAME",
                 "TELNEVOGUI", "KEY\tVALUE\t$NOTE\nFORMAT VERSION\tALPHA;1\tkept out\n$MAXIM PRODUCT NAME\tNONE\n"

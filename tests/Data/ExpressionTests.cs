@@ -50,6 +50,7 @@ namespace Tests.Data
             Assert.Equal("0xFF", translate("({_printf(\"0x{0:X2}\", _value(byte, 255))})"));
             Assert.Equal("-2", translate("({_value(half, 0xC000)})"));
             Assert.Equal("on", translate("({_if(_devval(Config.Ten@FG)==1, on, off)})"));
+            Assert.Equal("on", translate("({_if(1==2 && 1==1 || 2==2, on, off)})"));
             Assert.Equal("16", translate("({_lsh(1, 4)})"));
             Assert.Equal("16", translate("({_rsh(0x80, 3)})"));
             Assert.Equal("1", translate("({_mod(10, 3)})"));
@@ -62,6 +63,10 @@ namespace Tests.Data
             var expr = "({_let($A * $B)})";
             InlineFunction.Substitute(ref expr, new Dictionary<string, object> { { "A", 6 }, { "B", "7" } });
             Assert.Equal("42", translate(expr));
+            // A variable that comes back to itself is left as its word.
+            expr = "$A";
+            InlineFunction.Substitute(ref expr, new Dictionary<string, object> { { "A", "$B" }, { "B", "$A+1" } });
+            Assert.Equal("$A+1", expr);
             Assert.Equal("plain", translate("plain"));
             Assert.StartsWith("(error:", translate("({_nosuch(1)})"));
             Assert.StartsWith("(error:", translate("({_devval(NOPE@FG)})"));

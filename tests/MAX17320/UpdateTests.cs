@@ -80,6 +80,11 @@ namespace Tests.MAX17320
             {
                 Next(wizard, 3);
                 Rig.Get<MaximNumericUpDown>(wizard, "nudUnderVoltageProtection").ValueFloat = 2.6;
+                // A new leak fault mode keeps the chosen current threshold.
+                Rig.Get<ComboBox>(wizard, "cboLeakFaultCfg").SelectedIndex = 1;
+                Rig.Get<ComboBox>(wizard, "cboLeakCurrThr").SelectedIndex = 5;
+                Rig.Get<ComboBox>(wizard, "cboLeakFaultCfg").SelectedIndex = 2;
+                Assert.Equal(5, Rig.Get<ComboBox>(wizard, "cboLeakCurrThr").SelectedIndex);
                 Next(wizard, 10);
                 FTDI.Chip.WriteRegister(0x000, 0);
                 Assert.Equal("PASS", UpdateIC(wizard, "DoneRadio3"));
@@ -153,6 +158,14 @@ namespace Tests.MAX17320
                 ClickAnswering(wizard, "ProgramProgramBtn11_Click");
                 Assert.Equal("PASS   (6 Writes Remaining)", Rig.Get<Label>(wizard, "ProgramStatusLBL11").Text);
                 Assert.Equal(0xFF96, FTDI.Chip.ReadRegister(0x18C));
+            }
+            // An INI that names one word leaves the others out of the compare.
+            File.WriteAllLines(path, new[] { "0x18C = 0xFF96 //nVAlrtTh" });
+            using (ConfigWizard wizard = OpenWizard())
+            {
+                Assert.True((bool)Rig.Call(wizard, "LoadConfigWizardINIFile", path));
+                ClickAnswering(wizard, "ProgramProgramBtn11_Click");
+                Assert.StartsWith("PASS", Rig.Get<Label>(wizard, "ProgramStatusLBL11").Text);
             }
         }
 

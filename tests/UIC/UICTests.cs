@@ -169,7 +169,12 @@ namespace Tests.UIC
             // The cable answers on SOP' while we source VCONN; nothing answers on SOP''.
             var sop = Find<System.Windows.Forms.ComboBox>(PD, _combo => _combo.Items.Contains("SOP_P"));
             sop.SelectedItem = "SOP_P";
-            Assert.Equal("Discover ID:|Product type: 3 = Cable Plug / Passive Cable|VID: 0x2345|PID: 0x6789", PDResult("Discover ID"));
+            // The cable's product type field is the same whichever our data role.
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal("Discover ID:|Product type: 3 = Cable Plug / Passive Cable|VID: 0x2345|PID: 0x6789", PDResult("Discover ID"));
+                Assert.Equal("DR Swap:|Accepted", PDResult("DR Swap"));
+            }
             Assert.Equal("VCONN Swap:|Accepted", PDResult("VCONN Swap"));
             Assert.Equal("Discover ID:|Port partner not responding.", PDResult("Discover ID"));
             PDResult("VCONN Swap");
