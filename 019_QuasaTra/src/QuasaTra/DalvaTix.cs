@@ -71,8 +71,8 @@ namespace QuasaTra
         private string myWriteAllRegistersText = "Write All Registers";
         List<string> ItemsFound = new List<string>();
 
-        Dictionary<Int32, Int32> dictionary = new Dictionary<Int32, Int32>();
-        Dictionary<Int32, Int32> dictionary2 = new Dictionary<Int32, Int32>();
+        Dictionary<Int32, Int32> regIndexByPosition = new Dictionary<Int32, Int32>();
+        Dictionary<Int32, Int32> positionByRegIndex = new Dictionary<Int32, Int32>();
         Dictionary<UInt32, Register> regMap = new Dictionary<UInt32, Register>();
 
         public DalvaTix()
@@ -127,9 +127,9 @@ namespace QuasaTra
                             RegisterControl.ValueToBits(reg);
                         }
                     }
-                    if (RegisterIndex == (uint)dictionary2[lastRegIndex])
+                    if (RegisterIndex == (uint)positionByRegIndex[lastRegIndex])
                     {
-                        DisplayRegister(dictionary2[lastRegIndex]);
+                        DisplayRegister(positionByRegIndex[lastRegIndex]);
                     }
                 }
             }
@@ -172,10 +172,10 @@ namespace QuasaTra
             Register reg = RegisterByAddress(RegisterIndex);
             reg.Value = Value;
             RegisterControl.ValueToBits(reg);
-            if (RegisterIndex == (uint)dictionary2[lastRegIndex])
+            if (RegisterIndex == (uint)positionByRegIndex[lastRegIndex])
             {
                 if (NoCallBack)
-                    DisplayRegister(dictionary2[lastRegIndex]);
+                    DisplayRegister(positionByRegIndex[lastRegIndex]);
             }
         }
 
@@ -289,16 +289,16 @@ namespace QuasaTra
                 this.udNewValue.Value = reg.GetValue();
                 // The label shows the converted index, not the position. For example, position 0
                 // with RegIndex 0x1A gives "Write Register 0x01A".
-                btnSendRegister.Text = "Write Register 0x" + dictionary[regIndex].ToString("X3");
-                btnReadRegister.Text = "Read Register 0x" + dictionary[regIndex].ToString("X3");
+                btnSendRegister.Text = "Write Register 0x" + regIndexByPosition[regIndex].ToString("X3");
+                btnReadRegister.Text = "Read Register 0x" + regIndexByPosition[regIndex].ToString("X3");
                 NoudNewValueEvents = false;
             }
         }
 
 
         /// <summary>
-        /// Builds three maps: list position to converted RegIndex (dictionary), converted RegIndex
-        /// to list position (dictionary2), and converted RegIndex to Register (regMap).
+        /// Builds three maps: list position to converted RegIndex (regIndexByPosition), converted
+        /// RegIndex to list position (positionByRegIndex), and converted RegIndex to Register (regMap).
         /// Dictionary.Add throws ArgumentException when two descriptions convert to the same
         /// RegIndex, so converted indices must be unique.
         /// </summary>
@@ -306,14 +306,14 @@ namespace QuasaTra
         {
             int i = 0;
 
-            dictionary.Clear();
-            dictionary2.Clear();
+            regIndexByPosition.Clear();
+            positionByRegIndex.Clear();
             regMap.Clear();
 
             foreach (Register reg in regDescriptors.RegisterDescriptions)
             {
-                dictionary.Add(i, (Int32)(ConvertRegIndex.Convert(reg.RegIndex)));
-                dictionary2.Add((Int32)(ConvertRegIndex.Convert(reg.RegIndex)), (Int32)i);
+                regIndexByPosition.Add(i, ConvertRegIndex.Convert(reg.RegIndex));
+                positionByRegIndex.Add(ConvertRegIndex.Convert(reg.RegIndex), i);
                 i++;
                 regMap.Add((uint)(ConvertRegIndex.Convert(reg.RegIndex)), reg);
             }
@@ -328,16 +328,16 @@ namespace QuasaTra
         }
 
         /// <summary>
-        /// The argument is a list position and is looked up through dictionary. An unknown position
-        /// returns null.
+        /// The argument is a list position and is looked up through regIndexByPosition. An unknown
+        /// position returns null.
         /// </summary>
         public Register RegisterByAddress(UInt32 address)
         {
             Register reg = null;
 
-            if (dictionary.ContainsKey((int)address))
+            if (regIndexByPosition.ContainsKey((int)address))
             {
-                reg = regMap[(uint)(dictionary[(int)address])];
+                reg = regMap[(uint)(regIndexByPosition[(int)address])];
             }
 
             return reg;
@@ -350,7 +350,7 @@ namespace QuasaTra
         {
             Register reg = null;
 
-            if (dictionary2.ContainsKey((int)index))
+            if (positionByRegIndex.ContainsKey((int)index))
             {
                 reg = regMap[index];
             }
@@ -360,11 +360,11 @@ namespace QuasaTra
 
         /// <summary>
         /// Expects a list position. A position not in the list throws KeyNotFoundException from the
-        /// dictionary lookup rather than returning false.
+        /// regIndexByPosition lookup rather than returning false.
         /// </summary>
         public bool RegisterIndexValid(UInt32 RegIndex)
         {
-            return regMap.ContainsKey((UInt32)dictionary[(Int32)RegIndex]);
+            return regMap.ContainsKey((UInt32)regIndexByPosition[(Int32)RegIndex]);
         }
 
 
@@ -390,8 +390,8 @@ namespace QuasaTra
 
         /// <summary>
         /// Nodes are added in list order, so a node index equals the list position used as the key
-        /// of dictionary and as ComboboxItem.Value. A "0x" RegIndex that fails to parse shows as
-        /// 00. A non-prefixed RegIndex that is not decimal throws FormatException.
+        /// of regIndexByPosition and as ComboboxItem.Value. A "0x" RegIndex that fails to parse
+        /// shows as 00. A non-prefixed RegIndex that is not decimal throws FormatException.
         /// </summary>
         private void PopulateTreeControl()
         {
@@ -453,7 +453,7 @@ namespace QuasaTra
             else
                 this.udNewValue.Enabled = true;
 
-            DisplayRegister(dictionary2[((Int32)(ConvertRegIndex.Convert(reg.RegIndex)))]);
+            DisplayRegister(positionByRegIndex[ConvertRegIndex.Convert(reg.RegIndex)]);
         }
 
         private void refreshBtn_Click(object sender, EventArgs e)
@@ -485,7 +485,7 @@ namespace QuasaTra
                     Register reg = RegisterByAddress2((uint)lastRegIndex);
                     reg.Value = previousValue;
                     RegisterControl.ValueToBits(reg);
-                    DisplayRegister(dictionary2[lastRegIndex]);
+                    DisplayRegister(positionByRegIndex[lastRegIndex]);
                 }
             }
 
@@ -716,13 +716,13 @@ namespace QuasaTra
             if (orgValue != reg.Value)
             {
                 RegisterControl.ValueToBits(reg);
-                this.DisplayRegister(this.dictionary2[lastRegIndex]);
+                this.DisplayRegister(this.positionByRegIndex[lastRegIndex]);
             }
         }
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-                this.DisplayRegister(this.dictionary2[lastRegIndex]);
+                this.DisplayRegister(this.positionByRegIndex[lastRegIndex]);
         }
 
         private void cboHistory_SelectedIndexChanged()
@@ -737,9 +737,9 @@ namespace QuasaTra
                 Register reg = RegisterByAddress2((uint)lastRegIndex);
                 this.CurrentValue = reg.Value;
                 register1.ReadFromCurrentRegister();
-                // lastRegIndex holds the converted index, so dictionary2 turns it back into the
+                // lastRegIndex holds the converted index, so positionByRegIndex turns it back into the
                 // list position that DisplayRegister expects.
-                this.DisplayRegister(this.dictionary2[lastRegIndex]);
+                this.DisplayRegister(this.positionByRegIndex[lastRegIndex]);
             }
         }
 
