@@ -160,7 +160,7 @@ namespace TelneVo.Extensions.ModelGauge
 		/// </summary>
 		public static void WriteRegisters(IEnumerable<int> modelData)
 		{
-			var _modelDataData = 0;
+			var _modelDataIndex = 0;
 			foreach (var _registerRow in RegisterTable)
 			{
 				using (_registerRow.ValueChangedEventTap().GetOneTimeFlag())
@@ -168,7 +168,7 @@ namespace TelneVo.Extensions.ModelGauge
 					foreach (var _register in _registerRow)
 					{
 						// All values of a row are set before the single burst write of that row.
-						_register.IntValue = modelData.ElementAt(_modelDataData++);
+						_register.IntValue = modelData.ElementAt(_modelDataIndex++);
 					}
 					_registerRow.BurstWriteDev();
 				}

@@ -84,11 +84,11 @@ namespace TelneVo.Extensions {
       return GetAttributeValue(attributes, "PRODUCT");
     }
     public static bool MatchProductAttribute(string attributes, string product) {
-      string _product = ProductAttributeValue(attributes);
-      if(_product.IsNotMeaningful()) return false;
+      string _productPattern = ProductAttributeValue(attributes);
+      if(_productPattern.IsNotMeaningful()) return false;
       // The product is matched as a wildcard pattern from the attribute, so one assembly can serve
       // several products.
-      return SyntaxTool.WildcardMatch(product, _product, true, true);
+      return SyntaxTool.WildcardMatch(product, _productPattern, true, true);
     }
     public static bool MatchProductAttributeFrom(string filename, string product) {
       // Unlike Exists, a load failure here is not caught and the exception reaches the caller.

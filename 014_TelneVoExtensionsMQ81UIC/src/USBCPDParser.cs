@@ -109,16 +109,16 @@ namespace TelneVo.Extensions.MQ81_UIC
                             // The partner's role, not ours, selects the bit field on SOP: a DFP
                             // partner's product type sits at bits 23-25, while a UFP partner's or
                             // a cable plug's sits at bits 27-29, each masked to three bits.
-                            int vdpVer = (dataRole == DataRole.DFP && reqSOP == SOPs.SOP) ? (dataObjs[0] >> 23).GetMasked(3) : (dataObjs[0] >> 27).GetMasked(3);
+                            int productType = (dataRole == DataRole.DFP && reqSOP == SOPs.SOP) ? (dataObjs[0] >> 23).GetMasked(3) : (dataObjs[0] >> 27).GetMasked(3);
                             int vid = dataObjs[0].GetMasked(16);
                             int pid = (dataObjs[2] >> 16).GetMasked(16);
-                            string connType = vdpVer + " = ";
+                            string connType = productType + " = ";
                             // Any reply on SOP' or SOP'' comes from a cable plug, so cable product
                             // types apply regardless of data role.
                             if (reqSOP != SOPs.SOP)
                             {
                                 connType += "Cable Plug / ";
-                                switch (vdpVer)
+                                switch (productType)
                                 {
                                     case 0x0: connType += "Undefined"; break;
                                     case 0x3: connType += "Passive Cable"; break;
@@ -129,7 +129,7 @@ namespace TelneVo.Extensions.MQ81_UIC
                             else if (dataRole == DataRole.UFP)
                             {
                                 connType += "UFP / ";
-                                switch (vdpVer)
+                                switch (productType)
                                 {
                                     case 0x0: connType += "Undefined"; break;
                                     case 0x1: connType += "PDUSB Hub"; break;
@@ -142,7 +142,7 @@ namespace TelneVo.Extensions.MQ81_UIC
                             else
                             {
                                 connType += "DFP / ";
-                                switch (vdpVer)
+                                switch (productType)
                                 {
                                     case 0x0: connType += "Undefined"; break;
                                     case 0x1: connType += "PDUSB Hub"; break;

@@ -365,8 +365,8 @@ namespace TelneVo.Setup
 
         void importSlaveRegisterUIData(Slave slave, UIData uiData)
         {
-            foreach (var type in slave.Registers.Bits().AttrDefined("TYPE").Select((_register) =>
-                _register.Attrs["TYPE"]).Distinct().ToArray())
+            foreach (var type in slave.Registers.Bits().AttrDefined("TYPE").Select((_bit) =>
+                _bit.Attrs["TYPE"]).Distinct().ToArray())
             {
                 // Each distinct TYPE value on a bit is resolved through a "TYPE:<value>" UI entry.
                 // A missing entry is logged, and those bits are left unchanged.
@@ -377,14 +377,14 @@ namespace TelneVo.Setup
                     continue;
                 }
 
-                foreach (var register in slave.Registers.Bits().AttrValue("TYPE", type))
+                foreach (var bit in slave.Registers.Bits().AttrValue("TYPE", type))
                 {
-                    register.Attrs.ParseUIDataItems(uiDataItems.Named("ATTR").Children(), false);
+                    bit.Attrs.ParseUIDataItems(uiDataItems.Named("ATTR").Children(), false);
 
                     // A value descriptor already taken from the register descriptions is kept. The
                     // UI data only fills in a missing one.
-                    if (!register.ValueDescriptionAvailable())
-                        register.ValueDescriptor = uiDataItems.CreateValueDescriptors().SingleOrDefault();
+                    if (!bit.ValueDescriptionAvailable())
+                        bit.ValueDescriptor = uiDataItems.CreateValueDescriptors().SingleOrDefault();
                 }
             }
         }

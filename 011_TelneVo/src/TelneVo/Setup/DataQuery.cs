@@ -197,11 +197,11 @@ namespace TelneVo.Setup
 						// カラム定義
 						//
 						int columnIndex = 0;
-						foreach (Cell columnName in xlsRowEnum.Current)
+						foreach (Cell headerCell in xlsRowEnum.Current)
 						{
-							string arg1 = columnName.Value as string;
-							arg1 = arg1 ?? "$ObsoleteColumn" + columnIndex;
-							table.Columns.Add(arg1.RemoveNewLine().Trim());
+							string columnName = headerCell.Value as string;
+							columnName = columnName ?? "$ObsoleteColumn" + columnIndex;
+							table.Columns.Add(columnName.RemoveNewLine().Trim());
 							columnIndex++;
 						}
 
