@@ -269,8 +269,7 @@ namespace TelneVo.Extensions.ModelGauge
                 // that entry, and Single throws if the same register is listed twice.
                 if (iniFile.m_IniRegisterValuePairs.Registers().Contains(rewriting))
                 {
-                    Int32 val = iniFile.m_IniRegisterValuePairs.Single(_pair => _pair.Register == rewriting).Value;
-                    rewriting.IntValue = val;
+                    rewriting.IntValue = iniFile.m_IniRegisterValuePairs.Single(_pair => _pair.Register == rewriting).Value;
                     ThreadTool.SafeInvoke(iniFile.IniRegisterWritten, iniFile, new RegisterEventArgs(rewriting));
                     if (writingDev) rewriting.WriteDev();
                 }

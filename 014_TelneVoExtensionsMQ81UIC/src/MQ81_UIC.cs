@@ -32,7 +32,7 @@ namespace TelneVo.Extensions.MQ81_UIC
       page_USBCPD.SuspendLayout();
       page_USBCPD.AutoSize = true;
       page_USBCPD.Dock = DockStyle.Fill;
-      this.m_TabPageUSBCPD.Controls.Add((Control)page_USBCPD);
+      this.m_TabPageUSBCPD.Controls.Add(page_USBCPD);
       // Resume without an immediate layout, then lay out once, so the nested suspends release
       // inner to outer.
       page_USBCPD.ResumeLayout(false);

@@ -66,8 +66,7 @@ namespace TelneVo.Extensions.CL30_ADC
 		{
 			get
 			{
-				string str = this.Configs["MUXSEL_BIT"].ToString();
-				return ProgramData.ParseBitExpression(str, null);
+				return ProgramData.ParseBitExpression(this.Configs["MUXSEL_BIT"].ToString(), null);
 			}
 		}
 		protected int ExtADCResolutionBits

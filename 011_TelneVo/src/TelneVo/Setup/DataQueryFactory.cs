@@ -230,11 +230,11 @@ namespace TelneVo.Setup
 				DataRow row = dataTable.Rows[i];
 				string firstCell = (row[0] == null) ? "" : row[0].ToString();
 
-				if (firstCell.StartsWith("$"))
+				if (firstCell.StartsWith(DataQuery.ObsoleteRowPrefix))
 				{
 					dataTable.Rows.RemoveAt(i);
 				}
-				else if (firstCell.StartsWith("^"))
+				else if (firstCell.StartsWith(DataQuery.SubRowPrefix))
 				{
 					DataRow prevRow;
 					if (i < 1) { throw Exceptions.New<IndexOutOfRangeException>(); }
@@ -247,7 +247,7 @@ namespace TelneVo.Setup
 
 					dataTable.Rows.RemoveAt(i);
 				}
-				else if (firstCell.StartsWith("!"))
+				else if (firstCell.StartsWith(DataQuery.ActionRowPrefix))
 				{
 					//
 					// 外部リンク
@@ -292,7 +292,7 @@ namespace TelneVo.Setup
 			//
 			for (int i = 0; i < dataTable.Columns.Count; )
 			{
-				if (dataTable.Columns[i].ColumnName.StartsWith("$"))
+				if (dataTable.Columns[i].ColumnName.StartsWith(DataQuery.ObsoleteColumnPrefix))
 				{
 					dataTable.Columns.RemoveAt(i);
 				}
