@@ -43,23 +43,23 @@ namespace TelneVo.Devices
             int i2cAddr = ToI2CAddr(devAddr, cellAddr);
             byte wordAddr = ToWordAddr(cellAddr);
 
-            int remByte = 0;
+            int written = 0;
 
-            while (remByte < data.Length)
+            while (written < data.Length)
             {
                 // The word address wraps at 256, so the block bits of i2cAddr stay fixed for the
                 // whole write.
-                int wordAddrSeq = (wordAddr + remByte) & 0xFF;
+                int wordAddrSeq = (wordAddr + written) & 0xFF;
 
                 // Each chunk stops at the next 8-byte page boundary; from address 0x05 the first
                 // chunk is 3 bytes, and later chunks are 8.
-                int writeByte = PAGE_SIZE - ((wordAddrSeq) & PAGE_MASK);
+                int chunkLength = PAGE_SIZE - ((wordAddrSeq) & PAGE_MASK);
                 
                 byte[] addrByte = new byte[] { (byte)wordAddrSeq };
 
-                cmodcomm.I2CWriteBytes(i2cAddr, addrByte.Concat(data.Skip(remByte).Take(writeByte)).ToArray());
+                cmodcomm.I2CWriteBytes(i2cAddr, addrByte.Concat(data.Skip(written).Take(chunkLength)).ToArray());
 
-                remByte += writeByte;
+                written += chunkLength;
             }
             // Returns the requested length; the final chunk may have been shorter.
             return data.Length;

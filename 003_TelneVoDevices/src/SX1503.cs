@@ -135,20 +135,20 @@ namespace TelneVo.Devices
                 else if (command.InsensitivelyEquals(CMD_WR_DATA))
                 {
                     // Split data into B and A channels
-                    int data_B = ((int)args[0] & 0x0000FF);
+                    int mask_B = ((int)args[0] & 0x0000FF);
                     // args[0] is the pin mask and args[1] the new levels. Bits above 15 in the
                     // mask are ignored.
-                    int data_A = ((int)args[0] & 0x00FF00) >> 8;
+                    int mask_A = ((int)args[0] & 0x00FF00) >> 8;
 
-                    // Update the registers only if there is data
-                    if (data_B > 0)
+                    // Update the registers only if a pin of that bank is selected
+                    if (mask_B > 0)
                     {
-                        this.UpdateRegister(REG_DATA_B, data_B, (int)args[1]);
+                        this.UpdateRegister(REG_DATA_B, mask_B, (int)args[1]);
                     }
-                    // Update the registers only if there is data
-                    if (data_A > 0)
+                    // Update the registers only if a pin of that bank is selected
+                    if (mask_A > 0)
                     {
-                        this.UpdateRegister(REG_DATA_A, data_A, ((int)args[1] >> 8) & 0xFF);
+                        this.UpdateRegister(REG_DATA_A, mask_A, ((int)args[1] >> 8) & 0xFF);
                     }
 
                     return 0;

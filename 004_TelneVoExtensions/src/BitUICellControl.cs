@@ -822,15 +822,15 @@ namespace TelneVo.Extensions
 
 			string minHexString = _this.GetBitValueHexString(_this.MinBitValueDescriptable());
 			string maxHexString = _this.GetBitValueHexString(_this.MaxBitValueDescriptable());
-			string str0 = MyString.Format("Values for bits      {0} ~ {1}", minHexString, maxHexString);
+			string bitTip = MyString.Format("Values for bits      {0} ~ {1}", minHexString, maxHexString);
 
 			double[] humanValueLimits = _this.FindHumanValueLimits();
 			string minHumanValueString = SyntaxTool.DoubleToString(humanValueLimits.Min());
 			string maxHumanValueString = SyntaxTool.DoubleToString(humanValueLimits.Max());
-			string str1 = MyString.Format("Translated values    {0} ~ {1}", minHumanValueString, maxHumanValueString);
+			string translatedTip = MyString.Format("Translated values    {0} ~ {1}", minHumanValueString, maxHumanValueString);
 
 			_this.m_TextBoxHTrackBarTipPopUp.TipTitle	= "Allowed input: (prefix \"=\" for the translated)";
-			_this.m_TextBoxHTrackBarTipPopUp.Show(textBoxHTrackBar, "{0}\r\n{1}", str0, str1);
+			_this.m_TextBoxHTrackBarTipPopUp.Show(textBoxHTrackBar, "{0}\r\n{1}", bitTip, translatedTip);
 
 			textBoxHTrackBar.IsUnitHidden				= true;
 			// On entry the unit is hidden and the raw value is shown in hex. Leaving the text box

@@ -163,12 +163,12 @@ namespace TelneVo.Extensions
         {
         }
         public IOAbleBitTableLayoutPanel(IEnumerable<Data.ProgramData.Bit> bits)
-            : this(bits, getDefautIOButtonOpts(bits))
+            : this(bits, getDefaultIOButtonOpts(bits))
         {
         }
 
         // Private Static Methods
-        private static int getDefautIOButtonOpts(IEnumerable<Data.IBit> bits)
+        private static int getDefaultIOButtonOpts(IEnumerable<Data.IBit> bits)
         {
             int ret = (int)IOButtons.None;
 

@@ -36,27 +36,27 @@ namespace TelneVo.Extensions {
       }
       protected override Control CreateBodyControl() {
          // Instantiate controls
-         var tlpSlags = new TelneVo.Library.GUI.TableLayoutPanel();
+         var tlpBody = new TelneVo.Library.GUI.TableLayoutPanel();
          var redLedBox = new LEDBox();
          var clearBtn = new AlraVio.WelrevexButton();
          var enableBtn = new ToggleButton();
          // Layout stays suspended until every column, row and child is set, so it is computed
          // once.
-         tlpSlags.SuspendLayout();    //  Temporarily cease layouting
+         tlpBody.SuspendLayout();    //  Temporarily cease layouting
          // Initialize TableLayoutPanel
-         tlpSlags.ColumnCount = 5;
-         tlpSlags.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 16F));
-         tlpSlags.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 16F));
-         tlpSlags.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 48F));
-         tlpSlags.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 16F));
-         tlpSlags.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-         tlpSlags.Controls.Add(redLedBox, 0, 0);
-         tlpSlags.Controls.Add(clearBtn, 2, 0);
-         tlpSlags.Controls.Add(enableBtn, 4, 0);
+         tlpBody.ColumnCount = 5;
+         tlpBody.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 16F));
+         tlpBody.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 16F));
+         tlpBody.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 48F));
+         tlpBody.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 16F));
+         tlpBody.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+         tlpBody.Controls.Add(redLedBox, 0, 0);
+         tlpBody.Controls.Add(clearBtn, 2, 0);
+         tlpBody.Controls.Add(enableBtn, 4, 0);
          // The 16-pixel first row holds the controls; the second row absorbs any extra height.
-         tlpSlags.RowCount = 2;
-         tlpSlags.RowStyles.Add(new RowStyle(SizeType.Absolute, 16F));
-         tlpSlags.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+         tlpBody.RowCount = 2;
+         tlpBody.RowStyles.Add(new RowStyle(SizeType.Absolute, 16F));
+         tlpBody.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
          // Initialize component controls
          redLedBox.AutoSize = true;
          redLedBox.Dock = DockStyle.Fill;
@@ -76,8 +76,8 @@ namespace TelneVo.Extensions {
          enableBtn.Click += onEnableButtonClick;
          m_LEDBox = redLedBox;
          m_EnableButton = enableBtn;
-         tlpSlags.ResumeLayout(false);
-         return tlpSlags;
+         tlpBody.ResumeLayout(false);
+         return tlpBody;
       }
 
       private InterruptBitTuple Tuple { get { return (InterruptBitTuple)Source; } }

@@ -40,11 +40,11 @@ namespace TelneVo.Extensions
 					var _name = (_dataItem.Children.Count() > 4) ? _dataItem[4].Value : null;
 					// Missing bits in the group become null, and that row then lacks the matching
 					// column. For example, a two-bit group has no clear bit.
-					var _intBit1 = _intBits.ElementAtOrDefault(0);
-					var _intBit2 = _intBits.ElementAtOrDefault(1);
-					var _intBit3 = _intBits.ElementAtOrDefault(2);
+					var _intBit = _intBits.ElementAtOrDefault(0);
+					var _maskBit = _intBits.ElementAtOrDefault(1);
+					var _clrBit = _intBits.ElementAtOrDefault(2);
 
-					ConnectBits(_name, _intBit1, _intBit2, _intBit3, _intVal, _maskVal, _clrVal);
+					ConnectBits(_name, _intBit, _maskBit, _clrBit, _intVal, _maskVal, _clrVal);
 				}
 				catch (Exception _e)
 				{

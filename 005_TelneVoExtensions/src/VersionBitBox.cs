@@ -36,7 +36,7 @@ namespace TelneVo.Extensions
 		/// </summary>
 		protected override void Initialize(IEnumerable<ExtUIDataItem> extUIDataItems)
 		{
-			List<Exception> ex = new List<Exception>();
+			List<Exception> exceptions = new List<Exception>();
 			foreach (ExtUIDataItem item in extUIDataItems.Named())
 			try
 			{
@@ -61,9 +61,9 @@ namespace TelneVo.Extensions
 			}
 			catch (Exception e)
 			{
-				ex.Add(e);
+				exceptions.Add(e);
 			}
-			ex.ThrowIfNotEmpty();
+			exceptions.ThrowIfNotEmpty();
 
 			m_VersionLabel.SuspendLayout();
 			m_VersionLabel.TextAlign = ContentAlignment.TopLeft;

@@ -421,9 +421,9 @@ namespace TelneVo.Extensions
                     var _items = _item.Children;
                     // The first child holds the bit address. A definition with no bits is reported
                     // as a FormatException for that item.
-                    var _helmaItem = _items.ElementAt(0);
-                    var _bits = _helmaItem.ValueToBitGroup();
-                    if(_bits.NullOrEmpty()) throw Exceptions.New<FormatException>("\"{0}\" bit is not found.", _helmaItem.Value);
+                    var _bitsItem = _items.ElementAt(0);
+                    var _bits = _bitsItem.ValueToBitGroup();
+                    if(_bits.NullOrEmpty()) throw Exceptions.New<FormatException>("\"{0}\" bit is not found.", _bitsItem.Value);
                     // The name is the only unnamed child after the address. SingleOrDefault throws
                     // when there is more than one, and that error is collected for this item.
                     var _nameItem = _items.Skip(1).NoNamed().SingleOrDefault();

@@ -16,7 +16,7 @@ namespace TelneVo.Data
 		/// Find uses SingleOrDefault, so two entries with the same name (ignoring case) would make
 		/// every lookup of that name throw.
 		/// </summary>
-		private static readonly InlineFunction[] SupprotedFunctions = new InlineFunction[]
+		private static readonly InlineFunction[] SupportedFunctions = new InlineFunction[]
 		{
 			new InlineLet(),
 			new InlinePrintf(),
@@ -203,7 +203,7 @@ namespace TelneVo.Data
 		{
 			if (name.IsNotMeaningful()) return null;
 
-			return SupprotedFunctions.SingleOrDefault(_function => _function.Name.InsensitivelyEquals(name));
+			return SupportedFunctions.SingleOrDefault(_function => _function.Name.InsensitivelyEquals(name));
 		}
 
 		protected static object TranslateRecursive(string expr, CustomArgCallback customArgCallback, object customArgCallbackData)

@@ -189,15 +189,15 @@ namespace TelneVo.Data
             public static IfCondNode Create(string expr)
             {
                 var _optype = default(OprType);
-                var _lefthadn = default(string);
+                var _lefthand = default(string);
                 var _righthand = default(string);
 
-                ParseExpr(expr, out _optype, out _lefthadn, out _righthand);
+                ParseExpr(expr, out _optype, out _lefthand, out _righthand);
                 return new IfCondNode()
                 {
                     Expr = expr,
                     Opr = _optype,
-                    LeftHand = _lefthadn,
+                    LeftHand = _lefthand,
                     RightHand = _righthand,
                 };
             }

@@ -48,9 +48,9 @@ namespace TelneVo.User
             {
                 var filepath = ExecParams.CfgFilePath;
                 if (!File.Exists(filepath)) throw Exceptions.New<FileNotFoundException>("File not found");
-                using (var memoryStream = new FileStream(filepath, FileMode.Open, FileAccess.Read))
+                using (var fileStream = new FileStream(filepath, FileMode.Open, FileAccess.Read))
                 {
-                    var sections = UserConfig.ParseXDoc(memoryStream);
+                    var sections = UserConfig.ParseXDoc(fileStream);
                     // A file without a header section is rejected, but sections parsed before this
                     // check are left applied.
                     if (!sections.ContainsKey(UserConfigHeader.Key))

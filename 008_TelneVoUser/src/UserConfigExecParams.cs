@@ -32,8 +32,8 @@ namespace TelneVo.User
         }
         public bool EngMode
         {
-            get => SyntaxTool.StringToBool(this[modeItemName], false);
-            set => this[modeItemName] = SyntaxTool.BoolToString(value);
+            get => SyntaxTool.StringToBool(this[engModeItemName], false);
+            set => this[engModeItemName] = SyntaxTool.BoolToString(value);
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace TelneVo.User
         }
 
         #region Transitional ExecArgs
-        private const string modeItemName = "ENGINEER MODE";
+        private const string engModeItemName = "ENGINEER MODE";
         private const string engModeKeyItemName = "ENGMODEKEY";
         private const string execParamsKeyName = "EXECPARAMS";
         private const string cmodToolModeValue = "CMODTOOL";
