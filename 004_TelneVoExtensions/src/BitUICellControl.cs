@@ -266,9 +266,7 @@ namespace TelneVo.Extensions
 			int width = base.GetPreferredSize(proposedSize).Width;
 			int height = BitUICellControl.s_PreferredHeight;
 
-			Size size = new Size(width, height);
-
-			return size;
+			return new Size(width, height);
 		}
 		#endregion
 		
@@ -555,8 +553,7 @@ namespace TelneVo.Extensions
                                 // as ".5" and a zero field shows as empty text.
                                 string curStr = curD.ToString("##.##");
                                 string volStr = volD.ToString("##.##");
-                                string temp = "     (" + volStr + "V, Max " + curStr + "A)";
-                                this.ValueText += temp;
+                                this.ValueText += "     (" + volStr + "V, Max " + curStr + "A)";
                             }
                             // Augmented (programmable) supply PDO
                             else if ((this.Value & 0xC0000000L) == 0xC0000000L)
@@ -576,8 +573,7 @@ namespace TelneVo.Extensions
                                 string curStr = max_curr_D.ToString("##.##");
                                 string maxvolStr = max_vol_D.ToString("##.##");
                                 string minvolStr = min_vol_D.ToString("##.##");
-                                string temp = "     (" + minvolStr + "V ~ " + maxvolStr + "V, Max " + curStr + "A)";
-                                this.ValueText += temp;
+                                this.ValueText += "     (" + minvolStr + "V ~ " + maxvolStr + "V, Max " + curStr + "A)";
                             }
                         }
                     }

@@ -82,7 +82,7 @@ namespace TelneVo.Data
         {
             // Arithmetic right shift, so a negative x fills with sign bits. Callers that want the
             // field alone must mask afterwards, as ExtractBitValue does.
-            return x >> (int)source.BitShift;
+            return x >> source.BitShift;
         }
 
         /// <summary>

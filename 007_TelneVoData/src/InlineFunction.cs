@@ -263,9 +263,9 @@ namespace TelneVo.Data
 
 		private static string evaluatePurifiedWord(string word, IDictionary<string, object> substitutions)
 		{
-			if (!word.StartsWith("$")) return word;
+			if (!word.StartsWith(SubstitutionWordBegin)) return word;
 
-			var variable = word.Substring("$".Length);
+			var variable = word.Substring(SubstitutionWordBegin.Length);
 			if (variable.IsNotMeaningful() || !substitutions.ContainsKey(variable)) return word;
 
 			var sub = substitutions[variable];
@@ -274,7 +274,7 @@ namespace TelneVo.Data
 				var temp = (string)sub;
 				// A string value that holds "$" is expanded again; a variable already being
 				// expanded is left as its word.
-				if (temp.Contains("$"))
+				if (temp.Contains(SubstitutionWordBegin))
 				{
 					if (s_ExpandingVariables == null) s_ExpandingVariables = new HashSet<string>();
 					if (!s_ExpandingVariables.Add(variable)) return word;

@@ -199,9 +199,7 @@ namespace TelneVo.Data
             /// </summary>
             public Slave LookupSlave(string hint)
             {
-                string name = hint;
-
-                Slave slave = this.Slave(name);
+                Slave slave = this.Slave(hint);
                 if (slave != null)
                 {
                     return slave;

@@ -528,9 +528,7 @@ namespace TelneVo.Data
 
             public Bit LookupBit(string hint)
             {
-                string name = hint;
-
-                Bit bit = this[name];
+                Bit bit = this[hint];
                 if (bit != null)
                 {
                     return bit;
@@ -991,7 +989,7 @@ namespace TelneVo.Data
             {
                 get
                 {
-                    return Attrs["INVISIBLE"].IsMeaningful();
+                    return Attrs[AttrKeys.Invisible].IsMeaningful();
                 }
             }
             #endregion IDeviceElement | IHideable
@@ -1081,7 +1079,7 @@ namespace TelneVo.Data
                 {
                     get
                     {
-                        return (int)m_ObservableContainer.GetObservable(() => UsrValue);
+                        return m_ObservableContainer.GetObservable(() => UsrValue);
                     }
                     // Every write stamps the time, even an unchanged value. The value is clipped
                     // to the register mask.
@@ -1132,7 +1130,7 @@ namespace TelneVo.Data
                 {
                     get
                     {
-                        return (int)m_ObservableContainer.GetObservable(() => OvrMask);
+                        return m_ObservableContainer.GetObservable(() => OvrMask);
                     }
                     set
                     {
@@ -1144,7 +1142,7 @@ namespace TelneVo.Data
                 {
                     get
                     {
-                        return (int)m_ObservableContainer.GetObservable(() => OvrValue);
+                        return m_ObservableContainer.GetObservable(() => OvrValue);
                     }
                     set
                     {

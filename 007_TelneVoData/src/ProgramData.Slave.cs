@@ -768,9 +768,7 @@ namespace TelneVo.Data
 
             public Register LookupRegister(string hint)
             {
-                string name = hint;
-
-                Register register = this[name];
+                Register register = this[hint];
                 if (register != null)
                 {
                     return register;

@@ -630,12 +630,10 @@ namespace TelneVo.Data
             // the whole format is a single transaction.
             if (entries.Any(_token => _token.BetweenArraySymbols()))
             {
-                var transaction = entries.
+                return entries.
                     Select(_token => _token.TrimArraySymbols()).
                     Select(_token => _token.NakedSplitByComma(StringExtension.NakedSplitOptions.IgnoreWhiteSpaces)).
                     ToArray();
-
-                return transaction;
             }
             else
             {

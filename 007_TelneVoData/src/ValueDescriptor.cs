@@ -353,13 +353,12 @@ namespace TelneVo.Data
             public override int? HumanValueToBitValue(double value, int min, int max)
             {
                 if (!this.IsAvailable) return null;
-                var result = SearchTool.LookUpNearest(value, this.LimitMinBitValue(min), this.LimitMaxBitValue(max),
+                return SearchTool.LookUpNearest(value, this.LimitMinBitValue(min), this.LimitMaxBitValue(max),
                     _src =>
                     {
                         var _hValStr = BitValueToHumanValueString(_src, false);
                         return HumanValueStringToHumanValue(_hValStr);
                     });
-                return result;
             }
 
             public override double? HumanValueStringToHumanValue(string str)
