@@ -374,12 +374,12 @@ namespace AlraVio
             //Number of degrees needle has rotated from start
             float rotation;
             //Compute Value Change Per Degree
-            float valueDif = (float)Maximum - (float)Minimum;
+            float valueDif = Maximum - Minimum;
             // The value is mapped to a fraction of the range. Example: with a range of 10 to 100
             // and a position of 55, rotation is 0.5, which gives an angle of 0. If Maximum equals
             // Minimum, this divides by zero; the result is NaN or infinity and the clamps below do
             // not catch NaN.
-            rotation = (handPosition - (float)Minimum)/valueDif;
+            rotation = (handPosition - Minimum)/valueDif;
             needleAngle = rotation * 120 + MIN_GRAPH_ANGLE;
             
             if (needleAngle < MIN_GRAPH_ANGLE)

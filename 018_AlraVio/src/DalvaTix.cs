@@ -653,20 +653,20 @@ namespace AlraVio
                 string userSelection = "";
                 // TreeNode.ToString() returns "TreeNode: " plus the node text, so element 1 is the
                 // hex address. For "TreeNode: 1A ENABLE" that is "1A".
-                var thisRegister = treeView1.Nodes[0].ToString().Split(' ')[1];
+                var firstRegister = treeView1.Nodes[0].ToString().Split(' ')[1];
                 var lastRegister = treeView1.Nodes[treeView1.Nodes.Count - 1].ToString().Split(' ')[1];
 
                 int firstFoundRegIndex = 0;
                 int lastFoundRegIndex = 0;
                 int selectedRegIndex = 0;
 
-                userSelection = InputBox.Show("Enter Hex Register Address (" + thisRegister + " to " + lastRegister + "):", "F5 - Go To Register #", "", this.Parent.Left + this.treeView1.Width, this.Parent.Top + this.Top);
+                userSelection = InputBox.Show("Enter Hex Register Address (" + firstRegister + " to " + lastRegister + "):", "F5 - Go To Register #", "", this.Parent.Left + this.treeView1.Width, this.Parent.Top + this.Top);
 
                 if (userSelection != "")
                 {
                     // If a parse fails, its out value stays 0 and the range test below still runs.
                     if (!int.TryParse(userSelection, System.Globalization.NumberStyles.HexNumber, null, out selectedRegIndex) ||
-                            (!int.TryParse(thisRegister, System.Globalization.NumberStyles.HexNumber, null, out firstFoundRegIndex)) ||
+                            (!int.TryParse(firstRegister, System.Globalization.NumberStyles.HexNumber, null, out firstFoundRegIndex)) ||
                             (!int.TryParse(lastRegister, System.Globalization.NumberStyles.HexNumber, null, out lastFoundRegIndex)))
                     {
                     }

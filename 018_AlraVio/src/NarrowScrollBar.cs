@@ -46,27 +46,25 @@ namespace AlraVio
         private void UpdateScrollBarHandlePosition()
         {
             // The thickness is fixed at 7 here and does not follow ScrollBarWidth.
-            int width = 7;
-            int x = 0, y = 0, handleLength = 0, handleThickness = 0;
+            int thickness = 7;
+            int x = 0, y = 0, handleWidth = 0, handleHeight = 0;
 
             switch (orientation)
             {
                 case eOrientation.eVertical:
                     x = controlRectangle.X;
                     y = scrollTranslation.ScrollBarHandleOffset + controlRectangle.Y;
-                    // For vertical bars the rectangle's width gets the fixed thickness and its
-                    // height gets the handle length, despite the variable names.
-                    handleLength = width;
-                    handleThickness = scrollTranslation.ScrollBarHandleLength;
+                    handleWidth = thickness;
+                    handleHeight = scrollTranslation.ScrollBarHandleLength;
                     break;
                 case eOrientation.eHorizontal:
                     x = scrollTranslation.ScrollBarHandleOffset + controlRectangle.X;
                     y = controlRectangle.Y;
-                    handleLength = scrollTranslation.ScrollBarHandleLength;
-                    handleThickness = width;
+                    handleWidth = scrollTranslation.ScrollBarHandleLength;
+                    handleHeight = thickness;
                     break;
             }
-            handleRectangle = new Rectangle(x, y, handleLength, handleThickness);
+            handleRectangle = new Rectangle(x, y, handleWidth, handleHeight);
         }
 
         internal void ScrollToEnd()

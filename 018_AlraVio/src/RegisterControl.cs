@@ -225,7 +225,7 @@ namespace AlraVio
             // has the same order.
             for (int row = 0; row < currentRegister.BitInfo.Count; row += 1)
             {
-                currentRegister.BitInfo[row].Value = UInt32.Parse((string)currentRegister.BitDescriptions[row].ResetValue);
+                currentRegister.BitInfo[row].Value = UInt32.Parse(currentRegister.BitDescriptions[row].ResetValue);
             }
         }
         /// <summary>
@@ -341,12 +341,12 @@ namespace AlraVio
             bigRect = new RectangleF(point.X, point.Y, ret.Width, ret.Height);
             gMem.DrawString(str, largeFont, brushText, bigRect, drawFormat);
 
-            int type;
+            int bitNumber;
             UInt32 value = 0;
             // The column labels start at the top bit number, for example 15 for a 16-bit register,
             // and count down across all rows.
-            type = currentRegister.BitLength - 1; // the cell width is always 8 bits for location display
-            int bitsPerRow = 4;
+            bitNumber = currentRegister.BitLength - 1; // the cell width is always 8 bits for location display
+            int rowCount = 4;
             // RegIndex may be "0x"-prefixed hex or plain decimal. Convert.ToUInt32 throws on other
             // text.
             if (currentRegister.RegIndex.StartsWith("0x"))
@@ -360,15 +360,15 @@ namespace AlraVio
             // Eight bits are drawn per row, so a register other than 8, 16 or 24 bits gets four rows.
             if (currentRegister.BitLength == 8)
             {
-                bitsPerRow = 1;
+                rowCount = 1;
             }
             if (currentRegister.BitLength == 16)
             {
-                bitsPerRow = 2;
+                rowCount = 2;
             }
             if (currentRegister.BitLength == 24)
             {
-                bitsPerRow = 3;
+                rowCount = 3;
             }
 
             str = value.ToString() + "d  " + value.ToString("X4") + "h";
@@ -386,10 +386,10 @@ namespace AlraVio
             int nextBitIndex = 0;
             BitInfo[] bitInfoArray = currentRegister.BitInfo.ToArray();
             nextY = titleBottom;
-            for (int col = 0; col < bitsPerRow; col++)
+            for (int row = 0; row < rowCount; row++)
             {
                 int thisDataWidth = 0;
-                int nextX = 0;
+                int rowBottom = 0;
                 for (int i = 0; i < 8; i++)
                 {
                     Rectangle bitNumberRectangle;
@@ -403,11 +403,11 @@ namespace AlraVio
                     }
                     gMem.FillRectangle(bitNumberBackgroundBrush, bitNumberRectangle);
                     gMem.DrawRectangle(framePen, bitNumberRectangle);
-                    gMem.DrawString(type.ToString(), bitNumberFont, brushText, bitNumberRectangle, drawFormat);
-                    nextX = bitNumberRectangle.Bottom;
-                    type--;
+                    gMem.DrawString(bitNumber.ToString(), bitNumberFont, brushText, bitNumberRectangle, drawFormat);
+                    rowBottom = bitNumberRectangle.Bottom;
+                    bitNumber--;
                 }
-                nextY = nextX;
+                nextY = rowBottom;
                 int xPos = 0;
                 thisDataWidth = 0;
                 // Each field takes Span columns. A field that crosses the 8-column boundary pushes
@@ -434,7 +434,7 @@ namespace AlraVio
                     Rectangle bitValueRectangle;
                     bitValueRectangle = new Rectangle(titleLeft + xPos * bitWidth, nextY + bitNamePaddingY, bitWidth * bitInfoArray[nextBitIndex].Span,
                         bitValuePaddingY);
-                    nextX = bitValueRectangle.Bottom;
+                    rowBottom = bitValueRectangle.Bottom;
                     bitValueRectangle.Inflate(-5, -5);
                     SolidBrush valueBackground;
                     if (bitInfoArray[nextBitIndex].Highlight || bitInfoArray[nextBitIndex].Editing)
@@ -471,7 +471,7 @@ namespace AlraVio
                     nextBitIndex++;
 
                 }
-                nextY = nextX;
+                nextY = rowBottom;
             }
 
 
@@ -526,7 +526,7 @@ namespace AlraVio
                     string str2 = string.Empty;
                     // Description is expected to be a List<string>. Each line is indented and
                     // joined with CRLF, so the row height fits the wrapped text.
-                    foreach (var line in (List<string>)item.Description)
+                    foreach (var line in item.Description)
                     {
                         if (str2.Length > 0) str2 += "\r\n";
                         str2 += "  " + line;
@@ -544,25 +544,25 @@ namespace AlraVio
                     nextX = nextX + index_width;
                     gMem.FillRectangle(brushDescBackground, rec1);
                     gMem.DrawRectangle(framePen, rec1);
-                    gMem.DrawString((string)item.Index, bitNameFont, brushText, rec1, drawFormat);
+                    gMem.DrawString(item.Index, bitNameFont, brushText, rec1, drawFormat);
                     // type
                     rec1 = new Rectangle(nextX, nextY, type_width, basicBitInfoY);
                     nextX = nextX + type_width;
                     gMem.FillRectangle(brushDescBackground, rec1);
                     gMem.DrawRectangle(framePen, rec1);
-                    gMem.DrawString((string)item.Type, bitNameFont, brushText, rec1, drawFormat);
+                    gMem.DrawString(item.Type, bitNameFont, brushText, rec1, drawFormat);
                     // name
                     rec1 = new Rectangle(nextX, nextY, name_width, basicBitInfoY);
                     nextX = nextX + name_width;
                     gMem.FillRectangle(brushDescBackground, rec1);
                     gMem.DrawRectangle(framePen, rec1);
-                    gMem.DrawString((string)item.Name, bitNameFont, brushText, rec1, drawFormat);
+                    gMem.DrawString(item.Name, bitNameFont, brushText, rec1, drawFormat);
                     // reset
                     rec1 = new Rectangle(nextX, nextY, reset_width, basicBitInfoY);
                     nextX = nextX + reset_width;
                     gMem.FillRectangle(brushDescBackground, rec1);
                     gMem.DrawRectangle(framePen, rec1);
-                    gMem.DrawString((string)item.ResetValue, bitNameFont, brushText, rec1, drawFormat);
+                    gMem.DrawString(item.ResetValue, bitNameFont, brushText, rec1, drawFormat);
                     drawFormat.LineAlignment = StringAlignment.Center;
                     drawFormat.Alignment = StringAlignment.Near;
                     // description
@@ -721,7 +721,7 @@ namespace AlraVio
                     }
                     // The register is written only for a valid index. The fields are then rebuilt
                     // again either way.
-                    DalvaTixParent.updateudNewValue((decimal)((UInt32)currentRegister.Value));
+                    DalvaTixParent.updateudNewValue((decimal)currentRegister.Value);
                 }
                 ValueToBits(currentRegister);
                 this.Invalidate(Rectangle.Round(currentRegister.ValueRectangle));
@@ -803,7 +803,7 @@ namespace AlraVio
                             {
                                 ValueToBits(currentRegister);
                             }
-                            DalvaTixParent.updateudNewValue((decimal)((UInt32)currentRegister.Value));
+                            DalvaTixParent.updateudNewValue((decimal)currentRegister.Value);
                             Rectangle invalidRect = new Rectangle(vRect.X, vRect.Y - 20, vRect.Width, vRect.Height + 20);
                             this.Invalidate(invalidRect);
                             this.Invalidate();

@@ -18,7 +18,7 @@ namespace Helper
 			public bool selected;
 			public bool outlined;
 		}
-		Dictionary<int, ItemData> hashMap = new Dictionary<int, ItemData>();
+		Dictionary<int, ItemData> itemDataByIndex = new Dictionary<int, ItemData>();
 		List<Object> items = new List<Object>();
 		
 		
@@ -30,11 +30,11 @@ namespace Helper
 		/// </summary>
 		public ItemData GetItemData(int index, Object obj)
 		{
-			if(hashMap.ContainsKey(index))
-				return hashMap[index];
+			if(itemDataByIndex.ContainsKey(index))
+				return itemDataByIndex[index];
 
 			ItemData itemData = new ItemData();
-			hashMap.Add(index, itemData);
+			itemDataByIndex.Add(index, itemData);
 			return itemData;
 		}
 

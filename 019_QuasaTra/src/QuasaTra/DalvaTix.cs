@@ -156,8 +156,7 @@ namespace QuasaTra
 
                 UInt64 mask = ((UInt64)1 << (UInt16)(UpperBit - LowerBit + 1)) - (UInt64)1;
                 mask = mask << (UInt16)LowerBit;
-                UInt64 retVal = ((RegisterByAddress(RegisterIndex).Value & mask)) >> (UInt16)LowerBit;
-                return retVal;
+                return ((RegisterByAddress(RegisterIndex).Value & mask)) >> (UInt16)LowerBit;
             }
         }
 
@@ -279,7 +278,7 @@ namespace QuasaTra
                     btnSendRegister .Visible = true;
 
                 register1.DisplayRegister(reg);
-                lastRegIndex = (int)ConvertRegIndex.Convert(reg.RegIndex);
+                lastRegIndex = ConvertRegIndex.Convert(reg.RegIndex);
                 // This flag stops udNewValue_ValueChanged from writing back while the control is
                 // filled in. Maximum is set before Value because NumericUpDown throws when Value
                 // exceeds Maximum. For example, BitLength 8 gives a Maximum of 255.
@@ -478,12 +477,12 @@ namespace QuasaTra
             if ((lastSelected != null) && (!NoudNewValueEvents))
             {
                 register1.WriteToCurrentRegister((UInt32)this.udNewValue.Value, true);
-                UInt32 previousValue = (UInt32)(this.udNewValue.Value);
-                WriteRegisterCallback(lastRegIndex, ref previousValue);
-                if (previousValue != (UInt32)this.udNewValue.Value)
+                UInt32 writtenValue = (UInt32)(this.udNewValue.Value);
+                WriteRegisterCallback(lastRegIndex, ref writtenValue);
+                if (writtenValue != (UInt32)this.udNewValue.Value)
                 {
                     Register reg = RegisterByAddress2((uint)lastRegIndex);
-                    reg.Value = previousValue;
+                    reg.Value = writtenValue;
                     RegisterControl.ValueToBits(reg);
                     DisplayRegister(positionByRegIndex[lastRegIndex]);
                 }
@@ -681,9 +680,9 @@ namespace QuasaTra
         /// <returns></returns>
         private bool comboBoxContains(ComboBox cbo, string target)
         {
-            foreach (var first in cbo.Items)
+            foreach (var item in cbo.Items)
             {
-                if (first.ToString().Contains(target))
+                if (item.ToString().Contains(target))
                 {
                     return true;
                 }

@@ -167,8 +167,7 @@ namespace AlraVio.Common.Helpers
                     }
                     break;
                 case eValueType.Hex:
-                    int val = intVal;
-                    strDisplayValue = (val.ToString("X"));
+                    strDisplayValue = intVal.ToString("X");
                     break;
                 case eValueType.Binary:
                     strDisplayValue = HexToBinaryAscii ((uint) intVal, 8);

@@ -467,8 +467,8 @@ namespace QuasaTra.Support
                 axisYSpan = 1;
 
             // Both values are pixels per data unit.
-            double scaleScreenspaceToDataspaceX = graphWidth / axisXSpan;
-            double scaleScreenspaceToDataspaceY = graphHeight / axisYSpan;
+            double scaleX = graphWidth / axisXSpan;
+            double scaleY = graphHeight / axisYSpan;
 
 
             //title
@@ -536,15 +536,15 @@ namespace QuasaTra.Support
 
 
             //initialize 'to-draw-later' queue; create tuples of information: X, Y0, Y1 ...
-            List<queueElementMajorLine> queueOfQueues = new List<queueElementMajorLine>();
+            List<queueElementMajorLine> majorLines = new List<queueElementMajorLine>();
 
             // The grid runs from the minor multiple at or below AxisXMin to the one at or above
             // AxisXMax. Example: a range of 3.5..97.2 with minor 1 gives 3..98.
             double o = Math.Floor(axisXMin / axisInfo.GridXMinor);
-            double firstMinorGridLineX = (double)axisInfo.GridXMinor * o;
+            double firstMinorGridLineX = axisInfo.GridXMinor * o;
             
             o = Math.Ceiling(axisXMax / axisInfo.GridXMinor);
-            double lastMinorGridLineX = (double)axisInfo.GridXMinor * o;
+            double lastMinorGridLineX = axisInfo.GridXMinor * o;
 
             //Bool indicating whether line is major
             bool majorLine = false;
@@ -571,7 +571,7 @@ namespace QuasaTra.Support
                 {
                     // The bar sits directly under the plot, and the ticks move down by
                     // ScrollBarWidth to sit below it.
-                    horizontalTicksSpace = new RectangleF(graphOffsetX, (float)(graphOffsetY + graphHeight + axisInfo.narrowHScrollBar.ScrollBarWidth), (float)graphWidth, (float)axisInfo.MajorTickLength);
+                    horizontalTicksSpace = new RectangleF(graphOffsetX, (float)(graphOffsetY + graphHeight + axisInfo.narrowHScrollBar.ScrollBarWidth), (float)graphWidth, axisInfo.MajorTickLength);
 
                     axisInfo.narrowHScrollBar.ScrollBarSizeRatio = ratioFloat;
                     Rectangle hscrollRectangle = new Rectangle((int)horizontalTicksSpace.X, (int)horizontalTicksSpace.Y-axisInfo.narrowHScrollBar.ScrollBarWidth, (int)horizontalTicksSpace.Width, axisInfo.narrowHScrollBar.ScrollBarWidth);
@@ -580,11 +580,11 @@ namespace QuasaTra.Support
                 }
                 else
                 {
-                    horizontalTicksSpace = new RectangleF(graphOffsetX, (float)(graphOffsetY + graphHeight), (float)graphWidth, (float)axisInfo.MajorTickLength);
+                    horizontalTicksSpace = new RectangleF(graphOffsetX, (float)(graphOffsetY + graphHeight), (float)graphWidth, axisInfo.MajorTickLength);
                 }
 
                 //The axis is drawn with a minor grid value that subdivides into major gridpoints.
-                double step = (double)axisInfo.GridXMinor;
+                double step = axisInfo.GridXMinor;
                 double axisMajor = axisInfo.GridXMajor;
                 for (double axisPositionX = firstMinorGridLineX; axisPositionX <= lastMinorGridLineX; axisPositionX += step)
                 {
@@ -592,7 +592,7 @@ namespace QuasaTra.Support
                     //Draw
                     float y0 = (float)graphOffsetY;
                     float y1 = (float)(graphOffsetY + graphHeight);
-                    float x1 = (float)((axisPositionX - axisXMin) * scaleScreenspaceToDataspaceX) + graphOffsetX, x0 = x1;
+                    float x1 = (float)((axisPositionX - axisXMin) * scaleX) + graphOffsetX, x0 = x1;
 
                     Color lineColor = colorMinor;
                     // Positions build up by repeated addition of a double step, so they are rounded
@@ -626,7 +626,7 @@ namespace QuasaTra.Support
                     {//we'll draw the majors last, right about here (i.e. let's just queue them up)
                         // Majors are queued and drawn after every minor line of both axes, so
                         // minor lines never paint over them.
-                        queueOfQueues.Add(new queueElementMajorLine(x0, y0, x1, y1));
+                        majorLines.Add(new queueElementMajorLine(x0, y0, x1, y1));
                     }
 
                     if (axisInfo.DrawAxisXTicks)
@@ -643,7 +643,7 @@ namespace QuasaTra.Support
 
                         // Ticks hang downward from the top of the tick strip, which is below the
                         // scroll bar when it is shown.
-                        y0 = (float)horizontalTicksSpace.Y;
+                        y0 = horizontalTicksSpace.Y;
                         y1 = (float)(y0 + tickLength);
 
                         using (Pen tickPen = new Pen(this.colorTick, 1))
@@ -693,10 +693,10 @@ namespace QuasaTra.Support
 
             o = Math.Floor(axisYMin / axisInfo.GridYMinor);
             // Same bounds rule as for X, using GridYMinor.
-            double firstMinorGridLineY = (double)axisInfo.GridYMinor * o;
+            double firstMinorGridLineY = axisInfo.GridYMinor * o;
             
             o = Math.Ceiling(axisYMax / axisInfo.GridYMinor);
-            double lastMinorGridLineY = (double)axisInfo.GridYMinor * o;
+            double lastMinorGridLineY = axisInfo.GridYMinor * o;
             
 
             if(axisInfo.DrawAxisYTicks || axisInfo.DrawGrid)
@@ -735,7 +735,7 @@ namespace QuasaTra.Support
                     float x0 = (float)graphOffsetX;
                     float x1 = (float)(graphOffsetX + graphWidth);
                     // AxisYMin maps to the plot bottom and AxisYMax to its top.
-                    float y1 = -(float)((axisPosition - axisYMin) * scaleScreenspaceToDataspaceY) + (float)graphHeight + graphOffsetY, y0 = y1;
+                    float y1 = -(float)((axisPosition - axisYMin) * scaleY) + (float)graphHeight + graphOffsetY, y0 = y1;
 
                     Color lineColor = colorMinor;
                     double rounded = Math.Round(axisPosition, 8);
@@ -763,7 +763,7 @@ namespace QuasaTra.Support
                     }
                     else
                     {//we'll draw the majors last, right about here (i.e. let's just queue them up)
-                        queueOfQueues.Add(new queueElementMajorLine(x0, y0, x1, y1));
+                        majorLines.Add(new queueElementMajorLine(x0, y0, x1, y1));
                     }
 
                     //pen ticks
@@ -802,7 +802,7 @@ namespace QuasaTra.Support
                                     // Without the scroll bar, the label's right edge sits
                                     // MajorTickLength + 5 px left of the plot, right-aligned
                                     // against the ticks and vertically centred on the line.
-                                    float Left = (float)verticalTicksSpace.Right - Size.Width - YLabel_Offset;
+                                    float Left = verticalTicksSpace.Right - Size.Width - YLabel_Offset;
                                     float Right = graphOffsetX - YLabel_Offset;
                                     float Top = (float)y0 - Size.Height / 2;
                                     float Bottom = (float)y0 + Size.Height / 2;
@@ -820,7 +820,7 @@ namespace QuasaTra.Support
             //process major queues
             using (Pen majorPen = new Pen(colorMajor, 2))
             {
-                foreach (queueElementMajorLine qe in queueOfQueues)
+                foreach (queueElementMajorLine qe in majorLines)
                 {
                     graphics.DrawLine(majorPen, qe.x1, qe.y1, qe.x2, qe.y2);
                 }

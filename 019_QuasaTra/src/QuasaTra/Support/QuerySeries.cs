@@ -58,59 +58,57 @@ namespace QuasaTra.Support
             ZeroCrossingsHighToLow.Clear();
             ZeroCrossingsLowToHigh.Clear();
 
-            double secondLatest = series.Data[0].y;
-            eBehaviour behaviour = eBehaviour.eNochange;
+            double previousY = series.Data[0].y;
+            eBehaviour previousStepBehaviour = eBehaviour.eNochange;
 
             // Determine the turning points
-            eBehaviour previousBehaviour = eBehaviour.eNochange;
+            eBehaviour stepBehaviour = eBehaviour.eNochange;
 
             XYPair prev = series.Data[0];
 
             foreach (XYPair item in series.Data)
             {
-                // Here previousBehaviour is the direction of the step into this item, and
-                // behaviour the direction of the step before it.
-                if (item.y == secondLatest)
+                if (item.y == previousY)
                 {
-                    previousBehaviour = eBehaviour.eNochange;
+                    stepBehaviour = eBehaviour.eNochange;
                 }
 
-                if (item.y > secondLatest)
+                if (item.y > previousY)
                 {
-                    previousBehaviour = eBehaviour.eIncreasing;
+                    stepBehaviour = eBehaviour.eIncreasing;
                 }
 
-                if (item.y < secondLatest)
+                if (item.y < previousY)
                 {
-                    previousBehaviour = eBehaviour.eDecreasing;
+                    stepBehaviour = eBehaviour.eDecreasing;
                 }
 
                 // Update peak
-                if ((previousBehaviour == eBehaviour.eDecreasing) && (behaviour == eBehaviour.eIncreasing))
+                if ((stepBehaviour == eBehaviour.eDecreasing) && (previousStepBehaviour == eBehaviour.eIncreasing))
                 {
                     PositivePeaks.Add(prev);
                 }
-                if ((previousBehaviour == eBehaviour.eIncreasing) && (behaviour == eBehaviour.eDecreasing))
+                if ((stepBehaviour == eBehaviour.eIncreasing) && (previousStepBehaviour == eBehaviour.eDecreasing))
                 {
                     NegativePeaks.Add(prev);
                 }
 
                 // The signs must be strictly opposite, so 2, 0, -2 records no crossing. A crossing
                 // item's screen Y is moved onto the series origin.
-                if ((item.y < 0) && (secondLatest > 0)) {
+                if ((item.y < 0) && (previousY > 0)) {
 
                     item.RenderedPointY = series.ScreenSpaceOrigin.Y;
                     ZeroCrossingsHighToLow.Add(item);
                 }
 
-                if ((item.y > 0) && (secondLatest < 0)) {
+                if ((item.y > 0) && (previousY < 0)) {
 
                     item.RenderedPointY = series.ScreenSpaceOrigin.Y;
                     ZeroCrossingsLowToHigh.Add(item);
                 }
 
-                behaviour = previousBehaviour;
-                secondLatest = item.y;
+                previousStepBehaviour = stepBehaviour;
+                previousY = item.y;
 
                 prev = item;
             }
