@@ -18,13 +18,13 @@ namespace MAX17320
             int i = 0;
             MultiButtonForm MessageForm = new MultiButtonForm();
 
-            int[] sevenRead = new int[16];
-            int[] eightRead = new int[16];
-            int[] nineRead = new int[16];
-            int[] aRead = new int[16];
-            int[] sixteenRead = new int[16];
-            int[] seventeenRead = new int[16];
-            int[] eighteenRead = new int[16];
+            int[] page18Words = new int[16];
+            int[] page19Words = new int[16];
+            int[] page1AWords = new int[16];
+            int[] page1BWords = new int[16];
+            int[] page1CWords = new int[16];
+            int[] page1DWords = new int[16];
+            int[] page0EWords = new int[16];
 
             Cursor = Cursors.WaitCursor;
             
@@ -176,14 +176,14 @@ namespace MAX17320
             // Seven 16-word pages are read back. Page 0x18 is compared with Final[0..], page 0x19
             // with Final[0x10..], and the others with the offsets used in the loop.
             BC15.ReadLoop.Pause();
-            BC15.ReadRegisterPage(LogEvents, 0x18, ref sevenRead);
-            BC15.ReadRegisterPage(LogEvents, 0x19, ref eightRead);
-            BC15.ReadRegisterPage(LogEvents, 0x1A, ref nineRead);
-            BC15.ReadRegisterPage(LogEvents, 0x1B, ref aRead);
-            BC15.ReadRegisterPage(LogEvents, nIChgTermAddress, ref sixteenRead);
+            BC15.ReadRegisterPage(LogEvents, 0x18, ref page18Words);
+            BC15.ReadRegisterPage(LogEvents, 0x19, ref page19Words);
+            BC15.ReadRegisterPage(LogEvents, 0x1A, ref page1AWords);
+            BC15.ReadRegisterPage(LogEvents, 0x1B, ref page1BWords);
+            BC15.ReadRegisterPage(LogEvents, nIChgTermAddress, ref page1CWords);
 
-            BC15.ReadRegisterPage(LogEvents, nFilterCfgAddress, ref seventeenRead);
-            BC15.ReadRegisterPage(LogEvents, nIAlrtThAddress, ref eighteenRead);
+            BC15.ReadRegisterPage(LogEvents, nFilterCfgAddress, ref page1DWords);
+            BC15.ReadRegisterPage(LogEvents, nIAlrtThAddress, ref page0EWords);
 
 
             if (ConfigureResultLbl10.Text != "PermFail Error")
@@ -192,19 +192,19 @@ namespace MAX17320
                 // that value must stay below 16.
                 for (i = 0; i <= nSAlrtThAddress; i++)
                 {
-                    if (Final[i] != sevenRead[i]) ConfigureResultLbl10.Text = "FAIL";
-                    if (Final[i + 0x10] != eightRead[i]) ConfigureResultLbl10.Text = "FAIL";
-                    if (Final[i + nQRTable00Address] != nineRead[i]) ConfigureResultLbl10.Text = "FAIL";
-                    if (Final[i + nConfigAddress] != aRead[i])
+                    if (Final[i] != page18Words[i]) ConfigureResultLbl10.Text = "FAIL";
+                    if (Final[i + 0x10] != page19Words[i]) ConfigureResultLbl10.Text = "FAIL";
+                    if (Final[i + nQRTable00Address] != page1AWords[i]) ConfigureResultLbl10.Text = "FAIL";
+                    if (Final[i + nConfigAddress] != page1BWords[i])
                     {
                         // A mismatch in the nConfigAddress page counts only for words below
                         // nVAlrtThAddress. Higher words in that page may differ from Final without
                         // failing.
                         if (i < nVAlrtThAddress) ConfigureResultLbl10.Text = "FAIL";
                     }
-                    if (Final[i + 0x40] != sixteenRead[i]) ConfigureResultLbl10.Text = "FAIL";
-                    if (Final[i + nVprtTh1Address] != seventeenRead[i]) ConfigureResultLbl10.Text = "FAIL";
-                    if (Final[i + 0x60] != eighteenRead[i]) ConfigureResultLbl10.Text = "FAIL";
+                    if (Final[i + 0x40] != page1CWords[i]) ConfigureResultLbl10.Text = "FAIL";
+                    if (Final[i + nVprtTh1Address] != page1DWords[i]) ConfigureResultLbl10.Text = "FAIL";
+                    if (Final[i + 0x60] != page0EWords[i]) ConfigureResultLbl10.Text = "FAIL";
                 }
             }
 
@@ -263,13 +263,13 @@ namespace MAX17320
             Font    StatusOldFont=null;
 
             
-            int[] sevenRead = new int[16];
-            int[] eightRead = new int[16];
-            int[] nineRead = new int[16];
-            int[] aRead = new int[16];
-            int[] sixteenRead = new int[16];
-            int[] seventeenRead = new int[16];
-            int[] eighteenRead = new int[16];
+            int[] page18Words = new int[16];
+            int[] page19Words = new int[16];
+            int[] page1AWords = new int[16];
+            int[] page1BWords = new int[16];
+            int[] page1CWords = new int[16];
+            int[] page1DWords = new int[16];
+            int[] page0EWords = new int[16];
 
             Cursor = Cursors.WaitCursor;
 
@@ -393,7 +393,7 @@ namespace MAX17320
                             BC15.LogFileUserComment(LogEvents, "Programming Tool burns non-volatile memory");
                             BC15.BurnBlock(LogEvents);
 
-                            //#307: If part failed to burn due to MTP, indicate failure.
+                            // If the part failed to burn due to MTP, indicate failure.
                             for (i = 0x180; i < 0x1F0; i++)
                             {
                                 if (i == 0x1BC) i = 0x1C4; // Skip addresses 1BC-1C3
@@ -409,13 +409,13 @@ namespace MAX17320
                     }
 
                     BC15.ReadLoop.Pause();
-                    BC15.ReadRegisterPage(LogEvents, 0x18, ref sevenRead);
-                    BC15.ReadRegisterPage(LogEvents, 0x19, ref eightRead);
-                    BC15.ReadRegisterPage(LogEvents, 0x1A, ref nineRead);
-                    BC15.ReadRegisterPage(LogEvents, 0x1B, ref aRead);
-                    BC15.ReadRegisterPage(LogEvents, nIChgTermAddress, ref sixteenRead);
-                    BC15.ReadRegisterPage(LogEvents, nFilterCfgAddress, ref seventeenRead);
-                    BC15.ReadRegisterPage(LogEvents, nIAlrtThAddress, ref eighteenRead);
+                    BC15.ReadRegisterPage(LogEvents, 0x18, ref page18Words);
+                    BC15.ReadRegisterPage(LogEvents, 0x19, ref page19Words);
+                    BC15.ReadRegisterPage(LogEvents, 0x1A, ref page1AWords);
+                    BC15.ReadRegisterPage(LogEvents, 0x1B, ref page1BWords);
+                    BC15.ReadRegisterPage(LogEvents, nIChgTermAddress, ref page1CWords);
+                    BC15.ReadRegisterPage(LogEvents, nFilterCfgAddress, ref page1DWords);
+                    BC15.ReadRegisterPage(LogEvents, nIAlrtThAddress, ref page0EWords);
 
                     // NVERROR is checked only after a burn. It is read with the loop still paused
                     // from the read-back above.
@@ -441,17 +441,17 @@ namespace MAX17320
                         {
                             // A -1 in ProgrammingData suppresses only the comparison of that
                             // entry, in whichever page it sits.
-                            if (ProgrammingData[i] != -1 && ProgrammingData[i] != sevenRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i + 0x10] != -1 && ProgrammingData[i + 0x10] != eightRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i + nQRTable00Address] != -1 && ProgrammingData[i + nQRTable00Address] != nineRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i + nConfigAddress] != -1 && ProgrammingData[i + nConfigAddress] != aRead[i])
+                            if (ProgrammingData[i] != -1 && ProgrammingData[i] != page18Words[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + 0x10] != -1 && ProgrammingData[i + 0x10] != page19Words[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + nQRTable00Address] != -1 && ProgrammingData[i + nQRTable00Address] != page1AWords[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + nConfigAddress] != -1 && ProgrammingData[i + nConfigAddress] != page1BWords[i])
                             {
                                 if (i < nVAlrtThAddress) ProgramStatusLBL11.Text = "FAIL";
                             }
 
-                            if (ProgrammingData[i + 0x40] != -1 && ProgrammingData[i + 0x40] != sixteenRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i + nVprtTh1Address] != -1 && ProgrammingData[i + nVprtTh1Address] != seventeenRead[i]) ProgramStatusLBL11.Text = "FAIL";
-                            if (ProgrammingData[i + 0x60] != -1 && ProgrammingData[i + 0x60] != eighteenRead[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + 0x40] != -1 && ProgrammingData[i + 0x40] != page1CWords[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + nVprtTh1Address] != -1 && ProgrammingData[i + nVprtTh1Address] != page1DWords[i]) ProgramStatusLBL11.Text = "FAIL";
+                            if (ProgrammingData[i + 0x60] != -1 && ProgrammingData[i + 0x60] != page0EWords[i]) ProgramStatusLBL11.Text = "FAIL";
                         }
                     }
 
@@ -609,12 +609,12 @@ namespace MAX17320
 
         private void CheckNudQovflw(object sender, EventArgs e)
         {
-            qovflwThVal = (double) nudQovflwTh.ValueFloat;
+            qovflwThVal = nudQovflwTh.ValueFloat;
 
         }
         private void CheckNudUnderOCVProtection(object sender, EventArgs e)
         {
-            uOCVPVal = (double) nudUnderOCVProtection.ValueFloat;
+            uOCVPVal = nudUnderOCVProtection.ValueFloat;
         }
 
         private void CheckNudUnderVoltageProtection(object sender, EventArgs e)
@@ -623,8 +623,8 @@ namespace MAX17320
             // The change from the old value is applied to the under-OCV and shutdown values, so
             // their offsets from uvp are kept. For example, 2.50 -> 2.60 moves a 2.30 shutdown
             // value to 2.40. Pre-qual is stored as an offset and is rebuilt from uvpVal.
-            tempDelta = (double) nudUnderVoltageProtection.ValueFloat - uvpVal;
-            uvpVal = (double) nudUnderVoltageProtection.ValueFloat;
+            tempDelta = nudUnderVoltageProtection.ValueFloat - uvpVal;
+            uvpVal = nudUnderVoltageProtection.ValueFloat;
 
 
             // Update values of ofsets magnitude immediately then update labels appropriately so our actual values don't change
@@ -646,27 +646,27 @@ namespace MAX17320
         private void CheckNudPreQualVoltage(object sender, EventArgs e)
         {
            // Pre-qual is kept relative to uvpVal, so a change to under-voltage moves it along.
-           prequalVoltageVal = (double) nudPreQualVoltage.ValueFloat - uvpVal;
+           prequalVoltageVal = nudPreQualVoltage.ValueFloat - uvpVal;
         }
         private void CheckNudUnderVoltageShutdown(object sender, EventArgs e)
         {
-           uvShdnVal = (double) nudUnderVoltageShutdown.ValueFloat;
+           uvShdnVal = nudUnderVoltageShutdown.ValueFloat;
         }
         private void CheckNudOverdischargeCurrSlow(object sender, EventArgs e)
         {
-           odcpVal = (double) nudOverdischargeCurrSlow.ValueFloat;
+           odcpVal = nudOverdischargeCurrSlow.ValueFloat;
         }
         private void CheckNudOverdischargeCurrFast(object sender, EventArgs e)
         {
-            odthVal = (double) nudOverdischargeCurrFast.ValueFloat;
+            odthVal = nudOverdischargeCurrFast.ValueFloat;
         }
         private void CheckNudShortCircuitCurrent(object sender, EventArgs e)
         {
-            scthVal = (double) nudShortCircuitCurrent.ValueFloat;
+            scthVal = nudShortCircuitCurrent.ValueFloat;
         }
         private void CheckNudFaultReleaseCurrent(object sender, EventArgs e)
         {
-           currDetVal = (double) nudFaultReleaseCurrent.ValueFloat;
+           currDetVal = nudFaultReleaseCurrent.ValueFloat;
         }
         private void CheckTbT1Changed(object sender, EventArgs e){
             int lowBound = -128;
@@ -780,10 +780,10 @@ namespace MAX17320
             }
 		}
         private void CheckTooHotDischargeChanged(object sender, EventArgs e){
-            int lowBound = (int) t4Val;
+            int lowBound = t4Val;
             // Too-hot-discharge is clamped between t4Val and t4Val + nVEmptyAddress. Text that
             // does not parse falls back to t4Val.
-            int upperBound = (int) t4Val + nVEmptyAddress;
+            int upperBound = t4Val + nVEmptyAddress;
             int tempInt;
 
             if (int.TryParse(tbTooHotDischarge.Text, out tempInt) ){
@@ -805,8 +805,8 @@ namespace MAX17320
         private void CheckDieHotChanged(object sender, EventArgs e){
             // Die-hot is clamped up to 125. Its lower bound is the larger of nMiscCfgAddress and
             // tooHotDischargeVal.
-            int lowBound = (int) Math.Max(nMiscCfgAddress,tooHotDischargeVal);
-            int upperBound = (int) 125;
+            int lowBound = Math.Max(nMiscCfgAddress,tooHotDischargeVal);
+            int upperBound = 125;
             int tempInt;
 
             if (int.TryParse(tbDieHot.Text, out tempInt)) {
@@ -850,7 +850,7 @@ namespace MAX17320
         {
             // The perm-fail voltage is stored as a delta from ovpVal, so a later change to OVP
             // moves it by the same amount.
-            deltatoPermFailVal = (double) nudPermOVPFail.ValueFloat - ovpVal;
+            deltatoPermFailVal = nudPermOVPFail.ValueFloat - ovpVal;
             permOVPFailVal = deltatoPermFailVal + ovpVal;
 
            lblPermOVPFail.Text = permOVPFailVal.ToString() + "V";
@@ -865,7 +865,7 @@ namespace MAX17320
         {
             // OVP is kept as a delta from the room charging voltage, and OVP release as a delta
             // below OVP.
-            deltatoOVPVal = (double) nudOVPRoom.ValueFloat - chargingVoltageRoomVal;
+            deltatoOVPVal = nudOVPRoom.ValueFloat - chargingVoltageRoomVal;
             ovpVal = chargingVoltageRoomVal + deltatoOVPVal;
             // The values are scaled by 100 and back: ovpVal - deltatoOVPRVal.
             ovprVal = ((ovpVal*100) - (deltatoOVPRVal*100))/100;
@@ -892,7 +892,7 @@ namespace MAX17320
         }
         private void CheckDeltatoOVPRChanged(object sender, EventArgs e)
         {
-            deltatoOVPRVal = ovpVal - (double) nudOVPReleaseRoom.ValueFloat;
+            deltatoOVPRVal = ovpVal - nudOVPReleaseRoom.ValueFloat;
             ovprVal = ovpVal - deltatoOVPRVal;
             updateDeltatoOVPReleaseLabels();
         }
@@ -905,7 +905,7 @@ namespace MAX17320
 			int warmOffset = (int)Math.Round((chargingVoltageRoomVal - chargingVoltageWarmVal)/0.02);
 			int hotOffset = (int)Math.Round((chargingVoltageWarmVal - chargingVoltageHotVal)/0.02);
 
-            chargingVoltageRoomVal = (double)nudChargingVoltageRoom.ValueFloat;
+            chargingVoltageRoomVal = nudChargingVoltageRoom.ValueFloat;
             chargingVoltageColdVal = chargingVoltageRoomVal - 0.02*coldOffset;
             chargingVoltageWarmVal = chargingVoltageRoomVal - 0.02*warmOffset;
             chargingVoltageHotVal = chargingVoltageWarmVal - 0.02*hotOffset;
@@ -928,7 +928,7 @@ namespace MAX17320
         }
         private void CheckChargingVoltageColdChanged(object sender, EventArgs e)
         {
-            chargingVoltageColdVal = (double) nudChargingVoltageCold.ValueFloat;
+            chargingVoltageColdVal = nudChargingVoltageCold.ValueFloat;
             updateColdVoltageInfo();
 			updateRowPercentagesCold();
         }
@@ -937,7 +937,7 @@ namespace MAX17320
 			// The hot offset from warm is taken before warm changes, so hot moves with warm in
 			// 0.02 V steps.
 			int offset = (int)Math.Round((chargingVoltageWarmVal - chargingVoltageHotVal)/0.02);
-            chargingVoltageWarmVal = (double) nudChargingVoltageWarm.ValueFloat;
+            chargingVoltageWarmVal = nudChargingVoltageWarm.ValueFloat;
 			chargingVoltageHotVal = chargingVoltageWarmVal - 0.02*offset;
             updateWarmVoltageInfo();
             updateHotVoltageInfo();
@@ -946,13 +946,13 @@ namespace MAX17320
         }
         private void CheckChargingVoltageHotChanged(object sender, EventArgs e)
         {
-            chargingVoltageHotVal = (double) nudChargingVoltageHot.ValueFloat;;
+            chargingVoltageHotVal = nudChargingVoltageHot.ValueFloat;
             updateHotVoltageInfo();
 			updateRowPercentagesHot();
         }
         private void CheckChargingCurrentRoomChanged(object sender, EventArgs e)
         {
-            chargingCurrentRoomVal = (double) Double.Parse(nudChargingCurrentRoom.Value.ToString());
+            chargingCurrentRoomVal = Double.Parse(nudChargingCurrentRoom.Value.ToString());
             updateChargingCurrentInfo();
         }
     }

@@ -28,9 +28,7 @@ namespace MAX17320
             }
 
             nProtCfg2.Initialize(Starting[nProtCfg2Address]);
-            // The TCurve register is read and written back at the fixed address 0x49, so
-            // ProcessDishargingConfigPage must use the same address.
-            nTCurve.Initialize(Starting[0x49]);
+            nTCurve.Initialize(Starting[nTcurveAddress]);
             nVprtTh1.Initialize(Starting[nVprtTh1Address]);
             nODSCTh.Initialize(Starting[nODSCThAddress]);
             nProtMiscTh.Initialize(Starting[nProtMiscThAddress]);
@@ -42,10 +40,7 @@ namespace MAX17320
             nChgCfg.Initialize(Starting[nChgCfgAddress]);
 
             // update control values
-            {
-                var withBlock = cbEnIntSelfDischDetCfg;
-                withBlock.Checked = nProtCfg2.CEEn;
-            }
+            cbEnIntSelfDischDetCfg.Checked = nProtCfg2.CEEn;
 
             emptyVoltageVal = nVEmpty.VE;
             tbEmptyVoltage.Text = emptyVoltageVal.ToString();
@@ -99,23 +94,11 @@ namespace MAX17320
 
             currDetVal = nProtMiscTh.CurrDet;
             nudFaultReleaseCurrent.ValueFloat = currDetVal;
-            {
-                var withBlock = cbLoadRemovalDetection;
-                withBlock.Checked = nProtCfg.SCTest == 1;
-            }
-            {
-                var withBlock = cbUVReadyBit;
-                withBlock.Checked = nProtCfg.UVRdy;
-            }
-            {
-                var withBlock = cbEnDP;
-                withBlock.Checked = nNVCfg0.enDP;
-            }
+            cbLoadRemovalDetection.Checked = nProtCfg.SCTest == 1;
+            cbUVReadyBit.Checked = nProtCfg.UVRdy;
+            cbEnDP.Checked = nNVCfg0.enDP;
 
-            {
-                var withBlock = cbEnPreQual;
-                withBlock.Checked = nProtCfg.PreqEn;
-            }
+            cbEnPreQual.Checked = nProtCfg.PreqEn;
 
             cboUVPTimer.SelectedIndex = nDelayCfg.UVPTimer;
 
@@ -129,10 +112,7 @@ namespace MAX17320
         private void UpdateDishargingConfigPage()
         {
 
-            {
-                var withBlock = cbEnIntSelfDischDetCfg;
-                withBlock.Checked = nProtCfg2.CEEn;
-            }
+            cbEnIntSelfDischDetCfg.Checked = nProtCfg2.CEEn;
 
             cboLeakFaultCfg.Items.Clear();
             cboLeakFaultCfg.Items.Add("000 – Disabled");
@@ -192,24 +172,12 @@ namespace MAX17320
 
             currDetVal = nProtMiscTh.CurrDet;
             nudFaultReleaseCurrent.ValueFloat = currDetVal;
-            {
-                var withBlock = cbLoadRemovalDetection;
-                withBlock.Checked = nProtCfg.SCTest == 1;
-            }
+            cbLoadRemovalDetection.Checked = nProtCfg.SCTest == 1;
 
-            {
-                var withBlock = cbUVReadyBit;
-                withBlock.Checked = nProtCfg.UVRdy;
-            }
-            {
-                var withBlock = cbEnDP;
-                withBlock.Checked = nNVCfg0.enDP;
-            }
+            cbUVReadyBit.Checked = nProtCfg.UVRdy;
+            cbEnDP.Checked = nNVCfg0.enDP;
 
-            {
-                var withBlock = cbEnPreQual;
-                withBlock.Checked = nProtCfg.PreqEn;
-            }
+            cbEnPreQual.Checked = nProtCfg.PreqEn;
 
             cboUVPTimer.SelectedIndex = nDelayCfg.UVPTimer;
 
@@ -270,7 +238,7 @@ namespace MAX17320
             // Registers shared with other pages, such as ProtCfg and NVCfg0, are written again
             // here with this page's fields included.
             Changed[nProtCfg2Address] = nProtCfg2.Compile();
-            Changed[0x49] = nTCurve.Compile();
+            Changed[nTcurveAddress] = nTCurve.Compile();
             Changed[nIPrtTh1Address] = nIPrtTh1.Compile();
             Changed[nVEmptyAddress] = nVEmpty.Compile();
             Changed[nVprtTh1Address] = nVprtTh1.Compile();
@@ -300,68 +268,32 @@ namespace MAX17320
             nProtCfg2.Initialize(Starting[nProtCfg2Address]);
             nNVCfg0.Initialize(Starting[nNVCfg0Address]);
 
-            {
-                var withBlock = cbEnPermFailFault;
-                withBlock.Checked = nProtCfg.PFEn;
-            }
+            cbEnPermFailFault.Checked = nProtCfg.PFEn;
 
-            {
-                var withBlock = cbEnFETFailDetection;
-                withBlock.Checked = nProtCfg.FetPFEn;
-            }
+            cbEnFETFailDetection.Checked = nProtCfg.FetPFEn;
 
             cboPermFailTimer.SelectedIndex = nDelayCfg.permFailTimer;
-            {
-                var withBlock = cbPermFailStatus;
-                // The check box shows the opposite of the PermFail status bit: it is checked when
-                // PermFail is clear. ProcessAdditionalConfigPage inverts it back.
-                withBlock.Checked = !nBattStatus.PermFail;
-            }
+            // The check box shows the opposite of the PermFail status bit: it is checked when
+            // PermFail is clear. ProcessAdditionalConfigPage inverts it back.
+            cbPermFailStatus.Checked = !nBattStatus.PermFail;
 
-            {
-                var withBlock = cbEnFETbsOObyALRT;
-                withBlock.Checked = nProtCfg.OvrdEn;
-            }
-            {
-                var withBlock = cbEnFETsOObyI2C1W;
-                withBlock.Checked = nProtCfg.CmOvrdEn;
-            }
+            cbEnFETbsOObyALRT.Checked = nProtCfg.OvrdEn;
+            cbEnFETsOObyI2C1W.Checked = nProtCfg.CmOvrdEn;
 
-            {
-                var withBlock = cbEnProtectorChecksum;
-                withBlock.Checked = nNVCfg1.enProtChksm;
-            }
+            cbEnProtectorChecksum.Checked = nNVCfg1.enProtChksm;
 
-            {
-                // Both radio buttons come from the single EnHib bit, so exactly one of them is
-                // checked.
-                var withBlock = rbDisHib;
-                withBlock.Checked = !nHibCfg.EnHib;
-            }
-            {
-                var withBlock = rbEnHib;
-                withBlock.Checked = nHibCfg.EnHib;
-            }
+            // Both radio buttons come from the single EnHib bit, so exactly one of them is
+            // checked.
+            rbDisHib.Checked = !nHibCfg.EnHib;
+            rbEnHib.Checked = nHibCfg.EnHib;
 
             cboHibScalar.SelectedIndex = nHibCfg.HibScalar;
-            {
-                var withBlock = rbEnShip;
-                withBlock.Checked = !nProtCfg.DeepShpEn;
-            }
+            rbEnShip.Checked = !nProtCfg.DeepShpEn;
 
-            {
-                var withBlock = rbEnDeepShip;
-                withBlock.Checked = nProtCfg.DeepShpEn;
-            }
+            rbEnDeepShip.Checked = nProtCfg.DeepShpEn;
 
-            {
-                var withBlock = cbBatteryOut;
-                withBlock.Checked = nConfig.COMMSH;
-            }
-            {
-                var withBlock = cbPushbuttonWakeup;
-                withBlock.Checked = nConfig.PBen;
-            }
+            cbBatteryOut.Checked = nConfig.COMMSH;
+            cbPushbuttonWakeup.Checked = nConfig.PBen;
 
             // Enabling battery-out or pushbutton wake-up needs the Config register, so enCfg is
             // forced on. It is never turned off here.
@@ -374,64 +306,28 @@ namespace MAX17320
         private void UpdateAdditionalConfigPage()
         {
             // update controls to new values
-            {
-                var withBlock = cbEnPermFailFault;
-                withBlock.Checked = nProtCfg.PFEn;
-            }
+            cbEnPermFailFault.Checked = nProtCfg.PFEn;
 
-            {
-                var withBlock = cbEnFETFailDetection;
-                withBlock.Checked = nProtCfg.FetPFEn;
-            }
+            cbEnFETFailDetection.Checked = nProtCfg.FetPFEn;
 
             cboPermFailTimer.SelectedIndex = nDelayCfg.permFailTimer;
-            {
-                var withBlock = cbPermFailStatus;
-                withBlock.Checked = !nBattStatus.PermFail;
-            }
+            cbPermFailStatus.Checked = !nBattStatus.PermFail;
 
-            {
-                var withBlock = cbEnFETbsOObyALRT;
-                withBlock.Checked = nProtCfg.OvrdEn;
-            }
-            {
-                var withBlock = cbEnFETsOObyI2C1W;
-                withBlock.Checked = nProtCfg.CmOvrdEn;
-            }
+            cbEnFETbsOObyALRT.Checked = nProtCfg.OvrdEn;
+            cbEnFETsOObyI2C1W.Checked = nProtCfg.CmOvrdEn;
 
-            {
-                var withBlock = cbEnProtectorChecksum;
-                withBlock.Checked = nNVCfg1.enProtChksm;
-            }
+            cbEnProtectorChecksum.Checked = nNVCfg1.enProtChksm;
 
-            {
-                var withBlock = rbDisHib;
-                withBlock.Checked = !nHibCfg.EnHib;
-            }
-            {
-                var withBlock = rbEnHib;
-                withBlock.Checked = nHibCfg.EnHib;
-            }
+            rbDisHib.Checked = !nHibCfg.EnHib;
+            rbEnHib.Checked = nHibCfg.EnHib;
 
             cboHibScalar.SelectedIndex = nHibCfg.HibScalar;
-            {
-                var withBlock = rbEnShip;
-                withBlock.Checked = !nProtCfg.DeepShpEn;
-            }
+            rbEnShip.Checked = !nProtCfg.DeepShpEn;
 
-            {
-                var withBlock = rbEnDeepShip;
-                withBlock.Checked = nProtCfg.DeepShpEn;
-            }
+            rbEnDeepShip.Checked = nProtCfg.DeepShpEn;
 
-            {
-                var withBlock = cbBatteryOut;
-                withBlock.Checked = nConfig.COMMSH;
-            }
-            {
-                var withBlock = cbPushbuttonWakeup;
-                withBlock.Checked = nConfig.PBen;
-            }
+            cbBatteryOut.Checked = nConfig.COMMSH;
+            cbPushbuttonWakeup.Checked = nConfig.PBen;
 
             if (cbBatteryOut.Checked | cbPushbuttonWakeup.Checked)
             {
@@ -514,43 +410,22 @@ namespace MAX17320
                 nIAlrtTh.Initialize(Alternate.IAlrtTh);
             }
 
-            {
-                var withBlock = cbEnableProtectionAlert;
-                withBlock.Checked = nConfig.ProtAlrtEn;
-            }
+            cbEnableProtectionAlert.Checked = nConfig.ProtAlrtEn;
 
-            {
-                var withBlock = EnableAlertsCheckBox;
-                withBlock.Checked = nConfig.Aen;
-            }
+            EnableAlertsCheckBox.Checked = nConfig.Aen;
 
-            {
-                var withBlock = EnableSOCChangeAlertsCheckBox;
-                withBlock.Checked = nConfig.dSOCen;
-            }
+            EnableSOCChangeAlertsCheckBox.Checked = nConfig.dSOCen;
 
-            {
-                var withBlock = EnableTemperatureAlertsCheckBox;
-                withBlock.Checked = nConfig.TAlrtEn;
-                // Temperature alerts can only be edited while general alerts are enabled.
-                // ControlTemperatureAlerts keeps this in sync.
-                withBlock.Enabled = EnableAlertsCheckBox.Checked;
-            }
+            EnableTemperatureAlertsCheckBox.Checked = nConfig.TAlrtEn;
+            // Temperature alerts can only be edited while general alerts are enabled.
+            // ControlTemperatureAlerts keeps this in sync.
+            EnableTemperatureAlertsCheckBox.Enabled = EnableAlertsCheckBox.Checked;
 
-            {
-                var withBlock = VALRTStickyCheckBox;
-                withBlock.Checked = nConfig.VS;
-            }
+            VALRTStickyCheckBox.Checked = nConfig.VS;
 
-            {
-                var withBlock = TALRTStickyCheckBox;
-                withBlock.Checked = nConfig.TS;
-            }
+            TALRTStickyCheckBox.Checked = nConfig.TS;
 
-            {
-                var withBlock = SALRTStickyCheckBox;
-                withBlock.Checked = nConfig.SS;
-            }
+            SALRTStickyCheckBox.Checked = nConfig.SS;
 
             VMAXThresholdBox.ValueFloat = nVAlrtTh.VMAX;
 
@@ -699,10 +574,7 @@ namespace MAX17320
         {
             // intialize chip comm values
             nNVCfg0.Initialize(Starting[nNVCfg0Address]);
-            {
-                var withBlock = EnableAgeForecastingCheckBox;
-                withBlock.Checked = nNVCfg0.enAF;
-            }
+            EnableAgeForecastingCheckBox.Checked = nNVCfg0.enAF;
 
             // The age forecast settings start from 0 rather than from a stored chip value.
             nAgeFcCfg.Initialize(0);
@@ -722,30 +594,15 @@ namespace MAX17320
             }
             cboFibMax.SelectedIndex = nNVCfg2.FibMax;
 
-            {
-                var withBlock = EnableFullCapRepLoggingCheckBox;
-                withBlock.Checked = nNVCfg2.enFC;
-            }
+            EnableFullCapRepLoggingCheckBox.Checked = nNVCfg2.enFC;
 
-            {
-                var withBlock = EnableIMaxMinLoggingCheckBox;
-                withBlock.Checked = nNVCfg2.enMMC;
-            }
+            EnableIMaxMinLoggingCheckBox.Checked = nNVCfg2.enMMC;
 
-            {
-                var withBlock = EnableVMaxMinLoggingCheckBox;
-                withBlock.Checked = nNVCfg2.enMMV;
-            }
+            EnableVMaxMinLoggingCheckBox.Checked = nNVCfg2.enMMV;
 
-            {
-                var withBlock = EnableTMaxMinLoggingCheckBox;
-                withBlock.Checked = nNVCfg2.enMMT;
-            }
+            EnableTMaxMinLoggingCheckBox.Checked = nNVCfg2.enMMT;
 
-            {
-                var withBlock = EnableTimeLoggingCheckBox;
-                withBlock.Checked = nNVCfg2.enT;
-            }
+            EnableTimeLoggingCheckBox.Checked = nNVCfg2.enT;
 
             // Age forecasting and voltage/temperature or fault logging are treated as exclusive.
             // While forecasting is on, those two boxes are cleared and locked.

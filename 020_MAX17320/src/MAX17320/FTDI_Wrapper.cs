@@ -101,13 +101,13 @@ namespace MAX17320
         /// </summary>
         public FTDI.FT_STATUS Connect()
         {
-            FTDI.FT_DEVICE_INFO_NODE[] m_ControlStatus = new FTDI.FT_DEVICE_INFO_NODE[16];
+            FTDI.FT_DEVICE_INFO_NODE[] deviceList = new FTDI.FT_DEVICE_INFO_NODE[16];
 
-            myFtdiDevice.GetDeviceList(m_ControlStatus);
+            myFtdiDevice.GetDeviceList(deviceList);
                         
             // The list is sized for 16 entries; null slots are skipped so unfilled entries are
             // ignored.
-            FTDI.FT_DEVICE_INFO_NODE[] FTDI_B_Device = m_ControlStatus.Where(d => d != null && d.SerialNumber.Length == 1 && d.SerialNumber.ToString().Equals("B") && d.Description.ToString().Equals("Dual RS232-HS B") && (d.Flags & 0x1) == 0x0).ToArray();
+            FTDI.FT_DEVICE_INFO_NODE[] FTDI_B_Device = deviceList.Where(d => d != null && d.SerialNumber.Length == 1 && d.SerialNumber.ToString().Equals("B") && d.Description.ToString().Equals("Dual RS232-HS B") && (d.Flags & 0x1) == 0x0).ToArray();
 
             if (FTDI_B_Device.Length != 0)
             {
@@ -124,11 +124,11 @@ namespace MAX17320
         /// </summary>
         public FTDI.FT_STATUS Scan()
         {
-            FTDI.FT_DEVICE_INFO_NODE[] m_ControlStatus = new FTDI.FT_DEVICE_INFO_NODE[16];
+            FTDI.FT_DEVICE_INFO_NODE[] deviceList = new FTDI.FT_DEVICE_INFO_NODE[16];
 
-            myFtdiDevice.GetDeviceList(m_ControlStatus);
+            myFtdiDevice.GetDeviceList(deviceList);
 
-            FTDI.FT_DEVICE_INFO_NODE[] FTDI_B_Device = m_ControlStatus.Where(d => d != null && d.SerialNumber.Length == 1 && d.SerialNumber.ToString().Equals("B") && d.Description.ToString().Equals("Dual RS232-HS B") && (d.Flags & 0x1) == 0x0).ToArray();
+            FTDI.FT_DEVICE_INFO_NODE[] FTDI_B_Device = deviceList.Where(d => d != null && d.SerialNumber.Length == 1 && d.SerialNumber.ToString().Equals("B") && d.Description.ToString().Equals("Dual RS232-HS B") && (d.Flags & 0x1) == 0x0).ToArray();
 
             if (FTDI_B_Device.Length != 0)
             {
@@ -276,7 +276,7 @@ namespace MAX17320
             // stable while SCL is high, as I2C requires.
             MPSSEbuffer[NumBytesToSend++] = 0x8C;	// Enable 3 phase data clocking, data valid on both clock edges for I2C
             MPSSEbuffer[NumBytesToSend++] = 0x86;	// Set the clock divisor
-            MPSSEbuffer[NumBytesToSend++] = 0x57;
+            MPSSEbuffer[NumBytesToSend++] = (byte)(ClockDivisor & 0xFF);
             MPSSEbuffer[NumBytesToSend++] = (byte)((ClockDivisor >> 8) & 0xFF); // Set 0xValueH of clock divisor
             MPSSEbuffer[NumBytesToSend++] = 0x85; //Turn off loop back
 
@@ -369,7 +369,7 @@ namespace MAX17320
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dat_Temp;
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dir_Temp;
 
-            MPSSEbuffer[NumBytesToSend++] = (byte)MSB_FALLING_EDGE_CLOCK_BYTE_OUT;
+            MPSSEbuffer[NumBytesToSend++] = MSB_FALLING_EDGE_CLOCK_BYTE_OUT;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = Address;
@@ -380,10 +380,10 @@ namespace MAX17320
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dat_Temp;
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dir_Temp;
 
-            MPSSEbuffer[NumBytesToSend++] = (byte)MSB_RISING_EDGE_CLOCK_BIT_IN;
+            MPSSEbuffer[NumBytesToSend++] = MSB_RISING_EDGE_CLOCK_BIT_IN;
             // A bit length of 0 samples the single ACK bit, which becomes reply byte 0.
             MPSSEbuffer[NumBytesToSend++] = 0x0;
-            MPSSEbuffer[NumBytesToSend++] = 0x20;
+            MPSSEbuffer[NumBytesToSend++] = MSB_RISING_EDGE_CLOCK_BYTE_IN;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
 
@@ -473,7 +473,7 @@ namespace MAX17320
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dat_Temp;
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dir_Temp;
 
-            MPSSEbuffer[NumBytesToSend++] = (byte)MSB_FALLING_EDGE_CLOCK_BYTE_OUT;
+            MPSSEbuffer[NumBytesToSend++] = MSB_FALLING_EDGE_CLOCK_BYTE_OUT;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = Address;
@@ -484,7 +484,7 @@ namespace MAX17320
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dat_Temp;
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dir_Temp;
 
-            MPSSEbuffer[NumBytesToSend++] = (byte)MSB_RISING_EDGE_CLOCK_BIT_IN;
+            MPSSEbuffer[NumBytesToSend++] = MSB_RISING_EDGE_CLOCK_BIT_IN;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = 0x87;	// Command to send response to the host            
         }
@@ -503,7 +503,7 @@ namespace MAX17320
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dat_Temp;
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dir_Temp;
 
-            MPSSEbuffer[NumBytesToSend++] = (byte)MSB_FALLING_EDGE_CLOCK_BYTE_OUT;
+            MPSSEbuffer[NumBytesToSend++] = MSB_FALLING_EDGE_CLOCK_BYTE_OUT;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = DataByteToSend;
@@ -514,7 +514,7 @@ namespace MAX17320
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dat_Temp;
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dir_Temp;
 
-            MPSSEbuffer[NumBytesToSend++] = (byte)MSB_RISING_EDGE_CLOCK_BIT_IN;
+            MPSSEbuffer[NumBytesToSend++] = MSB_RISING_EDGE_CLOCK_BIT_IN;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = 0x87;	// Command to send response to the host
         }
@@ -530,7 +530,7 @@ namespace MAX17320
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dat_Temp;
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dir_Temp;
 
-            MPSSEbuffer[NumBytesToSend++] = (byte)MSB_FALLING_EDGE_CLOCK_BYTE_OUT;
+            MPSSEbuffer[NumBytesToSend++] = MSB_FALLING_EDGE_CLOCK_BYTE_OUT;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = DataByteToSend;
@@ -541,7 +541,7 @@ namespace MAX17320
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dat_Temp;
             MPSSEbuffer[NumBytesToSend++] = GPIO_Low_Dir_Temp;
 
-            MPSSEbuffer[NumBytesToSend++] = (byte)MSB_RISING_EDGE_CLOCK_BIT_IN;
+            MPSSEbuffer[NumBytesToSend++] = MSB_RISING_EDGE_CLOCK_BIT_IN;
             MPSSEbuffer[NumBytesToSend++] = 0x0;
             MPSSEbuffer[NumBytesToSend++] = 0x87;	// Command to send response to the host
         }

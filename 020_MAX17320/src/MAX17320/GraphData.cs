@@ -221,7 +221,7 @@ namespace MAX17320 { public class GraphData { public const int TenMinute = 0; pu
             if (FirstPoint)
                 StartTime = DateTime.Now;
 
-            CurrentTime = Convert.ToDouble((DateTime.Now - StartTime).TotalSeconds);
+            CurrentTime = (DateTime.Now - StartTime).TotalSeconds;
 
             HourValueSum = HourValueSum + data;
             FourHourValueSum = FourHourValueSum + data;

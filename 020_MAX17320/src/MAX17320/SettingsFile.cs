@@ -26,7 +26,7 @@ namespace MAX17320
         public void SetPathCreate(String Filepath)
         {
             String DirectoryPath ="";
-            DirectoryPath = Convert.ToString(System.IO.Path.GetDirectoryName(Filepath));
+            DirectoryPath = System.IO.Path.GetDirectoryName(Filepath);
             Fail = false;
             // The old path is dropped before trying, so a failed call leaves the object with no
             // path rather than the previous one.
@@ -98,7 +98,7 @@ namespace MAX17320
                     {
                         // A line without '=' throws here only if its whole text equals name. The
                         // catch then ends the search with Fail still true.
-                        answer = Convert.ToBoolean(Convert.ToBoolean(words[1]));
+                        answer = Convert.ToBoolean(words[1]);
                         Fail = false;
                         break;
                     }
@@ -164,7 +164,7 @@ namespace MAX17320
                     {
                         // Text outside the Int32 range or with a fraction throws, so Fail stays
                         // true.
-                        answer = Convert.ToInt32(Convert.ToInt32(words[1]));
+                        answer = Convert.ToInt32(words[1]);
                         Fail = false;
                         break;
                     }
@@ -198,7 +198,7 @@ namespace MAX17320
                         // This parses with the current culture, as the double Write formats. A
                         // file written under a culture using "1,5" can fail or misread under one
                         // expecting "1.5".
-                        answer = Convert.ToDouble(Convert.ToDouble(words[1]));
+                        answer = Convert.ToDouble(words[1]);
                         Fail = false;
                         break;
                     }
@@ -243,7 +243,7 @@ namespace MAX17320
 
             // Booleans are stored as "True" or "False", which Convert.ToBoolean reads back
             // case-insensitively.
-            newLines.Add(name + "=" + Convert.ToString(Convert.ToString(value)));
+            newLines.Add(name + "=" + Convert.ToString(value));
             try
             {
                 File.WriteAllLines(Path, newLines.ToArray());
@@ -327,7 +327,7 @@ namespace MAX17320
                 }
             }
 
-            newLines.Add(name + "=" + Convert.ToString(Convert.ToString(value)));
+            newLines.Add(name + "=" + Convert.ToString(value));
             
             try
             {
@@ -371,7 +371,7 @@ namespace MAX17320
 
             // The default format round-trips most doubles, but some can lose their last digits.
             // The decimal separator follows the current culture.
-            newLines.Add(name + "=" + Convert.ToString(Convert.ToString(value)));
+            newLines.Add(name + "=" + Convert.ToString(value));
 
             try
             {

@@ -90,18 +90,18 @@ namespace MAX17320
         {
             // The timer is a local, so nothing here keeps a reference to stop or dispose it once
             // the form closes.
-            System.Timers.Timer disable = null;
+            System.Timers.Timer closeTimer = null;
             if (startup)
             {
                 // displaytime is in milliseconds; for example 3000 closes the form after three
                 // seconds.
-                disable = new System.Timers.Timer(displaytime);
+                closeTimer = new System.Timers.Timer(displaytime);
                 // SynchronizingObject marshals Elapsed onto the UI thread, so Close runs on the
                 // thread that owns the form.
-                disable.SynchronizingObject = this;
+                closeTimer.SynchronizingObject = this;
                 // Reuses the OK handler, so timeout and button close the form the same way.
-                disable.Elapsed += SplashBtn_Click;
-                disable.Start();
+                closeTimer.Elapsed += SplashBtn_Click;
+                closeTimer.Start();
             }
         }
 
@@ -112,7 +112,7 @@ namespace MAX17320
 
         private void SplashCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            disable = Convert.ToBoolean(SplashCheckBox.Checked);
+            disable = SplashCheckBox.Checked;
         }
 
         private void LinkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
