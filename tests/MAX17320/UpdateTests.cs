@@ -58,7 +58,11 @@ namespace Tests.MAX17320
             using (ConfigWizard wizard = OpenWizard())
             {
                 MaximTabControl tabs = Rig.Get<MaximTabControl>(wizard, "ConfigureTabControl");
-                Next(wizard, 8);
+                Next(wizard, 7);
+                // A custom thermistor whose beta reads 0 keeps the thermistor code.
+                Rig.Get<MaximComboBox>(wizard, "ThermistorTypeBox").SelectedIndex = 6;
+                Rig.Get<TextBox>(wizard, "tbBeta").Text = "0";
+                Next(wizard, 1);
                 Assert.Equal(8, tabs.SelectedIndex);
                 Rig.Get<MaximCheckBox>(wizard, "EnableAlertsCheckBox").Checked = true;
                 Rig.Get<MaximNumericUpDown>(wizard, "VMAXThresholdBox").ValueFloat = 4.5;
@@ -68,6 +72,7 @@ namespace Tests.MAX17320
                 Assert.Equal("E100", status[0x0C].Text);
                 Assert.Equal(Color.Goldenrod, status[0x0C].BackColor);
                 Assert.Equal(Color.Moccasin, status[0x0D].BackColor);
+                Assert.Equal(Color.Moccasin, status[0x4A].BackColor);
                 Rig.Call(wizard, "ConfigurePreviousBtn_Click", null, EventArgs.Empty);
                 Assert.Equal(11, tabs.SelectedIndex);
             }

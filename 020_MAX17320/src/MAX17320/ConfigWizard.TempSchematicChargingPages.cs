@@ -317,13 +317,17 @@ namespace MAX17320
 
                 default:
                     {
+                        // A beta that is not a positive number keeps the code the page had.
+                        int beta;
+                        if (!int.TryParse(tbBeta.Text, out beta) || beta <= 0)
+                            break;
                         if (rb10K.Checked)
                         {
-                            nThermCfg.nThermCfgVal = (28672 + (3245919 / Convert.ToInt32(tbBeta.Text) - 512)) & 0xFFFF;
+                            nThermCfg.nThermCfgVal = (28672 + (3245919 / beta - 512)) & 0xFFFF;
                         }
                         else
                         {
-                            nThermCfg.nThermCfgVal = (12288 + (3245919 / Convert.ToInt32(tbBeta.Text) - 512)) & 0xFFFF;
+                            nThermCfg.nThermCfgVal = (12288 + (3245919 / beta - 512)) & 0xFFFF;
                         }
 
                         break;
