@@ -272,9 +272,7 @@ namespace TelneVo.Data
                 }
                 else
                 {
-                    // The default is 8 words, not 1, so a register without REGDATAWORD spans 8
-                    // words.
-                    RegisterDataWordLength = 8;
+                    RegisterDataWordLength = 1;
                 }
 
                 LogCenter.DebugLine(logger, "Words/RegisterData = " + RegisterDataWordLength);

@@ -73,7 +73,7 @@ namespace Tests.Data
 
             // Unknown names in the tables are logged, and the rest still loads.
             var unknownNames = MakeWorkbook(m_Dir, "unknown.xls",
-                "TELNEVOGUI", Header + "SLAVE DESCRIPTION\t[NAME=FG,ADDR=6C,WORDBYTE=2,REGDATAWORD=1]\nSLAVE DESCRIPTION\t[NAME=NOADDR]",
+                "TELNEVOGUI", Header + "SLAVE DESCRIPTION\t[NAME=FG,ADDR=6C,WORDBYTE=2]\nSLAVE DESCRIPTION\t[NAME=NOADDR]",
                 "REGMAP@FG", "ADDRESS\tNAME\tBIT15\tBIT7\n0x00\tStatus\tHI\tLO\n0x01\tVCell",
                 "REGDESC@FG", "ADDRESS\tBIT\tDESCRIPTION\n0x00\t15:8\tATTR={TYPE=NOSUCHTYPE}\n0x7F\t0\tNo register here.\n0x01\t20\tNo field here.",
                 "UIDATA@FG", "KEY\tVALUE\nENVVARS\tRSENSE=0.01");
@@ -85,6 +85,8 @@ namespace Tests.Data
             Assert.Contains(errors, _l => _l.Contains("REGDESC@FG[3]") && _l.Contains("has no bit at 20"));
             Assert.Contains(errors, _l => _l.Contains("Failed to resolve TYPE=NOSUCHTYPE"));
             Assert.Equal(new[] { "LO", "HI" }, Slave("FG")["Status"].Bits.Select(_b => _b.Name));
+            // With no REGDATAWORD a register is one word.
+            Assert.Equal(16, Slave("FG")["Status"].BitLength);
             Assert.NotNull(Slave("FG")["VCell"]["VCell"]);
         }
 
