@@ -426,10 +426,10 @@ namespace TelneVo.Data
         public static ValueDescriptor SelectIfTrue(this IEnumerable<ValueDescriptor> valueDescriptors)
         {
             // One candidate is returned without testing its condition; among several, the first
-            // whose condition holds wins, and First throws if none does.
+            // whose condition holds wins, and null is returned if none does.
             if (valueDescriptors.NullOrEmpty()) return null;
             if (!valueDescriptors.MoreThanOne()) return valueDescriptors.First();
-            return valueDescriptors.First(_valueDescriptor => _valueDescriptor.TestIf());
+            return valueDescriptors.FirstOrDefault(_valueDescriptor => _valueDescriptor.TestIf());
         }
     }
 }

@@ -92,6 +92,11 @@ namespace Tests.Data
             Assert.Equal("2V", limited.BitValueToHumanValueString(20));
             Assert.Null(ValueDescriptor.Create("plain text"));
 
+            // Among descriptors whose conditions all fail, the bit's own one is shown.
+            var tSel = fg["Config"]["TSel"];
+            var unmet = new[] { ValueDescriptor.Create("VALUE=[0=A,if=1==2]"), ValueDescriptor.Create("VALUE=[0=B,if=1==3]") };
+            Assert.Same(tSel.ValueDescriptor, new BitTuple("TSel", unmet, tSel).ValueDescriptor);
+
             // For the MAX77958 the upper limit is not enforced.
             var dir = TempDir();
             Load(MakeWorkbook(dir, "garda.xls", "TELNEVOGUI", "KEY\tVALUE\nFORMAT VERSION\tALPHA;1\nMAXIM PRODUCT NAME\tMAX77958"));
