@@ -24,18 +24,17 @@ namespace TelneVo.Extensions {
          bitControls.DistributeIndexColumns(max);
       }
 		/// <summary>
-		/// Uses the widest current name width plus NameWidthMargin; for widths 40 and 55 every
-		/// control gets 76.
+		/// Gives every control the same name column width.
 		/// </summary>
 		public static void DistributeNameColumns(this IEnumerable<BitControl> bitControls, int width) {
-			var max = bitControls.Max(_bitControl => _bitControl.NameWidth) + NameWidthMargin;
-			bitControls.ForEach(_bitControl => _bitControl.NameWidth = max);
+			bitControls.ForEach(_bitControl => _bitControl.NameWidth = width);
 		}
 		/// <summary>
-		/// Max throws on an empty sequence.
+		/// Uses the widest current name width plus NameWidthMargin; for widths 40 and 55 every
+		/// control gets 76. Max throws on an empty sequence.
 		/// </summary>
 		public static void DistributeNameColumns(this IEnumerable<BitControl> bitControls) {
-         var max = bitControls.Max(_bitControl => _bitControl.NameWidth);
+         var max = bitControls.Max(_bitControl => _bitControl.NameWidth) + NameWidthMargin;
          bitControls.DistributeNameColumns(max);
       }
 	}

@@ -95,6 +95,10 @@ namespace Tests.Extensions
             toggle.Checked = !toggle.Checked;
             Assert.True(ten.IsValueOvr);
             Assert.Equal(toggle.Checked ? 1 : 0, ten.OvrValue);
+
+            // The name column takes the width asked for.
+            new[] { control }.DistributeNameColumns(50);
+            Assert.Equal(50, control.NameWidth);
         }
 
         [Fact]
