@@ -326,6 +326,7 @@ namespace TelneVo.Cmod
 
         public void Connect(CMOD cmod, uint portIndex)
         {
+            bool opened = false;
             try
             {
                 if (cmod == CMOD.FTDIMPSSE)
@@ -345,6 +346,7 @@ namespace TelneVo.Cmod
                     {
                         throw Exceptions.CMODNotAvailException;
                     }
+                    opened = true;
 
                     //  Init I2C
                     this.FTDIDatalink.Init_MPSSE_I2C(I2CSpeedHZ);
@@ -352,8 +354,10 @@ namespace TelneVo.Cmod
             }
             catch (Exception e)
             {
-                // On any failure the link is cleared so IsConnected reports false rather than a
-                // half-opened adapter.
+                // On any failure an opened adapter is closed and the link is cleared, so
+                // IsConnected reports false rather than a half-opened adapter.
+                if (opened)
+                    this.FTDIDatalink.FTDIDisconnect();
                 this.FTDIDatalink = null;
                 throw e;
             }
